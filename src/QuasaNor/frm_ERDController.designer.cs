@@ -1,0 +1,9 @@
+using Foundation;
+
+namespace QuasaNor
+{
+    [Register("frm_ERDController")]
+    partial class frm_ERDController
+    {
+    }
+}

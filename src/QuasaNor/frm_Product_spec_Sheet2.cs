@@ -1,0 +1,51 @@
+using System;
+
+using Foundation;
+using AppKit;
+
+namespace QuasaNor
+{
+    [Register("frm_Product_spec_Sheet2")]
+    public partial class frm_Product_spec_Sheet2 : NSWindow
+    {
+        private ucProject _parent;
+
+        /// <summary>
+        /// Ends the modal session so RunModal returns when this sheet window closes.
+        /// </summary>
+        void Handle_WillClose(object sender, EventArgs e)
+        {
+            NSApplication.SharedApplication.StopModal();
+        }
+        #region Constructors
+
+        public frm_Product_spec_Sheet2(IntPtr handle) : base(handle)
+        {
+        }
+
+        [Export("initWithCoder:")]
+        public frm_Product_spec_Sheet2(NSCoder coder) : base(coder)
+        {
+        }
+
+        #endregion
+
+        public override void AwakeFromNib()
+        {
+            base.AwakeFromNib();
+
+            // Handler is attached in AwakeFromNib, so a window built without its nib never ends
+            // the modal session.
+            this.WillClose += Handle_WillClose;
+        }
+
+        public void setParent(ucProject p)
+        {
+            _parent = p;
+        }
+
+        public void updateProjectInfo()
+        {
+        }
+    }
+}

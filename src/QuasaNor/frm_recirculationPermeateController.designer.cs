@@ -1,0 +1,9 @@
+using Foundation;
+
+namespace QuasaNor
+{
+	[Register ("frm_recirculationPermeateController")]
+	partial class frm_recirculationPermeateController
+	{
+	}
+}

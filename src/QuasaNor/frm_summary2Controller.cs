@@ -1,0 +1,48 @@
+using Foundation;
+using System;
+using System.CodeDom.Compiler;
+using System.Linq;
+using AppKit;
+
+namespace QuasaNor
+{
+	[Register ("frm_summary2Controller")]
+	public class frm_summary2Controller : AppKit.NSWindowController
+	{
+		#region Constructors
+
+		// Called when created from unmanaged code
+		public frm_summary2Controller (IntPtr handle) : base (handle)
+		{
+		}
+		
+		// Called when created directly from a XIB file
+		[Export ("initWithCoder:")]
+		public frm_summary2Controller (NSCoder coder) : base (coder)
+		{
+		}
+		
+		// Call to load from the XIB/NIB file
+		public frm_summary2Controller () : base ("frm_summary2")
+		{
+		}
+		
+		#endregion
+
+		public override void AwakeFromNib ()
+		{
+			base.AwakeFromNib ();
+		}
+
+		//strongly typed window accessor
+		public new frm_summary2 Window {
+			get {
+				return (frm_summary2)base.Window;
+			}
+		}
+
+		void ReleaseDesignerOutlets ()
+		{
+		}
+	}
+}

@@ -1,0 +1,50 @@
+using System;
+using AppKit;
+using Foundation;
+
+namespace QuasaNor
+{
+	public partial class ucBatchCalculation_normalCaseController : NSViewController
+	{
+		#region Constructors
+
+		// Called when created from unmanaged code
+		public ucBatchCalculation_normalCaseController(IntPtr handle) : base(handle)
+		{
+			Initialize();
+		}
+
+		// Called when created directly from a XIB file
+		[Export("initWithCoder:")]
+		public ucBatchCalculation_normalCaseController(NSCoder coder) : base(coder)
+		{
+			Initialize();
+		}
+
+		// Call to load from the XIB/NIB file
+		public ucBatchCalculation_normalCaseController() : base("ucBatchCalculation_normalCase", NSBundle.MainBundle)
+		{
+			Initialize();
+		}
+
+		// Shared initialization code
+		void Initialize()
+		{
+		}
+
+		#endregion
+		/// <summary>
+		/// Hides the base View and casts it to the panel type, so callers can reach its methods. It
+		/// throws if the loaded view is of another type.
+		/// </summary>
+		new public ucBatchCalculation_normalCase View
+		{
+			get
+			{
+				return (ucBatchCalculation_normalCase)base.View;
+			}
+		}
+		
+
+	}
+}

@@ -1,0 +1,55 @@
+using System;
+using Foundation;
+using AppKit;
+using System.Xml.XPath;
+using xframework;
+using SoltaVo;
+
+namespace QuasaNor
+{
+	/// <summary>
+	/// uc wizard step2 unit.
+	/// </summary>
+	[Register ("ucWizardStep2_Unit")]
+    public class ucWizardStep2_Unit : NSWindow
+    {
+        #region Constructors
+        #region Objective-C exposed methods 
+        #endregion
+
+        #region Constructor
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="QuasaNor.ucWizardStep2_Unit"/> class.
+		/// </summary>
+		/// <param name="handle">Handle.</param>
+        public ucWizardStep2_Unit (IntPtr handle) : base (handle)
+        {
+			// Both constructors call Initialize, so setup placed there runs for a window made from
+			// a native handle or decoded from a nib.
+			Initialize ();
+        }
+        /// <summary>
+        /// The Export makes this constructor the one the runtime calls when a nib decodes the
+        /// window with initWithCoder.
+        /// </summary>
+        [Export ("initWithCoder:")]
+		/// <summary>
+		/// Initializes a new instance of the <see cref="QuasaNor.ucWizardStep2_Unit"/> class.
+		/// </summary>
+		/// <param name="coder">Coder.</param>
+        public ucWizardStep2_Unit (NSCoder coder) : base (coder)
+        {
+			Initialize ();
+        }
+
+		/// <summary>
+		/// Initialize this instance.
+		/// </summary>
+		void Initialize ()
+		{
+		}
+        #endregion
+        #endregion
+    }
+}

@@ -1,0 +1,54 @@
+using System;
+using Foundation;
+using AppKit;
+using System.Xml.XPath;
+using xframework;
+
+namespace QuasaNor
+{
+	/// <summary>
+	/// uc wizard step5 ion configuration.
+	/// </summary>
+	[Register ("ucWizardStep5_IonConfiguration")]
+    public class ucWizardStep5_IonConfiguration : NSWindow
+    {
+        #region Constructors
+        #region Objective-C exposed methods 
+        #endregion
+
+        #region Constructor
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="QuasaNor.ucWizardStep5_IonConfiguration"/> class.
+		/// </summary>
+		/// <param name="handle">Handle.</param>
+        public ucWizardStep5_IonConfiguration (IntPtr handle) : base (handle)
+        {
+			// Both constructors call Initialize, so setup placed there runs for a window made from
+			// a native handle or decoded from a nib.
+			Initialize ();
+        }
+        /// <summary>
+        /// The Export makes this constructor the one the runtime calls when a nib decodes the
+        /// window with initWithCoder.
+        /// </summary>
+        [Export ("initWithCoder:")]
+        /// <summary>
+        /// Initializes a new instance of the <see cref="QuasaNor.ucWizardStep5_IonConfiguration"/> class.
+        /// </summary>
+        /// <param name="coder">Coder.</param>
+        public ucWizardStep5_IonConfiguration (NSCoder coder) : base (coder)
+        {
+			Initialize ();
+        }
+
+		/// <summary>
+		/// Initialize this instance.
+		/// </summary>
+		void Initialize ()
+		{
+		}
+        #endregion
+        #endregion
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace SoltaVo
+{
+    [Serializable()]
+    public class CEnergyEfficiency
+    {
+        public double PumpEfficiency;
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace SoltaVo
+{
+    [Serializable()]
+    public class CPlantCapacity
+    {
+        public float FinalProductFlowRate;
+        public float OverallSystemRecovery;
+    }
+}

@@ -1,0 +1,13 @@
+using SoltaVo;
+
+
+namespace SoltaVoLib
+{
+    public class Class1
+    {
+        public Class1()
+        {
+
+        }
+    }
+}
