@@ -4,7 +4,6 @@ using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 using System.Xml.Schema;
-using declarations;
 using Newtonsoft.Json;
 
 namespace SoltaVo

@@ -4,49 +4,49 @@ using System.Collections.Generic;
 namespace SoltaVo
 {
     /// <summary>
-    /// Per-element arrays are sized by QFlowCompositionSetup to 10 rows by MembraneCount columns,
+    /// Per-element arrays are sized by QFlowCompositionSetup to 10 rows by _No_M columns,
     /// and are null until it runs.
     /// </summary>
     [Serializable]
     public class QFlowComposition //이온변환 자료구조
     {
-        public CountPair Vessel;
-        public int MembraneCount;
+        public CountPair _No;
+        public int _No_M;
         public _Ioncomposition Feed;
         public _AdjFeed AdjFeed;
         public _Ioncomposition Conc;
-        public _Ioncomposition Permeate; //퍼미에이트량
+        public _Ioncomposition Per; //퍼미에이트량
         public double[,] Per_flow; //배출량
-        public double[,] PermeatePpm; //PPM
+        public double[,] Per_PPM; //PPM
         public double OperatingTemperature;
         public double T_feed0;
         public double OsmoticPressureCoefficient;
         public double InitialFeedPressure;
-        public double[,] FeedPressures;
+        public double[,] FP;
         public double[,] Flux;
-        public double[,] NetDrivingPressure;
-        public double[,] ElementFlows;
-        public double[,] OperatingTemperatures;
+        public double[,] NDP;
+        public double[,] Jf;
+        public double[,] T_OP3;
         public double[,] Pressuredrop;
         public double[,] ElementRec;
         public double[,] Polar;
         public double[,] T_feed_ar;
-        public double[,] PpmProfile;
-        public double PpmTemperature;
+        public double[,] PPM;
+        public double T_PPM;
         public double Total_PPM2;
         public double TotalRec;
-        public double SumNetDrivingPressure;
+        public double SNDP;
         public double NNDP_double;
         /// <summary>
-        /// Uses the last row: column 0 minus column Vessel.M, times Vessel.H. With values 10 and 7
+        /// Uses the last row: column 0 minus column _No.M, times _No.H. With values 10 and 7
         /// and H = 4, the result is (10 - 7) * 4 = 12.
         /// </summary>
-        public double PermeateFlow => (ElementFlows[ElementFlows.GetLength(0) - 1, 0] - ElementFlows[ElementFlows.GetLength(0) - 1, Vessel.M]) * Vessel.H;
+        public double Qp => (Jf[Jf.GetLength(0) - 1, 0] - Jf[Jf.GetLength(0) - 1, _No.M]) * _No.H;
         /// <summary>
-        /// Last row and last column of ElementFlows, times Vessel.H. It throws while ElementFlows
+        /// Last row and last column of Jf, times _No.H. It throws while Jf
         /// is null.
         /// </summary>
-        public double ConcentrateFlow => ElementFlows[ElementFlows.GetLength(0) - 1, ElementFlows.GetLength(1) - 1] * Vessel.H;
+        public double Qc => Jf[Jf.GetLength(0) - 1, Jf.GetLength(1) - 1] * _No.H;
         /// <summary>
         /// The fixed length of 10 matches the 10 rows allocated in QFlowCompositionSetup.
         /// </summary>
@@ -61,25 +61,25 @@ namespace SoltaVo
         public List<int> element_No = new List<int>();
 
         /// <summary>
-        /// Must run before PermeateFlow or ConcentrateFlow are read. It sets Vessel.M to the same
-        /// count so the column index follows MembraneCount. Calling it again replaces every profile
+        /// Must run before Qp or Qc are read. It sets _No.M to the same
+        /// count so the column index follows _No_M. Calling it again replaces every profile
         /// array.
         /// </summary>
         public void QFlowCompositionSetup(int No_M)
         {
-            MembraneCount = No_M;
-            Vessel.M = No_M;
-            System.Console.WriteLine("QFlowCompositionSetup ==> _NO_M:" + MembraneCount.ToString());
-            FeedPressures = Q_Math.newDouble(10, MembraneCount);
-            Flux = Q_Math.newDouble(10, MembraneCount);
-            NetDrivingPressure = Q_Math.newDouble(10, MembraneCount);
-            ElementFlows = Q_Math.newDouble(10, MembraneCount);
-            OperatingTemperatures = Q_Math.newDouble(10, MembraneCount);
-            Pressuredrop = Q_Math.newDouble(10, MembraneCount);
-            ElementRec = Q_Math.newDouble(10, MembraneCount);
-            Polar = Q_Math.newDouble(10, MembraneCount);
-            T_feed_ar = Q_Math.newDouble(10, MembraneCount);
-            PpmProfile = Q_Math.newDouble(10, MembraneCount);
+            _No_M = No_M;
+            _No.M = No_M;
+            System.Console.WriteLine("QFlowCompositionSetup ==> _NO_M:" + _No_M.ToString());
+            FP = Q_Math.newDouble(10, _No_M);
+            Flux = Q_Math.newDouble(10, _No_M);
+            NDP = Q_Math.newDouble(10, _No_M);
+            Jf = Q_Math.newDouble(10, _No_M);
+            T_OP3 = Q_Math.newDouble(10, _No_M);
+            Pressuredrop = Q_Math.newDouble(10, _No_M);
+            ElementRec = Q_Math.newDouble(10, _No_M);
+            Polar = Q_Math.newDouble(10, _No_M);
+            T_feed_ar = Q_Math.newDouble(10, _No_M);
+            PPM = Q_Math.newDouble(10, _No_M);
         }
     }
 

@@ -7,8 +7,6 @@ namespace SoltaVo
 {
     public partial class Q_Calculate
     {
-        public _Uncharged Uncharged;
-
         /// <summary>
         /// Runs the two ion-balance steps in order and returns the CO2 amount; as a side effect it
         /// overwrites the Uncharged field through Ion_Balance2.

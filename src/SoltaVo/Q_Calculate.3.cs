@@ -652,7 +652,7 @@ namespace SoltaVo
             _IonPass passbeta = new _IonPass();
             // beta and the per-ion passage values are computed once from the adjusted feed. Stage
             // 1 uses them, and each later stage computes its own.
-            Q_Functions.beta(ref beta, ref passbeta, Feed_AdjFeed, Molecular_weight, Ion);//계산완료
+            Q_Functions.ComputeBeta(ref beta, ref passbeta, Feed_AdjFeed, Molecular_weight, Ion);//계산완료
 
             //13. w: #n:#Flux 계산
 
@@ -1786,7 +1786,7 @@ namespace SoltaVo
                         Q_Functions.Ion_Balance2(ref CB2_2, ref T_feed2, ref Uncharged_2, ref CO2_CsatFeed_2, phh, t_pHppm22, 천연alk, Molecular_weight, Charge, Balanced_PPM2, t_Carbon2, mf2);
 
                         Q_Functions.Osmotic_pressure(ref T_OP2, CB2_2, Molecular_weight, Ion, Flow_ElementFeed[Flow_ElementFeed.Length - 1], T);
-                        Q_Functions.beta(ref beta2, ref stagebeta, CB2_2, Molecular_weight, Ion);
+                        Q_Functions.ComputeBeta(ref beta2, ref stagebeta, CB2_2, Molecular_weight, Ion);
 
                         double Reos_C = os_c;
                         _ = project.passList[passIndex].StageList[stageIdx].backPressurePSI;

@@ -4,9 +4,6 @@ using System.Xml;
 using System.Json;
 using Newtonsoft.Json;
 
-using Q3SystemTables;
-using Q3SystemHelpers;
-
 namespace SoltaVo
 {
     public partial class Q_Calculate

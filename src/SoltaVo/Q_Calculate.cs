@@ -275,7 +275,8 @@ namespace SoltaVo
 
 
                 // The feed water type must match one in the edited list by name.
-                int cntWaterType = project.editWaterTypeList.Where(x => x.Name == project.FeedWaterSource.WaterType.Name).Count();
+                string feedWaterTypeName = project.FeedWaterSource.WaterType.Name;
+                int cntWaterType = project.editWaterTypeList.Where(x => x.Name == feedWaterTypeName).Count();
                 if (cntWaterType <= 0)
                 {
                     MessageBox.Show(_moreInformationWatertype);
@@ -578,22 +579,22 @@ namespace SoltaVo
 
                 #region 5.원수 Salinity 결정
                 _C Charge = Q_Functions.Charge();
-                _Ioncomposition Conc;
+                _Ioncomposition Conc = default;
 
                 Conc.CO3 = 0;
                 Conc.HCO3 = 0;
                 double ppm = 0;
-                _pHppm2 pHppm2;
+                _pHppm2 pHppm2 = default;
                 pHppm2.CO3 = 0;
                 pHppm2.HCO3 = 0;
                 double T_pHppm2 = 0;
                 double T_Carbon = 0;
-                _MF MF;
-                _M M;
+                _MF MF = default;
+                _M M = default;
                 double K1 = 0;
                 double K2 = 0;
 
-                _Ioncomposition CB2;
+                _Ioncomposition CB2 = default;
                 double T_feed = 0;
                 double CO2 = 0;
                 double Osmotic_pressure0 = 0;
@@ -605,10 +606,10 @@ namespace SoltaVo
                 Console.WriteLine("T:" + Temperature.ToString());
                 Console.WriteLine("pH:" + pH.ToString());
                 Console.WriteLine("Q_Functions.Ion_Balance1  OUTPUT --------------------------");
-                _pHppm pHppm;
-                Q_Functions.Ion_Balance1(out Conc, out ppm, out pHppm,
-                    out pHppm2, out T_pHppm2, out T_Carbon, out MF,
-                    out M, out K1, out K2, Feed, mixing_factor, FW, Charge, Temperature, pH);
+                _pHppm pHppm = default;
+                Q_Functions.Ion_Balance1(ref Conc, ref ppm, ref pHppm,
+                    ref pHppm2, ref T_pHppm2, ref T_Carbon, ref MF,
+                    ref M, ref K1, ref K2, Feed, mixing_factor, FW, Charge, Temperature, pH);
 
 
                 project.passList[passIndex].k1 = K1;
@@ -639,7 +640,7 @@ namespace SoltaVo
 
 
 
-                Q_Functions.Ion_Balance2(out CB2, out T_feed, out Uncharged, out CO2,
+                Q_Functions.Ion_Balance2(ref CB2, ref T_feed, ref Uncharged, ref CO2,
                     pHppm2, T_pHppm2, ro_feed, FW, Charge, Conc, T_Carbon, MF);
 
                 project.passList[passIndex].CO2 = CO2;
@@ -711,7 +712,7 @@ namespace SoltaVo
                     Console.WriteLine("FW:" + string.Join(Environment.NewLine + "\t", Q_Math.PrintProperties(FW)));
                     Console.WriteLine("Uncharged:" + string.Join(Environment.NewLine + "\t", Q_Math.PrintProperties(Uncharged)));
                     Console.WriteLine("CB2:" + string.Join(Environment.NewLine + "\t", Q_Math.PrintProperties(CB2)));
-                    Q_Functions.Chemical_Dose(out Add_Cl, out Add_SO4, out Add_Na, out Add_HCO3, out Dosing, out pH_old, out pH,
+                    Q_Functions.Chemical_Dose(ref Add_Cl, ref Add_SO4, ref Add_Na, ref Add_HCO3, ref Dosing, ref pH_old, ref pH,
                                               ph_Target, MF, pHppm2, Charge, M, K1, K2,
                                               chemical, chemical_dosingFactor, FW, Uncharged, CB2);
 
@@ -753,14 +754,14 @@ namespace SoltaVo
                     }
                     Console.WriteLine("Feed after Chemical Dose:" + string.Join(Environment.NewLine + "\t", Q_Math.PrintProperties(Feed)));
 
-                    Q_Functions.Ion_Balance1(out Conc, out ppm, out pHppm,
-                        out pHppm2, out T_pHppm2, out T_Carbon, out MF,
-                        out M, out K1, out K2, Feed, 1, FW, Charge, Temperature, pH);
+                    Q_Functions.Ion_Balance1(ref Conc, ref ppm, ref pHppm,
+                        ref pHppm2, ref T_pHppm2, ref T_Carbon, ref MF,
+                        ref M, ref K1, ref K2, Feed, 1, FW, Charge, Temperature, pH);
                     // K1, K2 and CO2 are overwritten with values after dosing. The pH steps below
                     // depend on that.
                     project.passList[passIndex].k1 = K1;
                     project.passList[passIndex].k2 = K2;
-                    Q_Functions.Ion_Balance2(out CB2, out T_feed, out Uncharged, out CO2,
+                    Q_Functions.Ion_Balance2(ref CB2, ref T_feed, ref Uncharged, ref CO2,
                         pHppm2, T_pHppm2, ro_feed, FW, Charge, Conc, T_Carbon, MF);
 
                     project.passList[passIndex].CO2 = CO2;
@@ -794,7 +795,7 @@ namespace SoltaVo
                 Console.WriteLine("T:" + Temperature.ToString());
 
 
-                Q_Functions.Osmotic_pressure(out Osmotic_pressure0, CB2, FW, ion, T_feed, Temperature);
+                Q_Functions.Osmotic_pressure(ref Osmotic_pressure0, CB2, FW, ion, T_feed, Temperature);
 
                 Console.WriteLine("T_OP:" + Osmotic_pressure0.ToString());
                 if (_step멈춤) MessageBox.Show("6.Osmotic pressure  ENDED");
@@ -838,7 +839,7 @@ namespace SoltaVo
                         Console.WriteLine(string.Format("T:{0}/FF:{1}/PF:{2}/QFCA[stageIdx]._No.M:{3}/QFCA[stageIdx].element_No:{4}",
                         Temperature, FF, PF, QFCA[stageIdx]._No.M, QFCA[stageIdx].element_No.Count));
                         Console.WriteLine(string.Join(",", QFCA[stageIdx].element_No));
-                        Q_Functions.Element_selection(out QFCA[stageIdx].Flux, out ele, out qElement_area, Temperature,
+                        Q_Functions.Element_selection(ref QFCA[stageIdx].Flux, ref ele, ref qElement_area, Temperature,
                                                         FF, PF, QFCA[stageIdx]._No.M, QFCA[stageIdx].element_No.ToArray());
                         qcode = "3";
                         QFCA[stageIdx].ElementNO = ele;
@@ -885,7 +886,7 @@ namespace SoltaVo
 
                 double beta = 0;
                 var IP = new _IonPass();
-                Q_Functions.beta(out beta, out IP, CB2, FW, ion);
+                Q_Functions.ComputeBeta(ref beta, ref IP, CB2, FW, ion);
 
                 double T_OP0 = 0;
                 double T_feed0 = 0;
@@ -1496,13 +1497,13 @@ namespace SoltaVo
                             CB21 = CB2;
                             Console.WriteLine("OOOO    1-STAGE       OOOO");
 
-                            Q_Functions.Calculation20180206(out QFCA[stageIndex].TotalRec, out QFCA[stageIndex].Total_PPM, out QFCA[stageIndex].Total_Fe,
-                                out QFCA[stageIndex].Total_PO4, out QFCA[stageIndex].Total_SiO2,
-                                out QFCA[stageIndex].Total_Boron3, out QFCA[stageIndex].FP, out QFCA[stageIndex].Flux,
-                                out QFCA[stageIndex].NDP, out QFCA[stageIndex].Jf, out QFCA[stageIndex].T_OP3,
-                                out QFCA[stageIndex].Pressuredrop, out QFCA[stageIndex].ElementRec, out QFCA[stageIndex].Polar,
-                                out QFCA[stageIndex].T_feed_ar, out QFCA[stageIndex].PPM, out QFCA[stageIndex].Per_flow,
-                                out QFCA[stageIndex].Per_PPM,
+                            Q_Functions.Calculation20180206(ref QFCA[stageIndex].TotalRec, ref QFCA[stageIndex].Total_PPM, ref QFCA[stageIndex].Total_Fe,
+                                ref QFCA[stageIndex].Total_PO4, ref QFCA[stageIndex].Total_SiO2,
+                                ref QFCA[stageIndex].Total_Boron3, ref QFCA[stageIndex].FP, ref QFCA[stageIndex].Flux,
+                                ref QFCA[stageIndex].NDP, ref QFCA[stageIndex].Jf, ref QFCA[stageIndex].T_OP3,
+                                ref QFCA[stageIndex].Pressuredrop, ref QFCA[stageIndex].ElementRec, ref QFCA[stageIndex].Polar,
+                                ref QFCA[stageIndex].T_feed_ar, ref QFCA[stageIndex].PPM, ref QFCA[stageIndex].Per_flow,
+                                ref QFCA[stageIndex].Per_PPM,
                                 FP_1, QFCA[stageIndex]._No_M, T_feed_1_input,
                                 Flow_F1, s1, FF1, PF1, OS_C, Visco, BP_E1,
                                 beta1, pH, Unc, CB21, QFCA[stageIndex].ElementNO);
@@ -1518,13 +1519,13 @@ namespace SoltaVo
                                 // Once usedCalculate2 is set, later stages reuse Zc_1 and the
                                 // cached first-stage inputs, and the loop breaks after this round.
                                 usedCalculate2 = true;
-                                Q_Functions.Calculation20180206(out QFCA[stageIndex].TotalRec, out QFCA[stageIndex].Total_PPM, out QFCA[stageIndex].Total_Fe,
-                                out QFCA[stageIndex].Total_PO4, out QFCA[stageIndex].Total_SiO2,
-                                out QFCA[stageIndex].Total_Boron3, out QFCA[stageIndex].FP, out QFCA[stageIndex].Flux,
-                                out QFCA[stageIndex].NDP, out QFCA[stageIndex].Jf, out QFCA[stageIndex].T_OP3,
-                                out QFCA[stageIndex].Pressuredrop, out QFCA[stageIndex].ElementRec, out QFCA[stageIndex].Polar,
-                                out QFCA[stageIndex].T_feed_ar, out QFCA[stageIndex].PPM, out QFCA[stageIndex].Per_flow,
-                                out QFCA[stageIndex].Per_PPM,
+                                Q_Functions.Calculation20180206(ref QFCA[stageIndex].TotalRec, ref QFCA[stageIndex].Total_PPM, ref QFCA[stageIndex].Total_Fe,
+                                ref QFCA[stageIndex].Total_PO4, ref QFCA[stageIndex].Total_SiO2,
+                                ref QFCA[stageIndex].Total_Boron3, ref QFCA[stageIndex].FP, ref QFCA[stageIndex].Flux,
+                                ref QFCA[stageIndex].NDP, ref QFCA[stageIndex].Jf, ref QFCA[stageIndex].T_OP3,
+                                ref QFCA[stageIndex].Pressuredrop, ref QFCA[stageIndex].ElementRec, ref QFCA[stageIndex].Polar,
+                                ref QFCA[stageIndex].T_feed_ar, ref QFCA[stageIndex].PPM, ref QFCA[stageIndex].Per_flow,
+                                ref QFCA[stageIndex].Per_PPM,
                                 Zc_1, QFCA[stageIndex]._No_M, T_feed_1_input,
                                 Flow_F1, s1, FF1, PF1, OS_C, Visco, BP_E1,
                                 beta1, pH, Unc, CB21, QFCA[stageIndex].ElementNO);
@@ -1547,13 +1548,13 @@ namespace SoltaVo
                                     {
                                         isCalError = true;
 
-                                        Q_Functions.Calculation20180206(out QFCA[stageIndex].TotalRec, out QFCA[stageIndex].Total_PPM, out QFCA[stageIndex].Total_Fe,
-                                        out QFCA[stageIndex].Total_PO4, out QFCA[stageIndex].Total_SiO2,
-                                        out QFCA[stageIndex].Total_Boron3, out QFCA[stageIndex].FP, out QFCA[stageIndex].Flux,
-                                        out QFCA[stageIndex].NDP, out QFCA[stageIndex].Jf, out QFCA[stageIndex].T_OP3,
-                                        out QFCA[stageIndex].Pressuredrop, out QFCA[stageIndex].ElementRec, out QFCA[stageIndex].Polar,
-                                        out QFCA[stageIndex].T_feed_ar, out QFCA[stageIndex].PPM, out QFCA[stageIndex].Per_flow,
-                                        out QFCA[stageIndex].Per_PPM,
+                                        Q_Functions.Calculation20180206(ref QFCA[stageIndex].TotalRec, ref QFCA[stageIndex].Total_PPM, ref QFCA[stageIndex].Total_Fe,
+                                        ref QFCA[stageIndex].Total_PO4, ref QFCA[stageIndex].Total_SiO2,
+                                        ref QFCA[stageIndex].Total_Boron3, ref QFCA[stageIndex].FP, ref QFCA[stageIndex].Flux,
+                                        ref QFCA[stageIndex].NDP, ref QFCA[stageIndex].Jf, ref QFCA[stageIndex].T_OP3,
+                                        ref QFCA[stageIndex].Pressuredrop, ref QFCA[stageIndex].ElementRec, ref QFCA[stageIndex].Polar,
+                                        ref QFCA[stageIndex].T_feed_ar, ref QFCA[stageIndex].PPM, ref QFCA[stageIndex].Per_flow,
+                                        ref QFCA[stageIndex].Per_PPM,
                                         Zc_1, QFCA[stageIndex]._No_M, T_feed_1_input,
                                         Flow_F1, s1, FF1, PF1, OS_C, Visco, BP_E1,
                                         beta1, pH, Unc, CB21, QFCA[stageIndex].ElementNO);
@@ -1573,13 +1574,13 @@ namespace SoltaVo
                             {
                                 isCalError = true;
 
-                                Q_Functions.Calculation20180206(out QFCA[stageIndex].TotalRec, out QFCA[stageIndex].Total_PPM, out QFCA[stageIndex].Total_Fe,
-                                out QFCA[stageIndex].Total_PO4, out QFCA[stageIndex].Total_SiO2,
-                                out QFCA[stageIndex].Total_Boron3, out QFCA[stageIndex].FP, out QFCA[stageIndex].Flux,
-                                out QFCA[stageIndex].NDP, out QFCA[stageIndex].Jf, out QFCA[stageIndex].T_OP3,
-                                out QFCA[stageIndex].Pressuredrop, out QFCA[stageIndex].ElementRec, out QFCA[stageIndex].Polar,
-                                out QFCA[stageIndex].T_feed_ar, out QFCA[stageIndex].PPM, out QFCA[stageIndex].Per_flow,
-                                out QFCA[stageIndex].Per_PPM,
+                                Q_Functions.Calculation20180206(ref QFCA[stageIndex].TotalRec, ref QFCA[stageIndex].Total_PPM, ref QFCA[stageIndex].Total_Fe,
+                                ref QFCA[stageIndex].Total_PO4, ref QFCA[stageIndex].Total_SiO2,
+                                ref QFCA[stageIndex].Total_Boron3, ref QFCA[stageIndex].FP, ref QFCA[stageIndex].Flux,
+                                ref QFCA[stageIndex].NDP, ref QFCA[stageIndex].Jf, ref QFCA[stageIndex].T_OP3,
+                                ref QFCA[stageIndex].Pressuredrop, ref QFCA[stageIndex].ElementRec, ref QFCA[stageIndex].Polar,
+                                ref QFCA[stageIndex].T_feed_ar, ref QFCA[stageIndex].PPM, ref QFCA[stageIndex].Per_flow,
+                                ref QFCA[stageIndex].Per_PPM,
                                 Zc_1, QFCA[stageIndex]._No_M, T_feed_1_input,
                                 Flow_F1, s1, FF1, PF1, OS_C, Visco, BP_E1,
                                 beta1, pH, Unc, CB21, QFCA[stageIndex].ElementNO);
@@ -1599,13 +1600,13 @@ namespace SoltaVo
                                     if (QFCA[stageIndex].NDP[QFCA[stageIndex].NDP.GetLength(0) - 1, QFCA[stageIndex].NDP.GetLength(1) - 1] < 0 ||
                                     double.IsNaN(QFCA[stageIndex].NDP[QFCA[stageIndex].NDP.GetLength(0) - 1, QFCA[stageIndex].NDP.GetLength(1) - 1]))
                                     {
-                                        Q_Functions.Calculation20180206(out QFCA[stageIndex].TotalRec, out QFCA[stageIndex].Total_PPM, out QFCA[stageIndex].Total_Fe,
-                                        out QFCA[stageIndex].Total_PO4, out QFCA[stageIndex].Total_SiO2,
-                                        out QFCA[stageIndex].Total_Boron3, out QFCA[stageIndex].FP, out QFCA[stageIndex].Flux,
-                                        out QFCA[stageIndex].NDP, out QFCA[stageIndex].Jf, out QFCA[stageIndex].T_OP3,
-                                        out QFCA[stageIndex].Pressuredrop, out QFCA[stageIndex].ElementRec, out QFCA[stageIndex].Polar,
-                                        out QFCA[stageIndex].T_feed_ar, out QFCA[stageIndex].PPM, out QFCA[stageIndex].Per_flow,
-                                        out QFCA[stageIndex].Per_PPM,
+                                        Q_Functions.Calculation20180206(ref QFCA[stageIndex].TotalRec, ref QFCA[stageIndex].Total_PPM, ref QFCA[stageIndex].Total_Fe,
+                                        ref QFCA[stageIndex].Total_PO4, ref QFCA[stageIndex].Total_SiO2,
+                                        ref QFCA[stageIndex].Total_Boron3, ref QFCA[stageIndex].FP, ref QFCA[stageIndex].Flux,
+                                        ref QFCA[stageIndex].NDP, ref QFCA[stageIndex].Jf, ref QFCA[stageIndex].T_OP3,
+                                        ref QFCA[stageIndex].Pressuredrop, ref QFCA[stageIndex].ElementRec, ref QFCA[stageIndex].Polar,
+                                        ref QFCA[stageIndex].T_feed_ar, ref QFCA[stageIndex].PPM, ref QFCA[stageIndex].Per_flow,
+                                        ref QFCA[stageIndex].Per_PPM,
                                         Zc_1, QFCA[stageIndex]._No_M, T_feed_1_input,
                                         Flow_F1, s1, FF1, PF1, OS_C, Visco, BP_E1,
                                         beta1, pH, Unc, CB21, QFCA[stageIndex].ElementNO);
@@ -1623,13 +1624,13 @@ namespace SoltaVo
 
                                 isCalError = true;
 
-                                Q_Functions.Calculation20180206(out QFCA[stageIndex].TotalRec, out QFCA[stageIndex].Total_PPM, out QFCA[stageIndex].Total_Fe,
-                                out QFCA[stageIndex].Total_PO4, out QFCA[stageIndex].Total_SiO2,
-                                out QFCA[stageIndex].Total_Boron3, out QFCA[stageIndex].FP, out QFCA[stageIndex].Flux,
-                                out QFCA[stageIndex].NDP, out QFCA[stageIndex].Jf, out QFCA[stageIndex].T_OP3,
-                                out QFCA[stageIndex].Pressuredrop, out QFCA[stageIndex].ElementRec, out QFCA[stageIndex].Polar,
-                                out QFCA[stageIndex].T_feed_ar, out QFCA[stageIndex].PPM, out QFCA[stageIndex].Per_flow,
-                                out QFCA[stageIndex].Per_PPM,
+                                Q_Functions.Calculation20180206(ref QFCA[stageIndex].TotalRec, ref QFCA[stageIndex].Total_PPM, ref QFCA[stageIndex].Total_Fe,
+                                ref QFCA[stageIndex].Total_PO4, ref QFCA[stageIndex].Total_SiO2,
+                                ref QFCA[stageIndex].Total_Boron3, ref QFCA[stageIndex].FP, ref QFCA[stageIndex].Flux,
+                                ref QFCA[stageIndex].NDP, ref QFCA[stageIndex].Jf, ref QFCA[stageIndex].T_OP3,
+                                ref QFCA[stageIndex].Pressuredrop, ref QFCA[stageIndex].ElementRec, ref QFCA[stageIndex].Polar,
+                                ref QFCA[stageIndex].T_feed_ar, ref QFCA[stageIndex].PPM, ref QFCA[stageIndex].Per_flow,
+                                ref QFCA[stageIndex].Per_PPM,
                                 Zc_1, QFCA[stageIndex]._No_M, T_feed_1_input,
                                 Flow_F1, s1, FF1, PF1, OS_C, Visco, BP_E1,
                                 beta1, pH, Unc, CB21, QFCA[stageIndex].ElementNO);
@@ -1646,10 +1647,10 @@ namespace SoltaVo
                                          QFCA[stageIndex].Total_PO4[QFCA[stageIndex].Total_PO4.Length - 1] -
                                          QFCA[stageIndex].Total_SiO2[QFCA[stageIndex].Total_SiO2.Length - 1];
                             Console.WriteLine("2nd Pass-1st stage 계산");
-                            Q_Functions.Ion_calculation2(out QFCA[stageIndex].Feed,
-                                 out QFCA[stageIndex].AdjFeed,
-                                 out QFCA[stageIndex].Conc,
-                                 out QFCA[stageIndex].Per,
+                            Q_Functions.Ion_calculation2(ref QFCA[stageIndex].Feed,
+                                 ref QFCA[stageIndex].AdjFeed,
+                                 ref QFCA[stageIndex].Conc,
+                                 ref QFCA[stageIndex].Per,
                                  Conc, CB2, QFCA[stageIndex].Total_PPM2,
                                  QFCA[stageIndex].T_feed_ar,
                                  beta, IP,
@@ -2096,13 +2097,13 @@ namespace SoltaVo
                                 // The fourth out slot receives the permeate-type composition. Here
                                 // it is evaluated at the split concentration, and the next call
                                 // does the same at the remaining concentration.
-                                Q_Functions.Ion_calculation2(out Per_PS, out Per_PS2, out Feed1, out Conc1, Conc, CB2,
+                                Q_Functions.Ion_calculation2(ref Per_PS, ref Per_PS2, ref Feed1, ref Conc1, Conc, CB2,
                                                              Q_Saline1, QFCA[stageIndex].T_feed_ar, beta, IP, QFCA[stageIndex].TotalRec,
                                                              Uncharged, QFCA[stageIndex].Total_Boron3, QFCA[stageIndex].Total_Fe, QFCA[stageIndex].Total_PO4,
                                                              QFCA[stageIndex].Total_SiO2, ion, FW, pHppm
                                                             );
 
-                                Q_Functions.Ion_calculation2(out Per_PS, out Per_PS2, out Feed1, out Per1, Conc, CB2,
+                                Q_Functions.Ion_calculation2(ref Per_PS, ref Per_PS2, ref Feed1, ref Per1, Conc, CB2,
                                                              PS_Per_ppm, QFCA[stageIndex].T_feed_ar, beta, IP, QFCA[stageIndex].TotalRec,
                                                              Uncharged, QFCA[stageIndex].Total_Boron3, QFCA[stageIndex].Total_Fe, QFCA[stageIndex].Total_PO4,
                                                              QFCA[stageIndex].Total_SiO2, ion, FW, pHppm
@@ -2168,9 +2169,9 @@ namespace SoltaVo
                             // The previous stage's concentrate is re-balanced as this stage's
                             // feed, so K values, CO2 and osmotic pressure reflect the concentrated
                             // water.
-                            Q_Functions.Ion_Balance1(out CB2_1, out T_OP01, out pHppm1,
-                                                     out pHppm21, out T_pHppm21, out T_Carbon1, out MF1,
-                                                     out M1, out K11, out K21, QFCA[stageIndex - 1].Conc, mixing_factor, FW, Charge, Temperature, pH);
+                            Q_Functions.Ion_Balance1(ref CB2_1, ref T_OP01, ref pHppm1,
+                                                     ref pHppm21, ref T_pHppm21, ref T_Carbon1, ref MF1,
+                                                     ref M1, ref K11, ref K21, QFCA[stageIndex - 1].Conc, mixing_factor, FW, Charge, Temperature, pH);
                             _Ioncomposition CB2_2 = new _Ioncomposition();
                             double T_feed2 = 0;
                             _Uncharged Unc2 = new _Uncharged();
@@ -2192,9 +2193,9 @@ namespace SoltaVo
                             Console.WriteLine(string.Join(Environment.NewLine + "\t", Q_Math.PrintProperties(MF1)));
                             Console.WriteLine("OOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOO");
                             if (_step멈춤) MessageBox.Show("Ion_Balance2 인풋");
-                            Q_Functions.Ion_Balance2(out CB2_2, out T_feed2, out Unc2, out CO23,
+                            Q_Functions.Ion_Balance2(ref CB2_2, ref T_feed2, ref Unc2, ref CO23,
                                              pHppm21, T_pHppm21, ro_feed, FW, Charge, CB2_1, T_Carbon1, MF1);
-                            Q_Functions.Osmotic_pressure(out Osmotic_pressure1, CB2_2, FW, ion, T_feed_1[T_feed_1.Length - 1], Temperature);
+                            Q_Functions.Osmotic_pressure(ref Osmotic_pressure1, CB2_2, FW, ion, T_feed_1[T_feed_1.Length - 1], Temperature);
 
                             Console.WriteLine("CB2_2\n" + string.Join(Environment.NewLine, Q_Math.PrintProperties(CB2_2)));
                             Console.WriteLine("FW\n" + string.Join(Environment.NewLine, Q_Math.PrintProperties(FW)));
@@ -2202,7 +2203,7 @@ namespace SoltaVo
 
 
 
-                            Q_Functions.beta(out beta2, out IP1, CB2_2, FW, ion);
+                            Q_Functions.ComputeBeta(ref beta2, ref IP1, CB2_2, FW, ion);
                             double OS_C1 = OS_C;
                             double BP_E2 = project.passList[passIndex].StageList[stageIndex].backPressurePSI;
                             double pH_2 = QFCA[stageIndex - 1].Conc.pH;
@@ -2225,13 +2226,13 @@ namespace SoltaVo
                             if (usedCalculate2)
                             {
 
-                                Q_Functions.Calculation20180206(out QFCA[stageIndex].TotalRec, out QFCA[stageIndex].Total_PPM, out QFCA[stageIndex].Total_Fe,
-                                                                out QFCA[stageIndex].Total_PO4, out QFCA[stageIndex].Total_SiO2,
-                                                                out QFCA[stageIndex].Total_Boron3, out QFCA[stageIndex].FP, out QFCA[stageIndex].Flux,
-                                                                out QFCA[stageIndex].NDP, out QFCA[stageIndex].Jf, out QFCA[stageIndex].T_OP3,
-                                                                out QFCA[stageIndex].Pressuredrop, out QFCA[stageIndex].ElementRec, out QFCA[stageIndex].Polar,
-                                                                out QFCA[stageIndex].T_feed_ar, out QFCA[stageIndex].PPM, out QFCA[stageIndex].Per_flow,
-                                                                out QFCA[stageIndex].Per_PPM,
+                                Q_Functions.Calculation20180206(ref QFCA[stageIndex].TotalRec, ref QFCA[stageIndex].Total_PPM, ref QFCA[stageIndex].Total_Fe,
+                                                                ref QFCA[stageIndex].Total_PO4, ref QFCA[stageIndex].Total_SiO2,
+                                                                ref QFCA[stageIndex].Total_Boron3, ref QFCA[stageIndex].FP, ref QFCA[stageIndex].Flux,
+                                                                ref QFCA[stageIndex].NDP, ref QFCA[stageIndex].Jf, ref QFCA[stageIndex].T_OP3,
+                                                                ref QFCA[stageIndex].Pressuredrop, ref QFCA[stageIndex].ElementRec, ref QFCA[stageIndex].Polar,
+                                                                ref QFCA[stageIndex].T_feed_ar, ref QFCA[stageIndex].PPM, ref QFCA[stageIndex].Per_flow,
+                                                                ref QFCA[stageIndex].Per_PPM,
                                                                 Zc_1, QFCA[stageIndex]._No.M, T_feed_1_input,
                                                                 Flow_F1, s1, FF1, PF1, T_OP_input, Visco1, BP1,
                                                                 beta1, pHFeed, Unc, CB21, QFCA[stageIndex].ElementNO);
@@ -2239,13 +2240,13 @@ namespace SoltaVo
                             }
                             else
                             {
-                                Q_Functions.Calculation20180206(out QFCA[stageIndex].TotalRec, out QFCA[stageIndex].Total_PPM, out QFCA[stageIndex].Total_Fe,
-                                out QFCA[stageIndex].Total_PO4, out QFCA[stageIndex].Total_SiO2,
-                                out QFCA[stageIndex].Total_Boron3, out QFCA[stageIndex].FP, out QFCA[stageIndex].Flux,
-                                out QFCA[stageIndex].NDP, out QFCA[stageIndex].Jf, out QFCA[stageIndex].T_OP3,
-                                out QFCA[stageIndex].Pressuredrop, out QFCA[stageIndex].ElementRec, out QFCA[stageIndex].Polar,
-                                out QFCA[stageIndex].T_feed_ar, out QFCA[stageIndex].PPM, out QFCA[stageIndex].Per_flow,
-                                out QFCA[stageIndex].Per_PPM,
+                                Q_Functions.Calculation20180206(ref QFCA[stageIndex].TotalRec, ref QFCA[stageIndex].Total_PPM, ref QFCA[stageIndex].Total_Fe,
+                                ref QFCA[stageIndex].Total_PO4, ref QFCA[stageIndex].Total_SiO2,
+                                ref QFCA[stageIndex].Total_Boron3, ref QFCA[stageIndex].FP, ref QFCA[stageIndex].Flux,
+                                ref QFCA[stageIndex].NDP, ref QFCA[stageIndex].Jf, ref QFCA[stageIndex].T_OP3,
+                                ref QFCA[stageIndex].Pressuredrop, ref QFCA[stageIndex].ElementRec, ref QFCA[stageIndex].Polar,
+                                ref QFCA[stageIndex].T_feed_ar, ref QFCA[stageIndex].PPM, ref QFCA[stageIndex].Per_flow,
+                                ref QFCA[stageIndex].Per_PPM,
                                 FP_1_2, QFCA[stageIndex]._No.M, T_feed_1,
                                 Total_P2, Temperature, FF, PF, OS_C1, Visco, BP_E2,
                                 beta2, pH_2, Unc2, CB2_2, QFCA[stageIndex].ElementNO);
@@ -2261,13 +2262,13 @@ namespace SoltaVo
                                     Console.WriteLine("JF \n" + string.Join(Environment.NewLine + "\t", Q_Math.printArray(
                                         QFCA[stageIndex].Jf, QFCA[stageIndex].Jf.GetLength(0) - 1, QFCA[stageIndex].Jf.GetLength(1) - 1
                                         )));
-                                    Q_Functions.Calculation20180206(out QFCA[stageIndex].TotalRec, out QFCA[stageIndex].Total_PPM, out QFCA[stageIndex].Total_Fe,
-                                    out QFCA[stageIndex].Total_PO4, out QFCA[stageIndex].Total_SiO2,
-                                    out QFCA[stageIndex].Total_Boron3, out QFCA[stageIndex].FP, out QFCA[stageIndex].Flux,
-                                    out QFCA[stageIndex].NDP, out QFCA[stageIndex].Jf, out QFCA[stageIndex].T_OP3,
-                                    out QFCA[stageIndex].Pressuredrop, out QFCA[stageIndex].ElementRec, out QFCA[stageIndex].Polar,
-                                    out QFCA[stageIndex].T_feed_ar, out QFCA[stageIndex].PPM, out QFCA[stageIndex].Per_flow,
-                                    out QFCA[stageIndex].Per_PPM,
+                                    Q_Functions.Calculation20180206(ref QFCA[stageIndex].TotalRec, ref QFCA[stageIndex].Total_PPM, ref QFCA[stageIndex].Total_Fe,
+                                    ref QFCA[stageIndex].Total_PO4, ref QFCA[stageIndex].Total_SiO2,
+                                    ref QFCA[stageIndex].Total_Boron3, ref QFCA[stageIndex].FP, ref QFCA[stageIndex].Flux,
+                                    ref QFCA[stageIndex].NDP, ref QFCA[stageIndex].Jf, ref QFCA[stageIndex].T_OP3,
+                                    ref QFCA[stageIndex].Pressuredrop, ref QFCA[stageIndex].ElementRec, ref QFCA[stageIndex].Polar,
+                                    ref QFCA[stageIndex].T_feed_ar, ref QFCA[stageIndex].PPM, ref QFCA[stageIndex].Per_flow,
+                                    ref QFCA[stageIndex].Per_PPM,
                                     Zc_1, QFCA[stageIndex]._No_M, T_feed_1_input,
                                     Flow_F1, s1, FF1, PF1, T_OP_input, Visco1, BP1,
                                     beta1, pHFeed, Unc, CB21, QFCA[stageIndex].ElementNO);
@@ -2292,9 +2293,9 @@ namespace SoltaVo
                             Console.WriteLine("2nd Pass-2nd stage 계산");
                             Console.WriteLine("Total_PPM_2({0})-Total_Fe_2({1})-Total_PO4_2({2})-Total_SiO2_2({3})",
                                 QFCA[stageIndex].Total_PPM[(QFCA[stageIndex].Total_PPM.Length - 1)], QFCA[stageIndex].Total_Fe[QFCA[stageIndex].Total_Fe.Length - 1]   , QFCA[stageIndex].Total_PO4[QFCA[stageIndex].Total_PO4.Length - 1] , QFCA[stageIndex].Total_SiO2[QFCA[stageIndex].Total_SiO2.Length - 1] );
-                            Q_Functions.Ion_calculation2(out QFCA[stageIndex].Feed,
-                                                         out QFCA[stageIndex].AdjFeed,
-                                                         out QFCA[stageIndex].Conc, out QFCA[stageIndex].Per,
+                            Q_Functions.Ion_calculation2(ref QFCA[stageIndex].Feed,
+                                                         ref QFCA[stageIndex].AdjFeed,
+                                                         ref QFCA[stageIndex].Conc, ref QFCA[stageIndex].Per,
                                                          QFCA[stageIndex - 1].Conc, CB2_2,
                                                          QFCA[stageIndex].Total_PPM2,
                                                          QFCA[stageIndex].T_feed_ar,
@@ -2706,13 +2707,13 @@ namespace SoltaVo
                                 _Ioncomposition Conc1 = new _Ioncomposition();
                                 _Ioncomposition Per1 = new _Ioncomposition();
 
-                                Q_Functions.Ion_calculation2(out Per_PS2, out Per_PS22, out Feed1, out Conc1, Conc, CB2,
+                                Q_Functions.Ion_calculation2(ref Per_PS2, ref Per_PS22, ref Feed1, ref Conc1, Conc, CB2,
                                                             Q_Saline1b, QFCA[stageIndex].T_feed_ar, beta, IP, QFCA[stageIndex].TotalRec,
                                                             Uncharged, QFCA[stageIndex].Total_Boron3, QFCA[stageIndex].Total_Fe, QFCA[stageIndex].Total_PO4,
                                                             QFCA[stageIndex].Total_SiO2, ion, FW, pHppm
                                                            );
 
-                                Q_Functions.Ion_calculation2(out Per_PS2, out Per_PS22, out Feed1, out Per1, Conc, CB2,
+                                Q_Functions.Ion_calculation2(ref Per_PS2, ref Per_PS22, ref Feed1, ref Per1, Conc, CB2,
                                                              PS_Per_ppmb, QFCA[stageIndex].T_feed_ar, beta, IP, QFCA[stageIndex].TotalRec,
                                                              Uncharged, QFCA[stageIndex].Total_Boron3, QFCA[stageIndex].Total_Fe, QFCA[stageIndex].Total_PO4,
                                                              QFCA[stageIndex].Total_SiO2, ion, FW, pHppm
@@ -3297,9 +3298,9 @@ namespace SoltaVo
 
                 }
 
-                _S_Conc s_Conc;
+                _S_Conc s_Conc = default;
 
-                _S_AdjFeed s_AdjFeed;
+                _S_AdjFeed s_AdjFeed = default;
 
                 List<string> solubility = new List<string>();
 
@@ -3322,7 +3323,7 @@ namespace SoltaVo
 
                 AdjFeed1.pH=QFCA[0].Conc.pH;
 
-                Q_Functions.Solubility(out s_AdjFeed, out s_Conc, QFCA[0].AdjFeed, FW, Charge, Temperature, Feed,
+                Q_Functions.Solubility(ref s_AdjFeed, ref s_Conc, QFCA[0].AdjFeed, FW, Charge, Temperature, Feed,
                                           AdjFeed1, pH
                                       );
 

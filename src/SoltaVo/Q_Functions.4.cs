@@ -12,7 +12,7 @@ namespace SoltaVo
 		/// the totals are summed only after all ions are written.
 		/// </summary>
 		public static void Ion_calculation2(ref _Ioncomposition Feed, ref _AdjFeed AdjFeed, ref _Ioncomposition Conc, ref _Ioncomposition Per, _Ioncomposition ppm, _Ioncomposition CB2, double Total_PPM2, double[,] T_feed, double Beta, _IonPass IonPass, double TotalRec,
-				_Uncharged Uncharged, double[] Total_Boron3, double[] Total_Fe, double[] Total_PO4, double[] Total_SiO2, double ion, FeedWaterIons FW, PhAdjustmentPpm pHppm)
+				_Uncharged Uncharged, double[] Total_Boron3, double[] Total_Fe, double[] Total_PO4, double[] Total_SiO2, double ion, FeedWaterIons FW, _pHppm pHppm)
 		{
             if (ion == 2)
             {

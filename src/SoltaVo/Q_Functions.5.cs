@@ -9,7 +9,7 @@ namespace SoltaVo
         /// total in T_feed. Any CB2 field not assigned here keeps the value it came in with.
         /// </summary>
         public static void Ion_Balance2(ref _Ioncomposition CB2, ref double T_feed, ref _Uncharged Uncharged, ref double CO2,
-     IonConcentrationPpm pHppm2, double T_pHppm2, double BM, FeedWaterIons FW, ConcentrationProfile C, _Ioncomposition ppm, double T_Carbon, MassFlowCarbonate MF)
+     _pHppm2 pHppm2, double T_pHppm2, double BM, FeedWaterIons FW, ConcentrationProfile C, _Ioncomposition ppm, double T_Carbon, MassFlowCarbonate MF)
         {
 
             // Ch is declared without new, so _Charge must be a struct. C# only lets the code below

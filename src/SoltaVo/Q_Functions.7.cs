@@ -1,6 +1,3 @@
-using static SoltaVo.ElementProperties;
-
-
 namespace SoltaVo
 {
     public static partial class Q_Functions

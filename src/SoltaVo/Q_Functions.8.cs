@@ -177,9 +177,9 @@ namespace SoltaVo
                         // Has the form of a 0.12 * Re^0.875 * Sc^0.25 correlation. _Fw plays the
                         // Reynolds-like role and _Dw the Schmidt-like role.
                         _Vw[k, i] = 0.12 * Q_Math.MathPow(_Fw[k, i], 0.875) * Q_Math.MathPow(_Dw[k, i], 0.25);
-                        // Only pass 0 divides by 4.713726851851852E-07. Passes 1 and later compute
-                        // MassTransfer without this divisor, so MassTransfer values from pass 0
-                        // and from later passes are on different scales.
+                        // 4.713726851851852E-07 = 3.785 / 1000 * 10.76 / 86400 turns m/s into gfd, the
+                        // unit of Flux in this pass. Passes 1 and later keep MassTransfer in m/s and
+                        // turn the flux into m/s instead (Kr), so each pass compares like units.
                         MassTransfer[k, i] = _Vw[k, i] * 10E-10 / Dh[k, i] / 4.713726851851852E-07;
 
                         // Converts flow per day into flow per minute for the pressure-drop law.
@@ -246,8 +246,8 @@ namespace SoltaVo
                             // defaults.
                             try
                             {
-                                productDsn = productDsns.Where(x => x.DataGridIndex == ElementNO[k, i]).First();
-                                editCondition = editConditions.Where(c => c.ElementID == productDsn.DataGridIndex).First();
+                                productDsn = productDsns.Where(x => x.No == (int)ElementNO[k, i]).First();
+                                editCondition = editConditions.Where(c => c.No == int.Parse(productDsn.testCondition)).First();
                             }
                             catch (Exception ex)
                             {
@@ -275,9 +275,10 @@ namespace SoltaVo
                             catch { }
 
 
-                            // NEHALF water type takes priority over any name-based curve for the
-                            // permeability correction.
-                            if (productDsn.waterType == WATERTYPE.NEHALF)
+                            // Sea water elements take this correction, which is 1 at the sea water
+                            // test osmotic pressure (about 371 psi), before any name-based curve.
+                            // The name-based curves below are 1 near brackish test pressures.
+                            if (productDsn.waterType == WaterType.SeaWater)
                                 _Cw_n[k, i] = K[k, i] * (-0.00101709558 * T_OP3[k, i] + 1.377243393645);
                             else if (ary.Length <= 4)
                             {
@@ -349,9 +350,9 @@ namespace SoltaVo
                                 }
                             }
 
-                            // Boron passage coefficient. NEHALF starts from B3 unchanged and
+                            // Boron passage coefficient. Sea water starts from B3 unchanged and
                             // applies a quartic pH factor only for the ES type.
-                            if (productDsn.waterType == WATERTYPE.NEHALF)
+                            if (productDsn.waterType == WaterType.SeaWater)
                             {
                                 kb_n[k, i] = B3[k, i];
                                 if (ElementType == "ES")

@@ -5,7 +5,7 @@ using System.IO;
 
 namespace SoltaVo
 {
-	public static class Q_Functions
+	public static partial class Q_Functions
 	{
 		/// <summary>
 		/// Data files are resolved under Resources/data next to the bundle; removing "MonoBundle/"

@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace SoltaVo
 {
-	public static class Q_Functions
+	public static partial class Q_Functions
 	{
 		/// <summary>
 		/// Sums all ion concentrations including uncharged SiO2; the result is in the same unit as

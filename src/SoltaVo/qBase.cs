@@ -30,7 +30,7 @@ namespace SoltaVo
     /// Each call blocks in RunModal until the user dismisses the alert. AppKit requires this on the
     /// main thread. Every alert uses the Critical style.
     /// </summary>
-    public static class MessageBox
+    public static partial class MessageBox
     {
         /// <summary>
         /// t becomes the smaller body text and s the bold heading.

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
 using System.Reflection;
-using Q_Plus_Projection_Software_v3._1.Language;
 
-using static Q_Plus_Projection_Software_v3._1.Q_Version;
 using Q_Plus_Projection_Software_v3._1;
 using System.Net.Sockets;
 using SoltaVo;
