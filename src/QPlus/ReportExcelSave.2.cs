@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Linq.Expressions;
 using GemBox.Spreadsheet;
-using Q_Projection_Software_v3;
 using SoltaVo;
 using Newtonsoft.Json;
 

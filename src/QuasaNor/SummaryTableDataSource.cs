@@ -3,8 +3,6 @@ using System.Collections.Generic;
 
 using AppKit;
 using Foundation;
-using GemBox.Spreadsheet;
-using CoreText;
 
 namespace QuasaNor
 {

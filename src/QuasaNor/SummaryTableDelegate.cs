@@ -2,8 +2,6 @@ using System;
 
 using AppKit;
 using Foundation;
-using GemBox.Spreadsheet;
-using CoreText;
 
 namespace QuasaNor
 {

@@ -4,9 +4,7 @@ using AppKit;
 using Foundation;
 using CoreAnimation;
 using CoreGraphics;
-using CoreImage;
-using ObjCRuntime;
-using SceneKit;
+using SoltaVo;
 
 namespace QuasaNor
 {

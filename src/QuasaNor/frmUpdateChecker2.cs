@@ -7,6 +7,7 @@ using System.Diagnostics;
 
 using AppKit;
 using Foundation;
+using SoltaVo;
 
 namespace QuasaNor
 {

@@ -13,7 +13,6 @@ using System.Linq;
 
 using AppKit;
 using Foundation;
-using ObjCRuntime;
 
 namespace QuasaNor
 {

@@ -1,7 +1,6 @@
 using System;
 using Foundation;
 using AppKit;
-using xframework;
 using CoreGraphics;
 
 namespace QuasaNor

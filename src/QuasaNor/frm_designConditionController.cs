@@ -2,11 +2,6 @@ using System;
 using AppKit;
 using Foundation;
 using CoreGraphics;
-using CoreLocation;
-using CoreText;
-using CoreData;
-using CoreImage;
-using ObjCRuntime;
 using SoltaVo;
 using QuasaNor;
 

@@ -2,7 +2,6 @@ using System;
 using AppKit;
 using Foundation;
 using SoltaVo;
-using GemBox.Spreadsheet;
 
 namespace QuasaNor
 {

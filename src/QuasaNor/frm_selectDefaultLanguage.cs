@@ -3,7 +3,7 @@ using Foundation;
 using AppKit;
 using System.Xml;
 using System.IO;
-using xframework;
+using SoltaVo;
 
 namespace QuasaNor
 {

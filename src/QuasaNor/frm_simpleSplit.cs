@@ -4,6 +4,7 @@ using System.IO;
 using AppKit;
 using Foundation;
 using SoltaVo;
+using ValueType = SoltaVo.ValueType;
 
 namespace QuasaNor
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Foundation;
 using AppKit;
-using xframework;
 
 namespace QuasaNor
 {

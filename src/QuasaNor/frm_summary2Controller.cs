@@ -23,7 +23,7 @@ namespace QuasaNor
 		}
 		
 		// Call to load from the XIB/NIB file
-		public frm_summary2Controller () : base ("frm_summary2")
+		public frm_summary2Controller () : base ("frm_Summary")
 		{
 		}
 		
@@ -35,9 +35,9 @@ namespace QuasaNor
 		}
 
 		//strongly typed window accessor
-		public new frm_summary2 Window {
+		public new frm_Summary Window {
 			get {
-				return (frm_summary2)base.Window;
+				return (frm_Summary)base.Window;
 			}
 		}
 

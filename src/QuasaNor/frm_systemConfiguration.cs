@@ -985,7 +985,7 @@ namespace QuasaNor
 				// Only target index 0 is ever selected here. The before/after choice is restored
 				// only for concentrate recirculation.
 				cb_1passTargetPass.SelectItem(0); ;
-				if (_parent._Project.passList[0].RecirculationInfo.pumpBeforeAfter == SoltaVo.Valve.Before)
+				if (_parent._Project.passList[0].RecirculationInfo.pumpBeforeAfter == SoltaVo.beforeAfterPump.before)
 				{
 					cb_1pass_beforeAfter.SelectItem(0);
 				}
@@ -1346,7 +1346,7 @@ namespace QuasaNor
 				}
 
 				cb_2passTargetPass.SelectItem(0);
-				if (_parent._Project.passList[1].RecirculationInfo.pumpBeforeAfter == SoltaVo.Valve.Before)
+				if (_parent._Project.passList[1].RecirculationInfo.pumpBeforeAfter == SoltaVo.beforeAfterPump.before)
 				{
 
 					cb_2pass_beforeAfter.SelectItem(0);
@@ -1660,7 +1660,7 @@ namespace QuasaNor
 					cb_3pass_recirculationFlow.SelectItem(0);
 				}
 				cb_3passTargetPass.SelectItem(0);
-				if (_parent._Project.passList[2].RecirculationInfo.pumpBeforeAfter == SoltaVo.Valve.Before)
+				if (_parent._Project.passList[2].RecirculationInfo.pumpBeforeAfter == SoltaVo.beforeAfterPump.before)
 				{
 					cb_3pass_beforeAfter.SelectItem(0);
 				}

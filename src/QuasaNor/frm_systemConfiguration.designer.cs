@@ -2,7 +2,6 @@ namespace QuasaNor {
 	using System;
 	using System.CodeDom.Compiler;
 	using Foundation;
-	using CoreImage;
 	using SoltaVo;
     
     [Register ("frm_systemConfiguration")]

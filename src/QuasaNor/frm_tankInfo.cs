@@ -3,6 +3,7 @@ using System.Xml;
 
 using Foundation;
 using AppKit;
+using SoltaVo;
 
 namespace QuasaNor
 {
@@ -188,7 +189,7 @@ namespace QuasaNor
 
             // _passIndex must already be set through setPassIndex; at its initial -1 every
             // passList and passExportList lookup here throws.
-            SoltaVo.TankInfo _passTank = _parent._Project.passList[_passIndex].TankInfo;
+            SoltaVo.CTankInfo _passTank = _parent._Project.passList[_passIndex].TankInfo;
 
             SoltaVo.ProjectExportData _obj = _parent._Project.passExportList[_passIndex];
 

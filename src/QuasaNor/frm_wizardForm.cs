@@ -2,7 +2,6 @@ using System;
 using System.Json;
 using AppKit;
 using Foundation;
-using GemBox.Spreadsheet;
 using System.Xml;
 using System.IO;
 using SoltaVo;

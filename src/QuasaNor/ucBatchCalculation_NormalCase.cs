@@ -61,7 +61,7 @@ namespace QuasaNor
 		{
 			// Temperatures are stored in Celsius; when the project unit is Fahrenheit, the entered
 			// value is converted before saving. For example, 77 °F is saved as 25 °C.
-			if (_parent._Project.nowUnit.temperature == Q_Temperature.C)
+			if (_parent._Project.nowUnit.temperature == TempType.C)
 			{
 				_parent._Project.batchCalculation.StartPoint.FeedTemperature = this.txt_startTemperature.DoubleValue;
 			}
@@ -79,7 +79,7 @@ namespace QuasaNor
 			_parent._Project.batchCalculation.StartPoint.FlowParameter_1stPass = Q_Conversion.flowChangeForSave(this.txt_startFlow1st.DoubleValue, _parent._Project.nowUnit.Flow);
 			_parent._Project.batchCalculation.StartPoint.FlowParameter_2ndPass = Q_Conversion.flowChangeForSave(this.txt_startFlow2nd.DoubleValue, _parent._Project.nowUnit.Flow);
 			_parent._Project.batchCalculation.StartPoint.FlowParameter_3rdPass = Q_Conversion.flowChangeForSave(this.txt_startFlow3rd.DoubleValue, _parent._Project.nowUnit.Flow);
-			if (_parent._Project.nowUnit.temperature == Q_Temperature.C)
+			if (_parent._Project.nowUnit.temperature == TempType.C)
 			{
 				_parent._Project.batchCalculation.EndPoint.FeedTemperature = this.txt_endTemperature.DoubleValue;
 			}
@@ -147,7 +147,7 @@ namespace QuasaNor
 			}
 			// The reverse of the save conversion: stored Celsius is shown in Fahrenheit when that
 			// is the project unit.
-			if (_parent._Project.nowUnit.temperature == Q_Temperature.C)
+			if (_parent._Project.nowUnit.temperature == TempType.C)
 			{
 				this.txt_startTemperature.DoubleValue = _parent._Project.batchCalculation.StartPoint.FeedTemperature;
 				this.txt_endTemperature.DoubleValue = _parent._Project.batchCalculation.EndPoint.FeedTemperature;

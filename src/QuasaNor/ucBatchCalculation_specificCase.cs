@@ -112,9 +112,9 @@ namespace QuasaNor
             this.txt_1mem1st.StringValue = _project.batchCalculation.SpecificCase[0].MembraneAge_1stPass.ToString();
             this.txt_1mem2nd.StringValue = _project.batchCalculation.SpecificCase[0].MembraneAge_2ndPass.ToString();
             this.txt_1mem3rd.StringValue = _project.batchCalculation.SpecificCase[0].MembraneAge_3rdPass.ToString();
-            this.txt_1flow1st.StringValue = _project.batchCalculation.SpecificCase[0].MembraneAge_1stPassBrine.ToString();
-            this.txt_1flow2nd.StringValue = _project.batchCalculation.SpecificCase[0].FlowParameter_1stPass.ToString();
-            this.txt_1flow3rd.StringValue = _project.batchCalculation.SpecificCase[0].FlowParameter_2ndPass.ToString();
+            this.txt_1flow1st.StringValue = _project.batchCalculation.SpecificCase[0].FlowParameter_1stPass.ToString();
+            this.txt_1flow2nd.StringValue = _project.batchCalculation.SpecificCase[0].FlowParameter_2ndPass.ToString();
+            this.txt_1flow3rd.StringValue = _project.batchCalculation.SpecificCase[0].FlowParameter_3rdPass.ToString();
 
             this.txt_2temperature.StringValue = _project.batchCalculation.SpecificCase[1].FeedTemperature.ToString();
             this.txt_2pH.StringValue = _project.batchCalculation.SpecificCase[1].FeedpH.ToString();
@@ -134,9 +134,9 @@ namespace QuasaNor
             this.txt_2mem1st.StringValue = _project.batchCalculation.SpecificCase[1].MembraneAge_1stPass.ToString();
             this.txt_2mem2nd.StringValue = _project.batchCalculation.SpecificCase[1].MembraneAge_2ndPass.ToString();
             this.txt_2mem3rd.StringValue = _project.batchCalculation.SpecificCase[1].MembraneAge_3rdPass.ToString();
-            this.txt_2flow1st.StringValue = _project.batchCalculation.SpecificCase[1].MembraneAge_1stPassBrine.ToString();
-            this.txt_2flow2nd.StringValue = _project.batchCalculation.SpecificCase[1].FlowParameter_1stPass.ToString();
-            this.txt_2flow3rd.StringValue = _project.batchCalculation.SpecificCase[1].FlowParameter_2ndPass.ToString();
+            this.txt_2flow1st.StringValue = _project.batchCalculation.SpecificCase[1].FlowParameter_1stPass.ToString();
+            this.txt_2flow2nd.StringValue = _project.batchCalculation.SpecificCase[1].FlowParameter_2ndPass.ToString();
+            this.txt_2flow3rd.StringValue = _project.batchCalculation.SpecificCase[1].FlowParameter_3rdPass.ToString();
 
             this.txt_3temperature.StringValue = _project.batchCalculation.SpecificCase[2].FeedTemperature.ToString();
             this.txt_3pH.StringValue = _project.batchCalculation.SpecificCase[2].FeedpH.ToString();
@@ -156,9 +156,9 @@ namespace QuasaNor
             this.txt_3mem1st.StringValue = _project.batchCalculation.SpecificCase[2].MembraneAge_1stPass.ToString();
             this.txt_3mem2nd.StringValue = _project.batchCalculation.SpecificCase[2].MembraneAge_2ndPass.ToString();
             this.txt_3mem3rd.StringValue = _project.batchCalculation.SpecificCase[2].MembraneAge_3rdPass.ToString();
-            this.txt_3flow1st.StringValue = _project.batchCalculation.SpecificCase[2].MembraneAge_1stPassBrine.ToString();
-            this.txt_3flow2nd.StringValue = _project.batchCalculation.SpecificCase[2].FlowParameter_1stPass.ToString();
-            this.txt_3flow3rd.StringValue = _project.batchCalculation.SpecificCase[2].FlowParameter_2ndPass.ToString();
+            this.txt_3flow1st.StringValue = _project.batchCalculation.SpecificCase[2].FlowParameter_1stPass.ToString();
+            this.txt_3flow2nd.StringValue = _project.batchCalculation.SpecificCase[2].FlowParameter_2ndPass.ToString();
+            this.txt_3flow3rd.StringValue = _project.batchCalculation.SpecificCase[2].FlowParameter_3rdPass.ToString();
 
             this.txt_4temperature.StringValue = _project.batchCalculation.SpecificCase[3].FeedTemperature.ToString();
             this.txt_4pH.StringValue = _project.batchCalculation.SpecificCase[3].FeedpH.ToString();
@@ -178,9 +178,9 @@ namespace QuasaNor
             this.txt_4mem1st.StringValue = _project.batchCalculation.SpecificCase[3].MembraneAge_1stPass.ToString();
             this.txt_4mem2nd.StringValue = _project.batchCalculation.SpecificCase[3].MembraneAge_2ndPass.ToString();
             this.txt_4mem3rd.StringValue = _project.batchCalculation.SpecificCase[3].MembraneAge_3rdPass.ToString();
-            this.txt_4flow1st.StringValue = _project.batchCalculation.SpecificCase[3].MembraneAge_1stPassBrine.ToString();
-            this.txt_4flow2nd.StringValue = _project.batchCalculation.SpecificCase[3].FlowParameter_1stPass.ToString();
-            this.txt_4flow3rd.StringValue = _project.batchCalculation.SpecificCase[3].FlowParameter_2ndPass.ToString();
+            this.txt_4flow1st.StringValue = _project.batchCalculation.SpecificCase[3].FlowParameter_1stPass.ToString();
+            this.txt_4flow2nd.StringValue = _project.batchCalculation.SpecificCase[3].FlowParameter_2ndPass.ToString();
+            this.txt_4flow3rd.StringValue = _project.batchCalculation.SpecificCase[3].FlowParameter_3rdPass.ToString();
 
             this.txt_5temperature.StringValue = _project.batchCalculation.SpecificCase[4].FeedTemperature.ToString();
             this.txt_5pH.StringValue = _project.batchCalculation.SpecificCase[4].FeedpH.ToString();
@@ -200,9 +200,9 @@ namespace QuasaNor
             this.txt_5mem1st.StringValue = _project.batchCalculation.SpecificCase[4].MembraneAge_1stPass.ToString();
             this.txt_5mem2nd.StringValue = _project.batchCalculation.SpecificCase[4].MembraneAge_2ndPass.ToString();
             this.txt_5mem3rd.StringValue = _project.batchCalculation.SpecificCase[4].MembraneAge_3rdPass.ToString();
-            this.txt_5flow1st.StringValue = _project.batchCalculation.SpecificCase[4].MembraneAge_1stPassBrine.ToString();
-            this.txt_5flow2nd.StringValue = _project.batchCalculation.SpecificCase[4].FlowParameter_1stPass.ToString();
-            this.txt_5flow3rd.StringValue = _project.batchCalculation.SpecificCase[4].FlowParameter_2ndPass.ToString();
+            this.txt_5flow1st.StringValue = _project.batchCalculation.SpecificCase[4].FlowParameter_1stPass.ToString();
+            this.txt_5flow2nd.StringValue = _project.batchCalculation.SpecificCase[4].FlowParameter_2ndPass.ToString();
+            this.txt_5flow3rd.StringValue = _project.batchCalculation.SpecificCase[4].FlowParameter_3rdPass.ToString();
 
             this.txt_6temperature.StringValue = _project.batchCalculation.SpecificCase[5].FeedTemperature.ToString();
             this.txt_6pH.StringValue = _project.batchCalculation.SpecificCase[5].FeedpH.ToString();
@@ -222,9 +222,9 @@ namespace QuasaNor
             this.txt_6mem1st.StringValue = _project.batchCalculation.SpecificCase[5].MembraneAge_1stPass.ToString();
             this.txt_6mem2nd.StringValue = _project.batchCalculation.SpecificCase[5].MembraneAge_2ndPass.ToString();
             this.txt_6mem3rd.StringValue = _project.batchCalculation.SpecificCase[5].MembraneAge_3rdPass.ToString();
-            this.txt_6flow1st.StringValue = _project.batchCalculation.SpecificCase[5].MembraneAge_1stPassBrine.ToString();
-            this.txt_6flow2nd.StringValue = _project.batchCalculation.SpecificCase[5].FlowParameter_1stPass.ToString();
-            this.txt_6flow3rd.StringValue = _project.batchCalculation.SpecificCase[5].FlowParameter_2ndPass.ToString();
+            this.txt_6flow1st.StringValue = _project.batchCalculation.SpecificCase[5].FlowParameter_1stPass.ToString();
+            this.txt_6flow2nd.StringValue = _project.batchCalculation.SpecificCase[5].FlowParameter_2ndPass.ToString();
+            this.txt_6flow3rd.StringValue = _project.batchCalculation.SpecificCase[5].FlowParameter_3rdPass.ToString();
 
             this.txt_7temperature.StringValue = _project.batchCalculation.SpecificCase[6].FeedTemperature.ToString();
             this.txt_7pH.StringValue = _project.batchCalculation.SpecificCase[6].FeedpH.ToString();
@@ -244,9 +244,9 @@ namespace QuasaNor
             this.txt_7mem1st.StringValue = _project.batchCalculation.SpecificCase[6].MembraneAge_1stPass.ToString();
             this.txt_7mem2nd.StringValue = _project.batchCalculation.SpecificCase[6].MembraneAge_2ndPass.ToString();
             this.txt_7mem3rd.StringValue = _project.batchCalculation.SpecificCase[6].MembraneAge_3rdPass.ToString();
-            this.txt_7flow1st.StringValue = _project.batchCalculation.SpecificCase[6].MembraneAge_1stPassBrine.ToString();
-            this.txt_7flow2nd.StringValue = _project.batchCalculation.SpecificCase[6].FlowParameter_1stPass.ToString();
-            this.txt_7flow3rd.StringValue = _project.batchCalculation.SpecificCase[6].FlowParameter_2ndPass.ToString();
+            this.txt_7flow1st.StringValue = _project.batchCalculation.SpecificCase[6].FlowParameter_1stPass.ToString();
+            this.txt_7flow2nd.StringValue = _project.batchCalculation.SpecificCase[6].FlowParameter_2ndPass.ToString();
+            this.txt_7flow3rd.StringValue = _project.batchCalculation.SpecificCase[6].FlowParameter_3rdPass.ToString();
         }
 
         /// <summary>
@@ -296,7 +296,7 @@ namespace QuasaNor
             // FeedTemperature is always stored in Celsius, whatever unit the screen shows. In
             // Celsius mode the typed value is stored as is. Otherwise each entry goes through
             // FtoC, so an entry of 77 is stored as 25 and 32 is stored as 0.
-            if (_project.nowUnit.temperature == SoltaVo.NowUnit_Temperature.CELCIUS)
+            if (_project.nowUnit.temperature == SoltaVo.TempType.C)
             {
               // Double.Parse throws FormatException on empty or non-numeric text, and it reads the
               // decimal separator from the current culture. A single bad field aborts the whole

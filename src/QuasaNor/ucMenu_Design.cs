@@ -3,6 +3,7 @@ using System.Xml;
 using AppKit;
 using Foundation;
 using QuasaNor;
+using SoltaVo;
 
 namespace QuasaNor
 {

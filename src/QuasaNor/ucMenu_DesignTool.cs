@@ -14,7 +14,6 @@ using System.Xml;
 
 using AppKit;
 using Foundation;
-using ObjCRuntime;
 
 using QuasaNor;
 

@@ -2,6 +2,7 @@ using System;
 using Foundation;
 using AppKit;
 using System.Xml;
+using SoltaVo;
 
 namespace QuasaNor
 {

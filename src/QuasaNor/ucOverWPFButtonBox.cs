@@ -1,9 +1,7 @@
 using AppKit;
 using CoreAnimation;
 using CoreGraphics;
-using CoreImage;
 using Foundation;
-using ObjCRuntime;
 using System.Xml;
 using System;
 

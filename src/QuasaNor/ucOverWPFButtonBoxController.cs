@@ -4,9 +4,6 @@ using AppKit;
 using Foundation;
 using CoreAnimation;
 using CoreGraphics;
-using CoreImage;
-using ObjCRuntime;
-using SceneKit;
 
 namespace QuasaNor
 {

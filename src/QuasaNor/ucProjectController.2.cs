@@ -7,8 +7,6 @@ using SoltaVo;
 using Foundation;
 using System.Xml;
 using Newtonsoft.Json;
-using GemBox.Spreadsheet;
-using GemBox;
 using Newtonsoft.Json.Linq;
 using System.Resources;
 using System.Json;
@@ -17,9 +15,6 @@ namespace QuasaNor
 {
     public partial class ucProjectController : NSViewController
     {
-        public SoltaVo.Project _Project;
-        private frm_edit_productsController _windowProducts;
-
         public void openOldTypeFile()
 		{
 			var oFile = NSOpenPanel.OpenPanel;

@@ -12,6 +12,7 @@ using System.IO;
 using System.IO.Compression;
 
 using Newtonsoft.Json;
+using SoltaVo;
 
 namespace QuasaNor
 {

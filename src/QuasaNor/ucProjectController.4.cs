@@ -9,11 +9,8 @@ using System.Json;
 using Newtonsoft.Json;
 namespace QuasaNor
 {
-    [Register("ucProjectController")]
     public partial class ucProjectController : NSViewController
     {
-        public SoltaVo.Project _Project;
-
         internal void clearResult()
         {
             try
@@ -28,7 +25,7 @@ namespace QuasaNor
                     // Each pass is reset in its own try, so a failure on one pass does not stop
                     // the other passes from being cleared.
                     _Project.passList[0].TankInfo = new SoltaVo.CTankInfo();
-                    _Project.passList[0].Per_TotalPPM3 = new SoltaVo.CTankInfo._Ioncomposition();
+                    _Project.passList[0].Per_TotalPPM3 = new _Ioncomposition();
                     // This restores the saved types onto the fresh TankInfo, so only the results
                     // are cleared.
                     _Project.passList[0].TankInfo.selectedIonTypes = Pass1SelectedTypes;
@@ -37,14 +34,14 @@ namespace QuasaNor
                 try
                 {
                     _Project.passList[1].TankInfo = new SoltaVo.CTankInfo();
-                    _Project.passList[1].Per_TotalPPM3 = new SoltaVo.CTankInfo._Ioncomposition();
+                    _Project.passList[1].Per_TotalPPM3 = new _Ioncomposition();
                     _Project.passList[1].TankInfo.selectedIonTypes = Pass2SelectedTypes;
                 }
                 catch { }
                 try
                 {
                     _Project.passList[2].TankInfo = new SoltaVo.CTankInfo();
-                    _Project.passList[2].Per_TotalPPM3 = new SoltaVo.CTankInfo._Ioncomposition();
+                    _Project.passList[2].Per_TotalPPM3 = new _Ioncomposition();
                     _Project.passList[2].TankInfo.selectedIonTypes = Pass3SelectedTypes;
                 }
                 catch { }

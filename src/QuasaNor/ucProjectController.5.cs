@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using AppKit;
 using Foundation;
+using SoltaVo;
 namespace QuasaNor
 {
 	public partial class ucProjectController : NSViewController

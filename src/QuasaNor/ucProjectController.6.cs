@@ -283,7 +283,7 @@ namespace QuasaNor
                     switch (_Project.batchCalculation.nomalCaseType)
                     {
                         case NomalCaseType.Temp:
-                            if (_Project.nowUnit.temperature == TemperatureUnit.C)
+                            if (_Project.nowUnit.temperature == TempType.C)
                             {
                                 start = _Project.batchCalculation.StartPoint.FeedTemperature;
                                 end = _Project.batchCalculation.EndPoint.FeedTemperature;
@@ -320,12 +320,12 @@ namespace QuasaNor
                             for (double i = start; i <= end; )
                             {
                                 fileCounter++;
-                                if (_Project.nowUnit.temperature == TemperatureUnit.C)
+                                if (_Project.nowUnit.temperature == TempType.C)
                                     _Project.DesignCondition.temperature = i;
                                 else
                                     _Project.DesignCondition.temperature = Q_Conversion.FtoC(i);
                                 String temp = String.Empty;
-                                if (_Project.nowUnit.temperature == TemperatureUnit.C)
+                                if (_Project.nowUnit.temperature == TempType.C)
                                     temp = _Project.DesignCondition.temperature.ToString() + "℃";
                                 else
                                     temp = (Q_Conversion.CtoF(_Project.DesignCondition.temperature).ToString() + "℉");
@@ -367,13 +367,13 @@ namespace QuasaNor
                             if (lastInv1 - incerment != end)
                             {
                                 fileCounter++;
-                                if (_Project.nowUnit.temperature == TemperatureUnit.C)
+                                if (_Project.nowUnit.temperature == TempType.C)
                                     _Project.DesignCondition.temperature = end;
                                 else
                                     _Project.DesignCondition.temperature = Q_Conversion.FtoC(end);
 
                                 String temp = String.Empty;
-                                if (_Project.nowUnit.temperature == TemperatureUnit.C)
+                                if (_Project.nowUnit.temperature == TempType.C)
                                     temp = _Project.DesignCondition.temperature.ToString() + "℃";
                                 else
                                     temp = (Q_Conversion.CtoF(_Project.DesignCondition.temperature).ToString() + "℉");
@@ -417,7 +417,7 @@ namespace QuasaNor
 
                                 _Project.DesignCondition.ph = i;
                                 String temp = String.Empty;
-                                if (_Project.nowUnit.temperature == TemperatureUnit.C)
+                                if (_Project.nowUnit.temperature == TempType.C)
                                     temp = _Project.DesignCondition.temperature.ToString() + "℃";
                                 else
                                     temp = (Q_Conversion.CtoF(_Project.DesignCondition.temperature).ToString() + "℉");
@@ -451,7 +451,7 @@ namespace QuasaNor
                                 fileCounter++;
                                 _Project.DesignCondition.ph = end;
                                 String temp = String.Empty;
-                                if (_Project.nowUnit.temperature == TemperatureUnit.C)
+                                if (_Project.nowUnit.temperature == TempType.C)
                                     temp = _Project.DesignCondition.temperature.ToString() + "℃";
                                 else
                                     temp = (Q_Conversion.CtoF(_Project.DesignCondition.temperature).ToString() + "℉");
@@ -498,7 +498,7 @@ namespace QuasaNor
                                 _Project.passList[1].MembraneAge = start2;
                                 _Project.passList[2].MembraneAge = start3;
                                 String temp = String.Empty;
-                                if (_Project.nowUnit.temperature == TemperatureUnit.C)
+                                if (_Project.nowUnit.temperature == TempType.C)
                                     temp = _Project.DesignCondition.temperature.ToString() + "℃";
                                 else
                                     temp = (Q_Conversion.CtoF(_Project.DesignCondition.temperature).ToString() + "℉");
@@ -537,7 +537,7 @@ namespace QuasaNor
                                 _Project.passList[1].MembraneAge = start2;
                                 _Project.passList[2].MembraneAge = start3;
                                 String temp = String.Empty;
-                                if (_Project.nowUnit.temperature == TemperatureUnit.C)
+                                if (_Project.nowUnit.temperature == TempType.C)
                                     temp = _Project.DesignCondition.temperature.ToString() + "℃";
                                 else
                                     temp = (Q_Conversion.CtoF(_Project.DesignCondition.temperature).ToString() + "℉");
@@ -587,7 +587,7 @@ namespace QuasaNor
                                 _Project.passList[0].PermeateFlow = Q_Conversion.flowChangeForSave(i, _Project.nowUnit.Flow);
 
                                 String temp = String.Empty;
-                                if (_Project.nowUnit.temperature == TemperatureUnit.C)
+                                if (_Project.nowUnit.temperature == TempType.C)
                                     temp = _Project.DesignCondition.temperature.ToString() + "℃";
                                 else
                                     temp = (Q_Conversion.CtoF(_Project.DesignCondition.temperature).ToString() + "℉");
@@ -620,7 +620,7 @@ namespace QuasaNor
                             {
                                 _Project.passList[0].PermeateFlow = Q_Conversion.flowChangeForSave(end, _Project.nowUnit.Flow);
                                 String temp = String.Empty;
-                                if (_Project.nowUnit.temperature == TemperatureUnit.C)
+                                if (_Project.nowUnit.temperature == TempType.C)
                                     temp = _Project.DesignCondition.temperature.ToString() + "℃";
                                 else
                                     temp = (Q_Conversion.CtoF(_Project.DesignCondition.temperature).ToString() + "℉");
@@ -675,7 +675,7 @@ namespace QuasaNor
                             _Project.passList[1].MembraneAge = _Project.batchCalculation.SpecificCase[i].MembraneAge_2ndPass;
                             _Project.passList[2].MembraneAge = _Project.batchCalculation.SpecificCase[i].MembraneAge_3rdPass;
                             String temp = String.Empty;
-                            if (_Project.nowUnit.temperature == TemperatureUnit.C)
+                            if (_Project.nowUnit.temperature == TempType.C)
                                 temp = _Project.DesignCondition.temperature.ToString() + "℃";
                             else
                                 temp = (Q_Conversion.CtoF(_Project.DesignCondition.temperature).ToString() + "℉");

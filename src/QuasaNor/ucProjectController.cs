@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using Microsoft.CSharp;
 using System.Linq;
-using GemBox.Spreadsheet;
 using System.Diagnostics;
 using System.Xml;
 using System.Json;

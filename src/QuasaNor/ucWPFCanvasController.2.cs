@@ -1,7 +1,6 @@
 using System;
 using Foundation;
 using AppKit;
-using ObjCRuntime;
 using CoreGraphics;
 using QuasaNor.WPF;
 

@@ -34,7 +34,7 @@ namespace QuasaNor
 			// The design temperature is held in Celsius; it is converted only when the project
 			// shows Fahrenheit, and both results are rounded to two decimals.
 			double FeedWaterTemperature = 0;
-			if (this._parent._Project.nowUnit.temperature == enumTemperature.C)
+			if (this._parent._Project.nowUnit.temperature == TempType.C)
 			{
 				FeedWaterTemperature = Math.Round(_parent._Project.DesignCondition.temperature, 2);
 			}
@@ -43,7 +43,7 @@ namespace QuasaNor
 				FeedWaterTemperature = Math.Round(Q_Conversion.CtoF(_parent._Project.DesignCondition.temperature), 2);
 			}
 			String tmpUnit = String.Empty;
-			if (_parent._Project.nowUnit.temperature == enumTemperature.C)
+			if (_parent._Project.nowUnit.temperature == TempType.C)
 			{
 				tmpUnit = "°C";
 			}
@@ -75,7 +75,7 @@ namespace QuasaNor
 			{
 				this._pump1.View.Frame = new CGRect(this.pass1StartX - 222 - 100, viewFrame.Height - this.pumpStartTop - this._defaultMarginTop, 118, 111);
 			}
-			if (this._parent._Project.ERD.type == ERDType.isobaric)
+			if (this._parent._Project.ERD.type == ERDType.Isobaric)
 			{
 				this._pump1.View.Frame = new CGRect(this.pass1StartX - 222 - 27, viewFrame.Height - this.pumpStartTop - this._defaultMarginTop, 118, 111);
 			}
@@ -153,7 +153,7 @@ namespace QuasaNor
 
 
 			// ERD
-			if (this._parent._Project.ERD.type == ERDType.isobaric)
+			if (this._parent._Project.ERD.type == ERDType.Isobaric)
 			{
 				this.View.AddSubview(this._erdIsobaric.View);
 				double erdY = 0;

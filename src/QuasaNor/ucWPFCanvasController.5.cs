@@ -4,7 +4,6 @@ using Foundation;
 using AppKit;
 using CoreGraphics;
 using SoltaVo;
-using GemBox.Spreadsheet;
 using QuasaNor.WPF;
 
 namespace QuasaNor

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml;
 using AppKit;
 using Foundation;
-using CoreFoundation;
 using QuasaNor.WPF;
 
 namespace QuasaNor

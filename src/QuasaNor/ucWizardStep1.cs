@@ -3,7 +3,6 @@ using System.Linq;
 using System.Json;
 using AppKit;
 using Foundation;
-using GemBox.Spreadsheet;
 using System.Xml;
 using CoreGraphics;
 using SoltaVo;

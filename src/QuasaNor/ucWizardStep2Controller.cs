@@ -2,7 +2,6 @@ using System;
 using Foundation;
 using AppKit;
 using System.Xml.XPath;
-using xframework;
 
 namespace QuasaNor
 {

@@ -488,7 +488,7 @@ namespace QuasaNor
 		/// </summary>
 		void Txt_Temp_MouseLeave(BobsTextField textField)
 		{
-			if (_refProject.nowUnit.temperature == TemperatureUnit.Celsius)
+			if (_refProject.nowUnit.temperature == TempType.C)
 			{
 				_refProject.DesignCondition.temperature = double.Parse(txt_temp.DoubleValue.ToString());
 			}
@@ -571,7 +571,7 @@ namespace QuasaNor
 			{
 				this._refProject = newProject;
 
-				if (_refProject.nowUnit.temperature == TemperatureUnit.Celsius)
+				if (_refProject.nowUnit.temperature == TempType.C)
 				{
 					txt_temp.DoubleValue = _refProject.DesignCondition.temperature;
 					lbl_tempUnit.StringValue = "℃";
@@ -685,7 +685,7 @@ namespace QuasaNor
 		{
             _refProject.FeedWaterSource.WaterSource.Name = cb_feedWaterSource.StringValue;
 
-			if (_refProject.nowUnit.temperature == TemperatureUnit.Celsius)
+			if (_refProject.nowUnit.temperature == TempType.C)
 			{
 				_refProject.DesignCondition.temperature = double.Parse(txt_temp.DoubleValue.ToString());
 			}

@@ -1,6 +1,5 @@
 using System;
 using Foundation;
-using GemBox.Spreadsheet;
 using AppKit;
 using SoltaVo;
 using CoreGraphics;

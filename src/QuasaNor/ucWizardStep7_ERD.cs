@@ -2,7 +2,6 @@ using System;
 using Foundation;
 using AppKit;
 using System.Xml.XPath;
-using xframework;
 using SoltaVo;
 
 namespace QuasaNor

@@ -9,13 +9,7 @@ using AppKit;
 using Foundation;
 using CoreAnimation;
 using CoreGraphics;
-using CoreImage;
-using CoreLocation;
-using CoreMedia;
-using CoreVideo;
-using AVFoundation;
-using AVKit;
-using Security;
+using SoltaVo;
 
 namespace QuasaNor
 {

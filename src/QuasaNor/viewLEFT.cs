@@ -527,7 +527,7 @@ namespace QuasaNor
 
 			// Temperature is stored in Celsius and only converted for display when the unit is
 			// Fahrenheit.
-			if (_project.nowUnit.temperature == SoltaVo.UnitCollection.Temperature.C)
+			if (_project.nowUnit.temperature == SoltaVo.TempType.C)
 			{
 				txt_Temp.StringValue = _project.DesignCondition.temperature.ToString();
 				lblTemp.StringValue = "C";
@@ -1056,7 +1056,7 @@ namespace QuasaNor
 		public void updateProjectInfo()
 		{
 			_isUpdatingNow = true;
-			if (_project.nowUnit.temperature == SoltaVo.UnitCollection.Temperature.C)
+			if (_project.nowUnit.temperature == SoltaVo.TempType.C)
 			{
 				// In Celsius the text goes through Double.Parse, unlike the other boxes, which use
 				// Q_Math.doubleParse.

@@ -12,7 +12,7 @@ namespace QuasaNor.Tests
     {
         // Builds a project the way the app does: the data lists read from Resources/data, the
         // defaults, a water type picked from the list, then the pass design (flows in gpd).
-        static Project NewProject(string waterTypeName, double permeateGpd, double recovery, params (int vessels, string product)[] stages)
+        internal static Project NewProject(string waterTypeName, double permeateGpd, double recovery, params (int vessels, string product)[] stages)
         {
             string data = Application.StartupPath;
             var project = new Project();

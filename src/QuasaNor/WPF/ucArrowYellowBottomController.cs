@@ -2,8 +2,6 @@ using System;
 using AppKit;
 using Foundation;
 using CoreGraphics;
-using GemBox.Spreadsheet;
-using MiviBex.Helper;
 
 
 namespace QuasaNor.WPF

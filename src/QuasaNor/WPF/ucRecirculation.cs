@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 
 using AppKit;
 using Foundation;
+using SoltaVo;
 
 namespace QuasaNor.WPF
 {

@@ -3,13 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Foundation;
-using QPlusDll.Win;
-using QPlusDll;
 using SoltaVo;
 using AppKit;
 using System.Xml;
-using Q_Library.cmd;
-using Q_Library;
 using Newtonsoft.Json;
 using CoreGraphics;
 
@@ -22,7 +18,7 @@ namespace QuasaNor.WPF
         private NSTimer _timer_boostPressure;
         private bool _blinkBoost;
         private ucProjectController _parent;
-        public double _loseHeight;
+        public float _loseHeight;
         public int _passIdx;
         public int _stageIdx;
         private string _selectProduct = string.Empty;
