@@ -184,8 +184,17 @@ namespace QuasaNor
             }
         }
 
+        /// <summary>
+        /// Lists the project's current test conditions in the combo by name, so one added since
+        /// setParent (an import adds it just before addProduct) can be shown and chosen.
+        /// </summary>
         private void setTestCondition()
         {
+            cbTestConditions.RemoveAll();
+            foreach (editCondition c in _parent._Project.editConditionList)
+            {
+                cbTestConditions.Add(new NSString(c.Name));
+            }
         }
 
         /// <summary>
@@ -558,8 +567,9 @@ namespace QuasaNor
             np.m3hr = float.Parse(txt_permeateFlowmhr.Text);
             np.productsName = txt_productName.Text;
             np.rejection = float.Parse(txt_rejection.Text);
-            np.testCondition = ecNoByName(cbTestConditions.SelectedValue.ToString()).ToString();
-            np.testConditionString = cbTestConditions.SelectedValue.ToString();
+            // A clicked row only sets the combo's text (no item is selected), so Edit reads the text.
+            np.testCondition = ecNoByName(cbTestConditions.StringValue).ToString();
+            np.testConditionString = cbTestConditions.StringValue;
             if (radio_seaWater.State == NSCellStateValue.On)
             {
                 np.waterType = WaterType.SeaWater;
