@@ -59,6 +59,32 @@ namespace QuasaNor
         #endregion
 
         #region Custom Method
+        /// <summary>
+        /// The check of the update button (About), as the start makes it: the local _version against
+        /// the server's version file; a newer server version is offered, otherwise the window closes.
+        /// </summary>
+        public void CheckVersion()
+        {
+            try
+            {
+                JsonValue json = JsonValue.Parse(File.ReadAllText(Application.StartupPath + "/_version"));
+                _clientVersion = new Version((string)json["version"]);
+                _clientVersionsFilePath = (string)json["filePath"];
+                JsonValue serverjson = JsonValue.Parse(new WebClient().DownloadString(Application.UpdateServer + "version_for_mac.json"));
+                _serverVersion = new Version((string)serverjson["version"]);
+                _serverFilePath = (string)serverjson["filePath"];
+
+                if (_clientVersion.CompareTo(_serverVersion) < 0)
+                    this.ConfirmAnddownloadNewVersion();
+                else
+                    this.ExecuteNowVersionProgram();
+            }
+            catch
+            {
+                this.ExecuteNowVersionProgram();
+            }
+        }
+
         private void ConfirmAnddownloadNewVersion()
         {
             if (MessageBox.confirm("Download confirm", "New version Q+ exists. Do you want download new version now?", "Yes", "No"))

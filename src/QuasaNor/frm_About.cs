@@ -96,6 +96,7 @@ namespace QuasaNor
         void btnUpdate_clicked2(NSObject sender)
         {
             frmUpdateChecker2Controller fc = new frmUpdateChecker2Controller();
+            fc.Window.CheckVersion();
             NSApplication.SharedApplication.RunModalForWindow(fc.Window);
         }
 

@@ -17,7 +17,7 @@ namespace QuasaNor
 		/// Resolves the bundle's Resources/data folder by removing "MonoBundle/" from the base
 		/// directory, so it assumes the app runs from inside a .app bundle.
 		/// </summary>
-		private static string _appPath = AppDomain.CurrentDomain.BaseDirectory.Replace ("MonoBundle/", "") + "Resources/data/";
+		private static string _appPath = AppDomain.CurrentDomain.BaseDirectory.Replace ("MonoBundle/", "") + "/Resources/data/";
 
 		/// <summary>
 		/// Each label's text is looked up in the given language node by its key, so the node must

@@ -499,7 +499,7 @@ namespace QuasaNor
 					_clientVersionsFilePath = (string)clientjson ["filePath"];
 
 					WebClient client = new WebClient ();
-					JsonValue json = JsonValue.Parse (client.DownloadString("https://updates.example/upload/doc/tools/version_for_mac.json"));
+					JsonValue json = JsonValue.Parse (client.DownloadString(Application.UpdateServer + "version_for_mac.json"));
 					_serverVersion = new Version ((string)json ["version"]);
 					_serverFilePath = (string)json ["filePath"];
 
