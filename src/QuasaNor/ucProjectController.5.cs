@@ -508,10 +508,6 @@ namespace QuasaNor
 							return;
 						}
 					}
-					if (_showFinishedMessage)
-					{
-						MessageBox.Show(_CalculationFinished);
-					}
 					showReportButton();
 				}
 				_calculatingNow = false;

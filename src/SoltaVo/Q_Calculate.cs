@@ -249,6 +249,7 @@ namespace SoltaVo
                 if (project.passList[passIndex].Recovery <= 0 && project.passList[passIndex].PermeateFlow <= 0)
                 {
                     MessageBox.Show(_moreInformationFlowinformation);
+                    _IsCalculateError = true;
                     return;
                 }
 
@@ -258,6 +259,7 @@ namespace SoltaVo
                 if (project.FeedWaterSource.WaterSource.FlowLoss <= 0 && project.FeedWaterSource.WaterSource.SaltPassageIncrease <= 0)
                 {
                     MessageBox.Show(_moreInformationWatersource);
+                    _IsCalculateError = true;
                     return;
                 }
 
@@ -268,6 +270,7 @@ namespace SoltaVo
                         if (product.ElementSize <= 0 || product.Length <= 0)
                         {
                             MessageBox.Show(_moreInformationProductinformation);
+                            _IsCalculateError = true;
                             return;
                         }
                     }
@@ -280,6 +283,7 @@ namespace SoltaVo
                 if (cntWaterType <= 0)
                 {
                     MessageBox.Show(_moreInformationWatertype);
+                    _IsCalculateError = true;
                     return;
                 }
                 project.PFDList[passIndex].FlowRate = Total_F;
