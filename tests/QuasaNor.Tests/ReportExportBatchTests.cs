@@ -1,0 +1,190 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using AppKit;
+using ClosedXML.Excel;
+using Q_Plus_Projection_Software_v3._1;
+using SoltaVo;
+using Xunit;
+
+namespace QuasaNor.Tests
+{
+    public class ReportExportBatchTests
+    {
+        // The started app's project, designed from its own lists: brackish well water, pass 1 of
+        // 6 + 3 vessels x 7 elements, 300 000 gpd permeate at 85 % recovery.
+        static ucProjectController Design()
+        {
+            // The tank's nib holds a number in its ion fields, which a tank of an unused pass keeps.
+            foreach (string field in new[] { "txt_ion1", "txt_ion2", "txt_ion3" })
+                Nib.Texts["ucTank." + field] = "0";
+            ucProjectController app = App.Start().Project();
+            Project design = CalculationTests.NewProject("Brackish Well Water", 300000, 85, (6, "SELSALIO BW 400 R"), (3, "SELSALIO BW 400 R"));
+            Project p = app._Project;
+            p.FeedWaterSource.WaterType = p.editWaterTypeList.First(x => x.Name == "Brackish Well Water");
+            p.FeedWaterSource.WaterSource = p.editWaterSourceList.First(x => x.Name == "Brackish Well Water (SDI<3)");
+            p.DesignCondition.usePermeate = p.DesignCondition.useRecovery = true;
+            p.passList[0] = design.passList[0];
+            return app;
+        }
+
+        static NSView ButtonBox(ucProjectController app) => ((NSViewController)App.Field(app, "_ucButtonBox")).View;
+
+        static T Outlet<T>(object view, string name) =>
+            (T)view.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(view);
+
+        // What the stand-in `open` is asked to open by click, as it logs to $OPEN_LOG (it runs apart: wait for it).
+        static string Opened(Action click)
+        {
+            string log = Path.Combine(Path.GetTempPath(), "open-" + Guid.NewGuid() + ".log");
+            Environment.SetEnvironmentVariable("OPEN_LOG", log);
+            try
+            {
+                click();
+                for (int i = 0; i < 100 && !File.Exists(log); i++)
+                    Thread.Sleep(50);
+                Thread.Sleep(100);
+                return File.ReadAllText(log).Trim();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("OPEN_LOG", null);
+                File.Delete(log);
+            }
+        }
+
+        static double FeedPressure(IXLWorksheet sheet) =>
+            sheet.Column(1).CellsUsed().First(c => c.GetString().StartsWith("Feed pressure")).CellRight().GetDouble();
+
+        [Fact]
+        public void RunWritesTheReportAndDesignExportOpensIt()
+        {
+            ucProjectController app = Design();
+            App.Send(ButtonBox(app), "btnRun_clicked:");
+
+            // The report is named <ticks>.xlsx, relative to the working directory.
+            string report = (string)App.Field(app, "_excelFileName");
+            Assert.True(File.Exists(report));
+            ProjectExportData result = app._Project.passExportList[0];
+            CUnit unit = app._Project.nowUnit;
+            using (var workbook = new XLWorkbook(report))
+            {
+                IXLWorksheet sheet = workbook.Worksheet(1);
+                IXLCell Label(string text) => sheet.Column(1).CellsUsed().First(c => c.GetString().StartsWith(text));
+
+                // Pass information in the project's units; feed = permeate / recovery.
+                Assert.Equal(Q_Conversion.pressureChangeForPrint(result.FeedPressure_psi, unit.Pressure, true), FeedPressure(sheet));
+                Assert.InRange(result.FeedPressure_psi, 100, 300);
+                double feed = Label("Feed flow").CellRight().GetDouble(), permeate = Label("Permeate flow").CellRight().GetDouble();
+                Assert.InRange(permeate / feed, 0.84, 0.86);
+
+                // One stage row per stage with its vessels; the feed pressure falls from stage 1 to 2.
+                IXLRow stage1 = Label("Stage").WorksheetRow().RowBelow(), stage2 = stage1.RowBelow();
+                Assert.Equal(new double[] { 1, 6, 2, 3 }, new[] { stage1.Cell(1).GetDouble(), stage1.Cell(2).GetDouble(), stage2.Cell(1).GetDouble(), stage2.Cell(2).GetDouble() });
+                Assert.Equal(Q_Conversion.pressureChangeForPrint(result.stageTableList[1].ROFeedPressure_psi, unit.Pressure, true), stage2.Cell(7).GetDouble());
+                Assert.True(stage2.Cell(7).GetDouble() < stage1.Cell(7).GetDouble());
+
+                // Water analysis: feed (column C) and permeate (column F); the membrane rejects most salt.
+                IXLRow sodium = Label("Na").WorksheetRow(), tds = Label("TDS").WorksheetRow();
+                Assert.Equal(Math.Round(result.Feed.Na, 3), sodium.Cell(3).GetDouble());
+                Assert.Equal(Math.Round(result.TPer.Na, 3), sodium.Cell(6).GetDouble());
+                Assert.InRange(tds.Cell(6).GetDouble(), 0.001, tds.Cell(3).GetDouble() * 0.1);
+
+                // Every warning the run's check left on a stage is listed; among them stage 2's
+                // concentrate of 300 000 / 0.85 x 0.15 / 3 vessels = 17 600 gpd, under the 18 716
+                // gpd minimum for brackish well water.
+                Assert.Contains(app._Project.passList[0].StageList[1].warningMsgs, m => m.StartsWith("Element concentrate flow is below"));
+                string text = string.Join("\n", sheet.CellsUsed().Select(c => c.GetString()));
+                foreach (CStage stage in app._Project.passList[0].StageList)
+                    Assert.All(stage.warningMsgs, m => Assert.Contains(m, text));
+            }
+
+            // Design export hands that same file to `open`, which finds it.
+            Assert.Equal("open: " + report, Opened(() => App.Send(ButtonBox(app), "btnDesignExport_clicked:")));
+            File.Delete(report);
+        }
+
+        // Opens the batch window from the button box (saving the project first, as the app asks),
+        // lets fill set its fields, then starts the batch into a new folder. Returns the reports.
+        static string[] Batch(ucProjectController app, Action<frmBatchCalculation> fill)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "batch-" + Guid.NewGuid());
+            Directory.CreateDirectory(folder);
+            NSSavePanel.QueuedAnswers.Enqueue(1);
+            NSSavePanel.QueuedPaths.Enqueue(Path.Combine(folder, "plant.qplus"));
+            App.Send(ButtonBox(app), "btnBatch_clicked:");
+            frmBatchCalculation window = ((frmBatchCalculationController)App.Field(app, "_windowBatchCalculation")).Window;
+            fill(window);
+            NSSavePanel.QueuedAnswers.Enqueue(1);
+            NSSavePanel.QueuedPaths.Enqueue(folder);
+            // The batch ends by opening the folder.
+            Assert.Equal("open: " + folder, Opened(() => App.Send(window, "btnStartBatchCalculation_Click:")));
+            Assert.Contains(NSAlert.Shown, a => a.MessageText == (string)App.Field(app, "_BatchCalculationFinished"));
+            return Directory.GetFiles(folder, "*.xlsx").OrderBy(f => f).ToArray();
+        }
+
+        // The feed pressure the calculation gives the same design at temperature t, pH and membrane age.
+        static double Expected(double t, double ph, double age)
+        {
+            Project project = CalculationTests.NewProject("Brackish Well Water", 300000, 85, (6, "SELSALIO BW 400 R"), (3, "SELSALIO BW 400 R"));
+            project.FeedWaterSource.WaterSource = project.editWaterSourceList.First(x => x.Name == "Brackish Well Water (SDI<3)");
+            project.DesignCondition.temperature = t;
+            project.DesignCondition.ph = ph;
+            project.passList[0].MembraneAge = age;
+            new Q_Calculate(ref project, 0);
+            return Q_Conversion.pressureChangeForPrint(project.passExportList[0].FeedPressure_psi, project.nowUnit.Pressure, true);
+        }
+
+        static double ReportFeedPressure(string file)
+        {
+            using (var workbook = new XLWorkbook(file))
+                return FeedPressure(workbook.Worksheet(1));
+        }
+
+        [Fact]
+        public void NormalBatchWritesOneReportPerTemperature()
+        {
+            ucProjectController app = Design();
+            double ph = app._Project.DesignCondition.ph;
+            string[] reports = Batch(app, window =>
+            {
+                object normal = ((NSViewController)App.Field(window, "_NormalCase")).View;
+                Outlet<NSButton>(normal, "radio_temp").State = NSCellStateValue.On;
+                Outlet<NSTextField>(normal, "txt_startTemperature").DoubleValue = 15;
+                Outlet<NSTextField>(normal, "txt_endTemperature").DoubleValue = 25;
+                Outlet<NSTextField>(normal, "txt_increTemperature").DoubleValue = 5;
+            });
+            // 15, 20 and 25 °C, each report with the figures of its temperature: warmer water, lower pressure.
+            Assert.Equal(new[] { "15", "20", "25" }, reports.Select(f => Path.GetFileName(f).Split('_')[1].TrimEnd('℃')));
+            double[] pressures = reports.Select(ReportFeedPressure).ToArray();
+            Assert.Equal(new[] { Expected(15, ph, 0), Expected(20, ph, 0), Expected(25, ph, 0) }, pressures);
+            Assert.True(pressures[0] > pressures[1] && pressures[1] > pressures[2]);
+            Directory.Delete(Path.GetDirectoryName(reports[0]), true);
+        }
+
+        [Fact]
+        public void SpecificBatchWritesOneReportPerRow()
+        {
+            ucProjectController app = Design();
+            string[] reports = Batch(app, window =>
+            {
+                App.Send(window, "radio_specific_clicked:");
+                object specific = ((NSViewController)App.Field(window, "_SpecificCase")).View;
+                // Rows 1 and 2 as a user types them; rows 3 to 7 keep pH 0, which marks them unused.
+                foreach (var (row, t, age) in new[] { (1, "12", "0"), (2, "30", "3") })
+                {
+                    Outlet<NSTextField>(specific, $"txt_{row}temperature").StringValue = t;
+                    Outlet<NSTextField>(specific, $"txt_{row}pH").StringValue = "7.6";
+                    Outlet<NSTextField>(specific, $"txt_{row}mem1st").StringValue = age;
+                    NSComboBox water = Outlet<NSComboBox>(specific, $"cb_TDS{row}");
+                    water.SelectItem(app._Project.editWaterTypeList.FindIndex(x => x.Name == "Brackish Well Water"));
+                }
+            });
+            Assert.Equal(2, reports.Length);
+            Assert.Equal(new[] { Expected(12, 7.6, 0), Expected(30, 7.6, 3) }, reports.Select(ReportFeedPressure));
+            Directory.Delete(Path.GetDirectoryName(reports[0]), true);
+        }
+    }
+}
