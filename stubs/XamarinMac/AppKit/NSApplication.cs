@@ -34,8 +34,12 @@ namespace AppKit
         }
 
         /// <summary>No user to wait for: the window is shown and the session ends at once.</summary>
+        /// <summary>The last window run modally, for tests to reach a window the app keeps nowhere.</summary>
+        public NSWindow ModalWindow { get; private set; }
+
         public nint RunModalForWindow(NSWindow theWindow)
         {
+            ModalWindow = theWindow;
             theWindow.IsVisible = true;
             return -1000;
         }

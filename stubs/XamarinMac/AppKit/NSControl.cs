@@ -91,12 +91,14 @@ namespace AppKit
         public void Add(NSObject value) { items.Add(value); }
         public void RemoveAll() { items.Clear(); SelectedIndex = -1; }
 
+        /// <summary>As the host, raises SelectionChanged only when the selection moves.</summary>
         public void SelectItem(nint index)
         {
+            bool moved = SelectedIndex != index;
             SelectedIndex = index;
             if (index >= 0 && index < items.Count)
                 StringValue = items[(int)index].ToString();
-            SelectionChanged?.Invoke(this, EventArgs.Empty);
+            if (moved) SelectionChanged?.Invoke(this, EventArgs.Empty);
         }
     }
 

@@ -10,9 +10,15 @@ using Foundation;
 
 namespace AppKit
 {
-    static class Nib
+    public static class Nib
     {
         static Dictionary<string, Type> registered = new Dictionary<string, Type>();
+
+        /// <summary>
+        /// Texts the nibs give text-field outlets, keyed "Class.outlet": the nibs are unknown, so a
+        /// test gives those the code relies on.
+        /// </summary>
+        public static readonly Dictionary<string, string> Texts = new Dictionary<string, string>();
 
         /// <summary>The class [Register]ed under name in the loaded assemblies that use this one, or null.</summary>
         internal static Type Find(string name)
@@ -74,6 +80,8 @@ namespace AppKit
                     {
                         var control = Create(p.PropertyType, awake);
                         p.SetValue(obj, control);
+                        if (control is NSControl c && Texts.TryGetValue(t.Name + "." + p.Name, out string text))
+                            c.StringValue = text;
                         awake.Add(control);
                     }
         }
