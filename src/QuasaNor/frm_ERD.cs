@@ -299,6 +299,7 @@ namespace QuasaNor
 
             this._parent._Project.ERD.turboCharger_ExhaustPressure = Q_Conversion.pressureChangeForSave(this.txt_exhaustPressure.DoubleValue, this._parent._Project.nowUnit.Pressure);
             this._parent._Project.ERD.turboCharger_TurboEfficiency = this.txt_turboEfficiency.DoubleValue;
+            this._parent._Project.energyEfficiency.PumpEfficiency = this.txt_pumpEfficiency.DoubleValue;
 
             // Refreshes the parent view before closing so it reflects the new ERD values.
             this._parent.updateProjectBoxAllControls();

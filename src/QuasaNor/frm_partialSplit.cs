@@ -131,8 +131,7 @@ namespace QuasaNor
                         _parent._Project.passList[_passIndex].PermeateSplitInfo.PartialValueType = SoltaVo.ValueType.gpm;
                         break;
                     case SoltaVo.FlowType.m3PerDay:
-                        // m3PerDay is recorded as m3PerHour.
-                        _parent._Project.passList[_passIndex].PermeateSplitInfo.PartialValueType = SoltaVo.ValueType.m3PerHour;
+                        _parent._Project.passList[_passIndex].PermeateSplitInfo.PartialValueType = SoltaVo.ValueType.m3PerDay;
                         break;
                     case SoltaVo.FlowType.m3PerHour:
                         _parent._Project.passList[_passIndex].PermeateSplitInfo.PartialValueType = SoltaVo.ValueType.m3PerHour;

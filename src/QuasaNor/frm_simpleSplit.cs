@@ -121,7 +121,7 @@ namespace QuasaNor
 					this._parent._Project.passList [_passIndex].PermeateSplitInfo.SimpleValueType = ValueType.gpm;
 					break;
 				case FlowType.m3PerDay:
-					this._parent._Project.passList [_passIndex].PermeateSplitInfo.SimpleValueType = ValueType.m3PerHour;
+					this._parent._Project.passList [_passIndex].PermeateSplitInfo.SimpleValueType = ValueType.m3PerDay;
 					break;
 				case FlowType.m3PerHour:
 					this._parent._Project.passList [_passIndex].PermeateSplitInfo.SimpleValueType = ValueType.m3PerHour;
