@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Reflection;
 using AppKit;
 using Foundation;
@@ -34,6 +37,26 @@ namespace QuasaNor.Tests
                 .First(m => m.GetCustomAttributes<ActionAttribute>().Any(a => a.Selector == selector)
                          || m.GetCustomAttributes<ExportAttribute>().Any(a => a.Selector == selector));
             method.Invoke(target, new object[] { sender ?? new NSObject() });
+        }
+
+        // What the stand-in `open` is asked to open by click, as it logs to $OPEN_LOG (it runs apart: wait for it).
+        public static string Opened(Action click)
+        {
+            string log = Path.Combine(Path.GetTempPath(), "open-" + Guid.NewGuid() + ".log");
+            Environment.SetEnvironmentVariable("OPEN_LOG", log);
+            try
+            {
+                click();
+                for (int i = 0; i < 100 && !File.Exists(log); i++)
+                    Thread.Sleep(50);
+                Thread.Sleep(100);
+                return File.ReadAllText(log).Trim();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("OPEN_LOG", null);
+                File.Delete(log);
+            }
         }
     }
 }

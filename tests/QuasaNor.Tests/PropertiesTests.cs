@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Threading;
 using System.Xml;
 using AppKit;
@@ -132,29 +131,14 @@ namespace QuasaNor.Tests
             }
         }
 
-        [DllImport("libc")] static extern int dup(int fd);
-        [DllImport("libc")] static extern int dup2(int fd, int fd2);
-        [DllImport("libc")] static extern int close(int fd);
-
         [Fact]
         public void DesignGuidelineIsCopiedToTmpAndHandedToOpen()
         {
             ucMenu_Properties properties = PropertiesTab(App.Start());
-            string copy = "/tmp/Design_Guideline_External.pdf", said = Path.GetTempFileName();
+            string copy = "/tmp/Design_Guideline_External.pdf";
             File.Delete(copy);
-            // The open stand-in reports on the standard output it inherits: lend it a file for the click.
-            int stdout = dup(1);
-            using (var log = new FileStream(said, FileMode.Open, FileAccess.Write, FileShare.ReadWrite))
-            {
-                dup2((int)log.SafeFileHandle.DangerousGetHandle(), 1);
-                try { App.Send(properties, "designguide_clicked:"); }
-                finally { dup2(stdout, 1); close(stdout); }
-            }
+            Assert.Equal("open: " + copy, App.Opened(() => App.Send(properties, "designguide_clicked:")));
             Assert.Equal(File.ReadAllBytes(Data + "Design_Guideline_External.pdf"), File.ReadAllBytes(copy));
-            for (int i = 0; i < 100 && new FileInfo(said).Length == 0; i++)
-                Thread.Sleep(100);
-            Assert.Equal("open: " + copy, File.ReadAllText(said).Trim());
-            File.Delete(said);
         }
     }
 }

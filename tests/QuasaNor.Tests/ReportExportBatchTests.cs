@@ -35,26 +35,6 @@ namespace QuasaNor.Tests
         static T Outlet<T>(object view, string name) =>
             (T)view.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(view);
 
-        // What the stand-in `open` is asked to open by click, as it logs to $OPEN_LOG (it runs apart: wait for it).
-        static string Opened(Action click)
-        {
-            string log = Path.Combine(Path.GetTempPath(), "open-" + Guid.NewGuid() + ".log");
-            Environment.SetEnvironmentVariable("OPEN_LOG", log);
-            try
-            {
-                click();
-                for (int i = 0; i < 100 && !File.Exists(log); i++)
-                    Thread.Sleep(50);
-                Thread.Sleep(100);
-                return File.ReadAllText(log).Trim();
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("OPEN_LOG", null);
-                File.Delete(log);
-            }
-        }
-
         static double FeedPressure(IXLWorksheet sheet) =>
             sheet.Column(1).CellsUsed().First(c => c.GetString().StartsWith("Feed pressure")).CellRight().GetDouble();
 
@@ -102,7 +82,7 @@ namespace QuasaNor.Tests
             }
 
             // Design export hands that same file to `open`, which finds it.
-            Assert.Equal("open: " + report, Opened(() => App.Send(ButtonBox(app), "btnDesignExport_clicked:")));
+            Assert.Equal("open: " + report, App.Opened(() => App.Send(ButtonBox(app), "btnDesignExport_clicked:")));
             File.Delete(report);
         }
 
@@ -120,7 +100,7 @@ namespace QuasaNor.Tests
             NSSavePanel.QueuedAnswers.Enqueue(1);
             NSSavePanel.QueuedPaths.Enqueue(folder);
             // The batch ends by opening the folder.
-            Assert.Equal("open: " + folder, Opened(() => App.Send(window, "btnStartBatchCalculation_Click:")));
+            Assert.Equal("open: " + folder, App.Opened(() => App.Send(window, "btnStartBatchCalculation_Click:")));
             Assert.Contains(NSAlert.Shown, a => a.MessageText == (string)App.Field(app, "_BatchCalculationFinished"));
             return Directory.GetFiles(folder, "*.xlsx").OrderBy(f => f).ToArray();
         }
