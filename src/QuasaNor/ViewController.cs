@@ -115,8 +115,11 @@ namespace QuasaNor
         public void openFile(string path)
         {
 			// The loaded project replaces the current one before the edit data is refreshed from
-			// it.
-			_ucProjectController._Project = _ucProjectController._Project.loadFile(path);
+			// it. A file that fails to load (loadFile has said why and returns null) leaves the
+			// current project open.
+			Project loadedProject = _ucProjectController._Project.loadFile(path);
+			if (loadedProject == null) return;
+			_ucProjectController._Project = loadedProject;
 
             _ucProjectController.loadEditDatasFromFile();
 

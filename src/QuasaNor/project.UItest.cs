@@ -15,7 +15,7 @@ namespace QuasaNor
     [Register("frm_edit_products")]
     public partial class frm_edit_products : NSWindow
     {
-        private List<products> _productList;
+        private List<products> _productList { get { return _productsList; } set { _productsList = value; } }
 
         private XmlNode _node;
         private ProductsTableDelegate _delegate;
@@ -251,7 +251,7 @@ namespace QuasaNor
        
         /// <summary>
         /// Replaces _productList with the caller's list. That list is the one addProduct checks for
-        /// duplicates, and it is a separate field from _productsList.
+        /// duplicates; it is another name for _productsList, the list saveData writes.
         /// </summary>
         internal void setProductData(List<products> value)
         {
@@ -362,8 +362,8 @@ namespace QuasaNor
         }
 
         /// <summary>
-        /// Numbers come from _productsList, the list shared with the project, not from
-        /// _productList. Max throws on an empty sequence, and the catch turns that into 1. Example:
+        /// Numbers come from _productsList (also named _productList), the list shared with the
+        /// project. Max throws on an empty sequence, and the catch turns that into 1. Example:
         /// existing Nos 1, 4 and 7 give 8; an empty list gives 1.
         /// </summary>
         int getNewNo()

@@ -621,12 +621,13 @@ namespace QuasaNor
                         // Repeated elements are added once for each time they appear.
                         AddProduct(newElement);
                         loadEditDatasFromFile();
-                        // A stage keeps only the product name and length. Other element data lives
-                        // in the product list that AddProduct fills.
+                        // A stage keeps the product name, size and length, as the stage view sets
+                        // them. Other element data lives in the product list that AddProduct fills.
                         CProduct nProduct = new CProduct();
                         int elementLength = Int32.Parse((stageElement.Attributes["length"]).InnerText);
                         nProduct.Length = elementLength;
                         nProduct.ProductName = (element.Attributes["name"]).InnerText;
+                        nProduct.ElementSize = newElement.elementSize;
                         newStage.ElementList.Add(nProduct);
                     }
 

@@ -1,0 +1,188 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using AppKit;
+using Newtonsoft.Json;
+using Q_Plus_Projection_Software_v3._1;
+using SoltaVo;
+using Xunit;
+
+namespace QuasaNor.Tests
+{
+    /// <summary>The File tab's jobs as a user runs them. Opening and importing write the app's data
+    /// files (product.bin, TestCondition.bin, waterType.bin), so each test puts them back.</summary>
+    public class FileTabTests : IDisposable
+    {
+        readonly Dictionary<string, byte[]> _data = Directory.GetFiles(Application.StartupPath, "*.bin").ToDictionary(f => f, File.ReadAllBytes);
+        readonly string _folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "filetab-" + Guid.NewGuid())).FullName;
+
+        public void Dispose()
+        {
+            foreach (var file in _data) File.WriteAllBytes(file.Key, file.Value);
+            Directory.Delete(_folder, true);
+            NSSavePanel.QueuedAnswers.Clear();
+            NSSavePanel.QueuedPaths.Clear();
+        }
+
+        static ucMenu_File FileTab(ucProjectController project) => ((ucMenu_FileController)App.Field(project, "_ucMenuFile")).View;
+
+        static void Choose(string path)
+        {
+            NSSavePanel.QueuedAnswers.Enqueue(1);
+            NSSavePanel.QueuedPaths.Enqueue(path);
+        }
+
+        // The brackish 6 + 3 vessel pass of the calculation tests, set on the app's project.
+        static void Design(Project project)
+        {
+            project.ProjectName = "Well plant";
+            project.FeedWaterSource.WaterType = project.editWaterTypeList.First(x => x.Name == "Brackish Well Water");
+            project.FeedWaterSource.WaterSource = project.editWaterSourceList.First(x => x.Name == "Brackish Well Water (SDI<3)");
+            project.DesignCondition.usePermeate = project.DesignCondition.useRecovery = true;
+            project.passList[0].PermeateFlow = 300000;
+            project.passList[0].Recovery = 75;
+            project.passList[0].StageList.Clear();
+            foreach (int vessels in new[] { 6, 3 })
+                project.passList[0].StageList.Add(new CStage { NumberOfVessels = vessels, ElementList = { new CProduct { ProductName = "SELSALIO BW 400 R", Length = 7, ElementSize = 8 } } });
+        }
+
+        static ViewController Start()
+        {
+            // The tank's nib holds a number in its ion fields, which the tank of an unused pass keeps.
+            foreach (string field in new[] { "txt_ion1", "txt_ion2", "txt_ion3" })
+                Nib.Texts["ucTank." + field] = "0";
+            return App.Start();
+        }
+
+        // Clicks Run on the button box (its report is removed) and reads pass 1's result.
+        static ProjectExportData Run(ucProjectController project)
+        {
+            NSAlert.Shown.Clear();
+            App.Send(((NSViewController)App.Field(project, "_ucButtonBox")).View, "btnRun_clicked:");
+            Assert.Equal(new[] { "Calculation finished" }, NSAlert.Shown.Select(a => a.MessageText));
+            File.Delete((string)App.Field(project, "_excelFileName"));
+            ProjectExportData result = project._Project.passExportList[0];
+            Assert.InRange(result.FeedPressure_psi, 100, 300);      // about 7 to 21 bar for 1 900 mg/L at 75 %
+            Assert.InRange(result.TPer.TDS, 5, 100);
+            return result;
+        }
+
+        [Fact]
+        public void NewProjectResetsTheDesign()
+        {
+            ucProjectController project = Start().Project();
+            Design(project._Project);
+            project._Project.passList[1].usePass = true;
+            project._Project.passList[1].StageList.Add(new CStage());
+
+            App.Send(FileTab(project), "btnNewProject_Clicked:");   // "No" to saving first
+
+            Project p = project._Project;
+            Assert.Equal(NSAlertStyle.Warning, Assert.Single(NSAlert.Shown).AlertStyle);   // the save prompt
+            Assert.Equal("", p.ProjectName);
+            Assert.Equal("", p.FeedWaterSource.WaterType.Name);
+            Assert.False(p.DesignCondition.usePermeate || p.DesignCondition.useRecovery);
+            Assert.All(p.passList.Skip(1), pass => Assert.Equal(new[] { 1 }, pass.StageList.Select(s => s.ElementList.Count)));
+            Assert.False(p.passList[1].usePass);
+            Assert.NotEmpty(p.editProductList);
+        }
+
+        [Fact]
+        public void SavedProjectOpensInAFreshStartWithTheSameDesignAndResults()
+        {
+            ucProjectController project = Start().Project();
+            Design(project._Project);
+            double pressure = Run(project).FeedPressure_psi;
+            string path = Path.Combine(_folder, "plant.qplus");
+            Choose(path);
+            App.Send(FileTab(project), "btnSaveAs_Clicked:");
+            project._Project.ProjectName = "Well plant B";
+            App.Send(FileTab(project), "btnSave_Clicked:");   // the known path: no panel
+            Assert.Equal(new[] { "Saved", "Saved" }, NSAlert.Shown.Skip(NSAlert.Shown.Count - 2).Select(a => a.MessageText));
+            Assert.Equal("Well plant B", JsonConvert.DeserializeObject<Project>(File.ReadAllText(path)).ProjectName);
+
+            ViewController main = Start();
+            project = main.Project();
+            Choose(path);
+            App.Send(FileTab(project), "btnOpen_Clicked:");
+            Project p = project._Project;
+            Assert.Equal("Q+ Renovation[plant.qplus]", main.Title);
+            Assert.Equal("Well plant B", p.ProjectName);
+            Assert.Equal("Brackish Well Water", p.FeedWaterSource.WaterType.Name);
+            Assert.Equal(new[] { 6, 3 }, p.passList[0].StageList.Select(s => s.NumberOfVessels));
+            Assert.Equal(pressure, Run(project).FeedPressure_psi, 6);
+        }
+
+        [Fact]
+        public void SaveWithNoPathAndACancelledPanelWritesNothing()
+        {
+            ViewController main = Start();
+            App.Send(FileTab(main.Project()), "btnSave_Clicked:");   // the panel is cancelled
+            Assert.Empty(NSAlert.Shown);
+            Assert.Equal("", main._selectedFilePath);
+            Assert.Equal("", main.Project()._Project.fileName);
+        }
+
+        [Fact]
+        public void CaseAsSavesTheNextCaseNumberAndOpensIt()
+        {
+            ViewController main = Start();
+            ucProjectController project = main.Project();
+            Design(project._Project);
+            Choose(Path.Combine(_folder, "plant.qplus"));
+            App.Send(FileTab(project), "btnSaveAs_Clicked:");
+
+            App.Send(FileTab(project), "btnCaseAs_Clicked:");
+            Assert.Equal("Q+ Renovation[plant_Case#1.qplus]", main.Title);
+            App.Send(((ucMenu_DesignController)App.Field(project, "_ucMenuDesign")).View, "caseas_clicked:");
+            Assert.Equal("Q+ Renovation[plant_Case#2.qplus]", main.Title);
+            App.Send(((ucMenu_DesignToolController)App.Field(project, "_ucMenuDesignTool")).View, "btnCaseAsClicked:");
+            Assert.Equal("Q+ Renovation[plant_Case#3.qplus]", main.Title);
+
+            Assert.Equal(new[] { "plant.qplus", "plant_Case#1.qplus", "plant_Case#2.qplus", "plant_Case#3.qplus" }, Directory.GetFiles(_folder).Select(Path.GetFileName).OrderBy(n => n));
+            Assert.Equal(Path.Combine(_folder, "plant_Case#3.qplus"), project._Project.fileName);
+            Assert.Equal(new[] { 6, 3 }, project._Project.passList[0].StageList.Select(s => s.NumberOfVessels));
+        }
+
+        [Fact]
+        public void ImportedOldProjectShowsItsDesignAndRunsOnItsProducts()
+        {
+            ucProjectController project = Start().Project();
+            Choose(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "brackish-two-stage.nhpx"));
+            App.Send(FileTab(project), "loadOldFile_Clicked:");
+
+            Project p = project._Project;
+            Assert.Equal("Old Well Plant", p.ProjectName);
+            Assert.Equal("Old Well Water", p.FeedWaterSource.WaterType.Name);
+            Assert.Equal(new[] { true, false, false }, p.passList.Select(x => x.usePass));
+            Assert.Equal(new[] { 6, 3 }, p.passList[0].StageList.Select(s => s.NumberOfVessels));
+            Assert.All(p.passList[0].StageList, s => Assert.Equal("OLD BW 8040", Assert.Single(s.ElementList).ProductName));
+
+            // The imported element is now in the product file, tied to its imported test condition.
+            products imported = JsonConvert.DeserializeObject<List<products>>(File.ReadAllText(Application.StartupPath + "product.bin")).Single(x => x.productsName == "OLD BW 8040");
+            editCondition condition = JsonConvert.DeserializeObject<List<editCondition>>(File.ReadAllText(Application.StartupPath + "TestCondition.bin")).Single(x => x.No.ToString() == imported.testCondition);
+            Assert.Equal((2000, 225, 15), (condition.TDS, condition.FeedPressure, condition.Recovery));
+            Assert.Equal(400, imported.ft2);
+
+            Run(project);
+            Assert.All(p.passList[0].StageList, s => Assert.Equal(imported.No, s.ElementList[0].ProductNumebr));
+        }
+
+        [Fact]
+        public void AFileThatIsNotAProjectIsRefused()
+        {
+            ViewController main = Start();
+            ucProjectController project = main.Project();
+            Design(project._Project);
+            string path = Path.Combine(_folder, "notes.qplus");
+            File.WriteAllText(path, "shopping list: salt, membranes");
+            Choose(path);
+            App.Send(FileTab(project), "btnOpen_Clicked:");
+
+            Assert.StartsWith("loadFile2(", NSAlert.Shown.Last().MessageText);
+            Assert.Equal("Well plant", project._Project.ProjectName);
+            Assert.DoesNotContain("notes", main.Title);
+        }
+    }
+}
