@@ -15,7 +15,7 @@ namespace QuasaNor
         #region Private Variables
         private XmlDocument _xdoc = new XmlDocument();
         private XmlNode _node;
-        private static string  _appPath = System.AppDomain.CurrentDomain.BaseDirectory.Replace("MonoBundle/", "") + "Resources/data/";  
+        private static string  _appPath = System.AppDomain.CurrentDomain.BaseDirectory.Replace("MonoBundle/", "") + "/Resources/data/";  
         private string _langFile = _appPath + "lang/default/FeedWaterCondition.xml";
         private ucProjectController _parent;
         #endregion

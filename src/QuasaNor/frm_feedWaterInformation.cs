@@ -1736,8 +1736,10 @@ namespace QuasaNor
                     _parent.saveWaterTypeDataToBinary(_parent._Project.editWaterTypeList);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
+                return;
             }
 
             _parent._Project.dataChanged = true;

@@ -37,10 +37,14 @@ namespace AppKit
         /// <summary>The last window run modally, for tests to reach a window the app keeps nowhere.</summary>
         public NSWindow ModalWindow { get; private set; }
 
+        /// <summary>A test's user inside the next modal sessions (it may click the window's buttons).</summary>
+        public Action<NSWindow> WhileModal { get; set; }
+
         public nint RunModalForWindow(NSWindow theWindow)
         {
             ModalWindow = theWindow;
             theWindow.IsVisible = true;
+            WhileModal?.Invoke(theWindow);
             return -1000;
         }
 

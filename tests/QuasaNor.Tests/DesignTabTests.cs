@@ -1,0 +1,246 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using AppKit;
+using Foundation;
+using Q_Plus_Projection_Software_v3._1;
+using SoltaVo;
+using Xunit;
+
+namespace QuasaNor.Tests
+{
+    /// <summary>The Design tab's windows, the side panel and the diagram, driven as a user does.</summary>
+    public class DesignTabTests
+    {
+        // The started app's project, designed from its own lists: brackish well water, pass 1 of
+        // 6 + 3 vessels x 7 elements, 300 000 gpd (47.3 m3/h) permeate at 75 % recovery.
+        static ucProjectController Design()
+        {
+            foreach (string field in new[] { "txt_ion1", "txt_ion2", "txt_ion3" })
+                Nib.Texts["ucTank." + field] = "0";     // the tank's nib holds numbers in its ion fields
+            ucProjectController app = App.Start().Project();
+            Project p = app._Project;
+            p.FeedWaterSource.WaterType = p.editWaterTypeList.First(x => x.Name == "Brackish Well Water");
+            p.FeedWaterSource.WaterSource = p.editWaterSourceList.First(x => x.Name == "Brackish Well Water (SDI<3)");
+            p.DesignCondition.usePermeate = p.DesignCondition.useRecovery = true;
+            p.passList[0].PermeateFlow = 300000;
+            p.passList[0].Recovery = 75;
+            products product = p.editProductList.First(x => x.productsName == "SELSALIO BW 400 R");
+            p.passList[0].StageList.Clear();
+            foreach (int vessels in new[] { 6, 3 })
+            {
+                var stage = new CStage { NumberOfVessels = vessels };
+                stage.ElementList.Add(new CProduct { ProductNumebr = product.No, ProductName = product.productsName, Length = 7, ElementSize = product.elementSize });
+                p.passList[0].StageList.Add(stage);
+            }
+            return app;
+        }
+
+        // Clicks Run on the project view's button box; the run must finish without another message.
+        static ProjectExportData Run(ucProjectController app, int pass = 0)
+        {
+            NSAlert.Shown.Clear();
+            App.Send(View(app, "_ucButtonBox"), "btnRun_clicked:");
+            string report = (string)App.Field(app, "_excelFileName");
+            if (File.Exists(report))
+                File.Delete(report);
+            Assert.Equal(new[] { "Calculation finished" }, NSAlert.Shown.Select(a => a.MessageText));
+            return app._Project.passExportList[pass];
+        }
+
+        static NSView View(object owner, string field) => ((NSViewController)App.Field(owner, field)).View;
+
+        static T Outlet<T>(object owner, string name) =>
+            (T)owner.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+
+        // Types text into a field and moves the pointer out of it.
+        static void Type(object owner, string field, double value)
+        {
+            var box = Outlet<NSTextField>(owner, field);
+            box.DoubleValue = value;
+            box.MouseExited(new NSEvent());
+        }
+
+        static T Modal<T>() => (T)(object)NSApplication.SharedApplication.ModalWindow;
+
+        static void Pick(NSComboBox combo, string text)
+        {
+            for (int i = 0; ; i++)
+            {
+                combo.SelectItem(i);
+                if (combo.StringValue == text)
+                    return;
+            }
+        }
+
+        [Fact]
+        public void FeedSourceAndMembraneAgeSetTheFoulingFactorAndRaiseThePressure()
+        {
+            ucProjectController app = Design();
+            double fresh = Run(app).FeedPressure_psi;
+            App.Send(View(app, "_ucMenuDesign"), "btnFeedWaterCondiitonClicked:");
+            var window = Modal<frm_designCondition>();
+            // The seawater open intake source brings its 7 %/year flow loss; 3 years of age.
+            Pick(Outlet<NSComboBox>(window, "cb_feedWaterSource"), "Seawater-Open Intake (SDI<5)");
+            App.Send(window, "change_FeedWater:");
+            Type(window, "txt_1stMembraneAge", 3);
+            Assert.Equal(Math.Pow(0.93, 3), Outlet<NSTextField>(window, "txt_1stFoulingFactor").DoubleValue, 6);
+            App.Send(window, "btnSave_Clicked:");
+            CPass pass = app._Project.passList[0];
+            Assert.Equal("Seawater-Open Intake (SDI<5)", app._Project.FeedWaterSource.WaterSource.Name);
+            Assert.Equal(new double[] { 7, 10, 3 }, new[] { pass.FlowLossPerYear, pass.SaltPassageIncreasePerYear, pass.MembraneAge });
+            Assert.Equal(Math.Pow(0.93, 3), pass.FoulingFactor, 6);
+            // Older, fouled membranes need more pressure for the same permeate.
+            Assert.True(Run(app).FeedPressure_psi > fresh * 1.05);
+
+            // The AMLT button hands a copy of the workbook in /tmp to `open`.
+            string log = Path.GetTempFileName();
+            Environment.SetEnvironmentVariable("OPEN_LOG", log);
+            File.Delete("/tmp/AMLT20180116.xlsx");
+            App.Send(window, "btnAMLT_Clicked:");
+            for (int i = 0; i < 50 && File.ReadAllText(log) == ""; i++)
+                System.Threading.Thread.Sleep(100);
+            Environment.SetEnvironmentVariable("OPEN_LOG", null);
+            Assert.Equal("open: /tmp/AMLT20180116.xlsx\n", File.ReadAllText(log));
+            File.Delete(log);
+            Assert.Equal(new FileInfo(Application.StartupPath + "AMLT20180116.xlsx").Length, new FileInfo("/tmp/AMLT20180116.xlsx").Length);
+        }
+
+        [Fact]
+        public void IonCompositionBalancesTheWaterAndSavesItAsANamedType()
+        {
+            string list = Application.StartupPath + "waterType.bin", kept = File.ReadAllText(list);
+            try
+            {
+                ucProjectController app = Design();
+                ProjectExportData before = Run(app);
+                App.Send(View(app, "_ucMenuDesign"), "btnIonCompositionClicked:");
+                var window = Modal<frm_feedWaterInformation>();
+                var name = Outlet<NSComboBox>(window, "cbFeedWaterType");
+                Assert.Equal("Brackish Well Water", name.StringValue);
+                // 1 000 mg/L of NaCl more: 393.4 Na and 606.6 Cl.
+                double na = Outlet<NSTextField>(window, "txt_Nappm").DoubleValue + 393.4;
+                Type(window, "txt_Nappm", na);
+                Type(window, "txt_Clppm", Outlet<NSTextField>(window, "txt_Clppm").DoubleValue + 606.6);
+                // A save without a name gets the window's own answer and changes nothing.
+                name.StringValue = "";
+                App.Send(window, "btnSave_Clicked:");
+                Assert.Equal((string)App.Field(window, "WaterTypeNameIsEmpty"), NSAlert.Shown.Last().MessageText);
+                Assert.Equal(kept, File.ReadAllText(list));
+
+                // Balance on all cations (chosen in the ion selection), which saves under the new name.
+                name.StringValue = "Brackish + NaCl";
+                NSApplication.SharedApplication.WhileModal = selection =>
+                {
+                    Outlet<NSButton>(selection, "radio_allIons").State = NSCellStateValue.Off;
+                    Outlet<NSButton>(selection, "radio_allCations").State = NSCellStateValue.On;
+                    App.Send(selection, "change_ChargeBalancing:");
+                    App.Send(selection, "btn_save_Click:");
+                };
+                App.Send(window, "btnBalanceIon_Clicked:");
+                Assert.Equal((string)App.Field(window, "msg_updated"), NSAlert.Shown.Last().MessageText);
+
+                Project p = app._Project;
+                Assert.Equal(ChargeBalanceType.AllCations, p.FeedWaterSource.ChargeBalance);
+                Assert.Equal("Brackish + NaCl", p.FeedWaterSource.WaterType.Name);
+                Assert.Equal(na, p.FeedWaterSource.WaterType.Na.ppm, 6);
+                Assert.Contains("Brackish + NaCl", File.ReadAllText(list));
+                // Balanced on the cations: their charge (meq/L) matches the anions'.
+                _Ioncomposition b = p.BalancedPPM;
+                double cations = b.Na / 22.99 + b.K / 39.10 + b.Mg / 12.15 + b.Ca / 20.04 + b.Sr / 43.81 + b.Ba / 68.67 + b.NH4 / 18.04;
+                double anions = b.Cl / 35.45 + b.SO4 / 48.03 + b.HCO3 / 61.02 + b.CO3 / 30.00 + b.NO3 / 62.00 + b.F / 19.00 + b.Br / 79.90 + b.PO4 / 31.66;
+                Assert.InRange(cations / anions, 0.99, 1.01);
+                Assert.Equal(b.Cl, p.FeedWaterSource.WaterType.Cl.ppm, 3);
+
+                // The saltier feed needs more pressure.
+                ProjectExportData after = Run(app);
+                Assert.InRange(after.Feedsalinity_ppm - before.Feedsalinity_ppm, 900, 1200);
+                Assert.True(after.FeedPressure_psi > before.FeedPressure_psi);
+            }
+            finally
+            {
+                NSApplication.SharedApplication.WhileModal = null;
+                File.WriteAllText(list, kept);
+            }
+        }
+
+        [Fact]
+        public void SystemConfigurationCommitsFlowsPassesAndTheErd()
+        {
+            ucProjectController app = Design();
+            App.Send(View(app, "_ucMenuDesign"), "btnConfigurationClicked:");
+            var window = Modal<frm_systemConfiguration>();
+            // 50 m3/h of permeate (the project's flow unit) at 70 % recovery.
+            Type(window, "txt_1stPermeateFlow", 50);
+            Type(window, "txt_1stRecovery", 70);
+            Project p = app._Project;
+            Assert.Equal(1, p.passList[0].PermeateFlow / (50 * 24 / 0.003785411784), 4);   // stored in gpd
+            Assert.Equal(70, p.passList[0].Recovery);
+            Assert.Equal(50 / 0.7, Outlet<NSTextField>(window, "txt_1stFeedFlow").DoubleValue, 1);
+            App.Send(window, "radio_pass2_clicked:");
+            Assert.True(p.passList[1].usePass);
+            App.Send(window, "radio_pass1_clicked:");
+            Assert.False(p.passList[1].usePass);
+            ProjectExportData plain = Run(app);
+            Assert.Equal(p.passList[0].PermeateFlow / 0.7, p.passList[0].FeedFlow, 0);
+            double energy = plain.SpecificEnergy_kwh;
+
+            // An isobaric energy-recovery device lowers the energy per unit of permeate.
+            Outlet<NSComboBox>(window, "cbERDType").StringValue = "Isobaric";
+            App.Send(window, "ChangeERDType:");
+            Assert.Equal(ERDType.Isobaric, p.ERD.type);
+            Assert.True(Run(app).SpecificEnergy_kwh < energy * 0.9);
+        }
+
+        [Fact]
+        public void SidePanelSetsConditionsFlowsAndPreviewsTheFlux()
+        {
+            ucProjectController app = Design();
+            ProjectExportData warm = Run(app);
+            NSView panel = View(app, "_viewLeft");
+            Project p = app._Project;
+            // The panel shows the design: permeate and recovery fixed, so feed and concentrate are locked.
+            Assert.Equal(1, Q_Conversion.flowChangeForSave(Outlet<NSTextField>(panel, "feed_1").DoubleValue, FlowType.m3PerHour) / (300000 / 0.75), 3);
+            Assert.False(Outlet<NSButton>(panel, "chkfeed_1").Enabled || Outlet<NSButton>(panel, "chkconc_1").Enabled);
+
+            Pick(Outlet<NSComboBox>(panel, "cbWaterType"), "Standard Seawater");
+            Assert.Equal("Standard Seawater", p.FeedWaterSource.WaterType.Name);
+            Pick(Outlet<NSComboBox>(panel, "cbWaterType"), "Brackish Well Water");
+            Type(panel, "rec_1", 70);
+            Assert.Equal(70, p.passList[0].Recovery);
+            Assert.Equal(1, p.passList[0].FeedFlow * 0.7 / p.passList[0].PermeateFlow, 3);
+            // Average flux of 9 x 7 elements of 37.2 m2 each, in L/m2/h.
+            double permeate = Q_Conversion.flowChangeForPrint(p.passList[0].PermeateFlow, FlowType.m3PerHour);
+            Assert.Equal(permeate * 1000 / (9 * 7 * 37.2), Outlet<NSTextField>(panel, "avgflux_1").DoubleValue, 1);
+
+            // Colder feed water needs more pressure.
+            Type(panel, "txt_Temp", 15);
+            Assert.Equal(15, p.DesignCondition.temperature);
+            Assert.True(Run(app).FeedPressure_psi > warm.FeedPressure_psi * 1.1);
+        }
+
+        [Fact]
+        public void UnitsChangeWhatIsShownButNotWhatIsStored()
+        {
+            ucProjectController app = Design();
+            NSView panel = View(app, "_viewLeft");
+            App.Send(panel, "btnUnit_Clicked:");
+            var window = Modal<frm_units>();
+            // Fahrenheit, gpd, psi, gfd: the second, first, first and first items.
+            Outlet<NSComboBox>(window, "cb_Temp").SelectItem(1);
+            Outlet<NSComboBox>(window, "cb_Flow").SelectItem(0);
+            Outlet<NSComboBox>(window, "cb_Pressure").SelectItem(0);
+            Outlet<NSComboBox>(window, "cb_Flux").SelectItem(0);
+            App.Send(window, "btnSave_Clicked:");
+            Project p = app._Project;
+            Assert.Equal((TempType.F, FlowType.gpd, PressureType.psi, FluxType.gfd), (p.nowUnit.temperature, p.nowUnit.Flow, p.nowUnit.Pressure, p.nowUnit.Flux));
+            Assert.Equal(77, Outlet<NSTextField>(panel, "txt_Temp").DoubleValue, 4);
+            Assert.Equal(400000, Outlet<NSTextField>(panel, "feed_1").DoubleValue, 0);
+            // 59 F typed in the panel is stored as 15 C; flows stay in gpd.
+            Type(panel, "txt_Temp", 59);
+            Assert.Equal(15, p.DesignCondition.temperature, 4);
+            Assert.Equal(300000, p.passList[0].PermeateFlow, 0);
+        }
+    }
+}
