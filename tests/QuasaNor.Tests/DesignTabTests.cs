@@ -64,15 +64,9 @@ namespace QuasaNor.Tests
 
         static T Modal<T>() => (T)(object)NSApplication.SharedApplication.ModalWindow;
 
-        static void Pick(NSComboBox combo, string text)
-        {
-            for (int i = 0; ; i++)
-            {
-                combo.SelectItem(i);
-                if (combo.StringValue == text)
-                    return;
-            }
-        }
+        // Chooses the combo's item with this text, as a click on it does.
+        static void Pick(NSComboBox combo, string text) =>
+            combo.SelectItem(((System.Collections.Generic.List<NSObject>)App.Field(combo, "items")).FindIndex(i => i.ToString() == text));
 
         [Fact]
         public void FeedSourceAndMembraneAgeSetTheFoulingFactorAndRaiseThePressure()
@@ -241,6 +235,82 @@ namespace QuasaNor.Tests
             Type(panel, "txt_Temp", 59);
             Assert.Equal(15, p.DesignCondition.temperature, 4);
             Assert.Equal(300000, p.passList[0].PermeateFlow, 0);
+        }
+
+        [Fact]
+        public void DiagramEditsStagesElementsAndPasses()
+        {
+            ucProjectController app = Design();
+            object canvas = App.Field(app, "_ucCanvas");
+            NSView Stage(string name) => View(canvas, name);
+            CPass pass = app._Project.passList[0];
+            // Remove stage 2, then add it back from stage 1 and fill it in: 4 vessels of 7 BW 400 R.
+            App.Send(Stage("_ucStage1_2"), "btn_removeStageClicked:");
+            Assert.Single(pass.StageList);
+            Assert.Single(Run(app).stageTableList);
+            App.Send(Stage("_ucStage1_1"), "btn_addStageClicked:");
+            Assert.Equal(2, pass.StageList.Count);
+            Type(Stage("_ucStage1_2"), "txt_NumberOfPV", 4);
+            Pick(Outlet<NSComboBox>(Stage("_ucStage1_2"), "cb_element1"), "SELSALIO BW 400 R");
+            Type(Stage("_ucStage1_2"), "txt_length1", 7);
+            CProduct element = pass.StageList[1].ElementList.Single();
+            Assert.Equal((4, "SELSALIO BW 400 R", 7), (pass.StageList[1].NumberOfVessels, element.ProductName, element.Length));
+            Assert.Equal(app._Project.editProductList.First(x => x.productsName == "SELSALIO BW 400 R").No, element.ProductNumebr);
+            ProjectExportData result = Run(app);
+            Assert.Equal(2, result.stageTableList.Count);
+            Assert.True(result.stageTableList[1].ROFeedPressure_psi < result.stageTableList[0].ROFeedPressure_psi);
+
+            // A second element type in stage 1, then removed again.
+            App.Send(Stage("_ucStage1_1"), "btn_add1Clicked:");
+            Assert.Equal(2, pass.StageList[0].ElementList.Count);
+            App.Send(Stage("_ucStage1_1"), "btn_remove2Clicked:");
+            Assert.Single(pass.StageList[0].ElementList);
+            // "Add new" in a product list opens the product editor.
+            Pick(Outlet<NSComboBox>(Stage("_ucStage1_1"), "cb_element1"), (string)App.Field(Stage("_ucStage1_1"), "_addNewtitle"));
+            Assert.IsType<frm_edit_products>(NSApplication.SharedApplication.ModalWindow);
+            Assert.Equal("SELSALIO BW 400 R", pass.StageList[0].ElementList[0].ProductName);
+
+            // Pass 2 is added from the diagram and goes again with its only stage.
+            App.Send(canvas, "btnAddPass2_clicked:");
+            Assert.True(app._Project.passList[1].usePass);
+            App.Send(Stage("_ucStage2_1"), "btn_removeStageClicked:");
+            Assert.False(app._Project.passList[1].usePass);
+        }
+
+        [Fact]
+        public void ChemicalInjectionSetsThePassAcidAndTargetPh()
+        {
+            ucProjectController app = Design();
+            ProjectExportData plain = Run(app);
+            double co2 = app._Project.passList[0].CO2, ph = plain.TPer.pH;
+            // The menu starts the reagent icons blinking (the timer fires at once, then each half second).
+            App.Send(View(app, "_ucMenuDesign"), "chemicalInjection_Clicked:");
+            object canvas = App.Field(app, "_ucCanvas");
+            NSView reagent = View(canvas, "_chemicalInjection1");
+            NSButton icon = Outlet<NSButton>(reagent, "image1");
+            Assert.False(reagent.Hidden);
+            nfloat first = icon.AlphaValue;
+            ((NSTimer)App.Field(canvas, "_timer_injection")).Fire();
+            Assert.Equal(new nfloat[] { 1, 0.5f }, new[] { first, icon.AlphaValue });
+
+            // Clicking pass 1's reagent: sulfuric acid to pH 6.5.
+            App.Send(reagent, "injection_Clicked:");
+            var window = Modal<frm_drawPopupchemicalInjection>();
+            Outlet<NSTextField>(window, "txt_targetPh").StringValue = "6.5";
+            Outlet<NSComboBox>(window, "cb_ChemicalType").SelectItem(1);
+            App.Send(window, "btnSave_Clicked:");
+            CChemical chemical = app._Project.passList[0].Chemical;
+            Assert.Equal((true, 6.5, ChemicalType.H2SO4), (chemical.useChemical, chemical.TargetpH, chemical.Chemical));
+            ((NSResponder)canvas).MouseDown(new NSEvent());
+            Assert.Null(App.Field(canvas, "_timer_injection"));
+            reagent = View(canvas, "_chemicalInjection1");    // the diagram was drawn anew
+            Assert.False(reagent.Hidden);
+            Assert.Equal("pH 6.5 (H2SO4)", Outlet<NSTextField>(reagent, "lbl_injection").StringValue);
+            Assert.True(View(canvas, "_chemicalInjection2").Hidden);
+            ProjectExportData dosed = Run(app);
+            // The acid turns bicarbonate into CO2 (which the membrane passes), so the permeate turns acidic.
+            Assert.True(app._Project.passList[0].CO2 > co2 * 10);
+            Assert.True(dosed.TPer.pH < ph - 1);
         }
     }
 }
