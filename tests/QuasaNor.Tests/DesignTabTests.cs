@@ -250,6 +250,10 @@ namespace QuasaNor.Tests
             Assert.Single(Run(app).stageTableList);
             App.Send(Stage("_ucStage1_1"), "btn_addStageClicked:");
             Assert.Equal(2, pass.StageList.Count);
+            // A vessel count that is no number is ignored.
+            Outlet<NSTextField>(Stage("_ucStage1_2"), "txt_NumberOfPV").StringValue = "four";
+            Outlet<NSTextField>(Stage("_ucStage1_2"), "txt_NumberOfPV").MouseExited(new NSEvent());
+            Assert.Equal(0, pass.StageList[1].NumberOfVessels);
             Type(Stage("_ucStage1_2"), "txt_NumberOfPV", 4);
             Pick(Outlet<NSComboBox>(Stage("_ucStage1_2"), "cb_element1"), "SELSALIO BW 400 R");
             Type(Stage("_ucStage1_2"), "txt_length1", 7);
@@ -311,6 +315,75 @@ namespace QuasaNor.Tests
             // The acid turns bicarbonate into CO2 (which the membrane passes), so the permeate turns acidic.
             Assert.True(app._Project.passList[0].CO2 > co2 * 10);
             Assert.True(dosed.TPer.pH < ph - 1);
+        }
+
+        [Fact]
+        public void WizardStepsBecomeTheProject()
+        {
+            string list = Application.StartupPath + "waterType.bin", kept = File.ReadAllText(list);
+            try
+            {
+                foreach (string field in new[] { "txt_ion1", "txt_ion2", "txt_ion3" })
+                    Nib.Texts["ucTank." + field] = "0";
+                ucProjectController app = App.Start().Project();
+                App.Send(View(app, "_ucMenuDesign"), "wizard_Clicked:");
+                var wizard = Modal<frm_wizardForm>();
+                // The nib's seven tabs, each view carrying the identifier the code compares.
+                var tabs = Outlet<NSTabView>(wizard, "tabView");
+                string[] ids = { "_NS:14", "_NS:32", "_NS:36", "_NS:40", "_NS:44", "_NS:48", "_NS:52" };
+                for (int t = 0; t < 7; t++)
+                {
+                    var item = Outlet<NSTabViewItem>(wizard, "tab_title" + (t + 1));
+                    item.View = Outlet<NSView>(wizard, "tab" + (t + 1));
+                    item.View.Identifier = ids[t];
+                    tabs.Items.Add(item);
+                }
+                tabs.SelectAt(0);
+                NSView Step(int n) => View(wizard, "view" + n);
+                void Next() => App.Send(wizard, "btnNext_Click:");
+
+                Outlet<NSTextField>(Step(1), "txt_projectName").StringValue = "Well plant";
+                Next();
+                App.Send(wizard, "btnPreview_Click:");
+                Assert.False(Outlet<NSButton>(wizard, "btn_prev").Enabled);
+                Next();
+                Outlet<NSComboBox>(Step(2), "cb_Flow").SelectItem(0);                         // gpd
+                Next();
+                Pick(Outlet<NSComboBox>(Step(3), "cb_feedWaterSource"), "Brackish Well Water (SDI<3)");
+                App.Send(Step(3), "change_FeedWater:");
+                Type(Step(3), "txt_temp", 20);
+                Type(Step(3), "txt_1stmembraneAge", 2);
+                Next();
+                Pick(Outlet<NSComboBox>(Step(4), "cbFeedWaterType"), "Brackish Well Water");
+                Next();
+                Type(Step(5), "txt_1stPermeateFlow", 300000);
+                Type(Step(5), "txt_1stRecovery", 75);
+                Next();
+                Next();                                                                       // no ERD
+                Assert.True(Outlet<NSButton>(wizard, "btn_ok").Enabled);
+                foreach (var (stage, vessels) in new[] { ("1st", 6), ("2nd", 3) })
+                {
+                    Type(Step(8), "txt_1st" + stage + "pv", vessels);
+                    Pick(Outlet<NSComboBox>(Step(8), "cb_1st" + stage + "1"), "SELSALIO BW 400 R");
+                    Type(Step(8), "txt_1st" + stage + "Length1", 7);
+                }
+                App.Send(wizard, "btnSave_Click:");
+
+                Project p = app._Project;
+                Assert.Equal(("Well plant", FlowType.gpd, 20.0), (p.ProjectName, p.nowUnit.Flow, p.DesignCondition.temperature));
+                Assert.Equal(("Brackish Well Water (SDI<3)", "Brackish Well Water"), (p.FeedWaterSource.WaterSource.Name, p.FeedWaterSource.WaterType.Name));
+                Assert.Equal(0.95 * 0.95, p.passList[0].FoulingFactor, 6);
+                Assert.Equal((300000.0, 75.0), (p.passList[0].PermeateFlow, p.passList[0].Recovery));
+                ProjectExportData result = Run(app);
+                Assert.Equal(new[] { 6, 3 }, p.passList[0].StageList.Select(s => s.NumberOfVessels));
+                Assert.Equal(2, result.stageTableList.Count);
+                Assert.Equal(400000, p.passList[0].FeedFlow, 0);
+                Assert.InRange(result.Feedsalinity_ppm, 1000, 3000);
+            }
+            finally
+            {
+                File.WriteAllText(list, kept);
+            }
         }
     }
 }
