@@ -17,9 +17,7 @@ namespace QuasaNor.Tests
         // 6 + 3 vessels x 7 elements, 300 000 gpd (47.3 m3/h) permeate at 75 % recovery.
         static ucProjectController Design()
         {
-            foreach (string field in new[] { "txt_ion1", "txt_ion2", "txt_ion3" })
-                Nib.Texts["ucTank." + field] = "0";     // the tank's nib holds numbers in its ion fields
-            ucProjectController app = App.Start().Project();
+            ucProjectController app = Started();
             Project p = app._Project;
             p.FeedWaterSource.WaterType = p.editWaterTypeList.First(x => x.Name == "Brackish Well Water");
             p.FeedWaterSource.WaterSource = p.editWaterSourceList.First(x => x.Name == "Brackish Well Water (SDI<3)");
@@ -37,8 +35,15 @@ namespace QuasaNor.Tests
             return app;
         }
 
+        static ucProjectController Started()
+        {
+            foreach (string field in new[] { "txt_ion1", "txt_ion2", "txt_ion3" })
+                Nib.Texts["ucTank." + field] = "0";     // the tank's nib holds numbers in its ion fields
+            return App.Start().Project();
+        }
+
         // Clicks Run on the project view's button box; the run must finish without another message.
-        static ProjectExportData Run(ucProjectController app, int pass = 0)
+        static ProjectExportData Run(ucProjectController app)
         {
             NSAlert.Shown.Clear();
             App.Send(View(app, "_ucButtonBox"), "btnRun_clicked:");
@@ -46,7 +51,7 @@ namespace QuasaNor.Tests
             if (File.Exists(report))
                 File.Delete(report);
             Assert.Equal(new[] { "Calculation finished" }, NSAlert.Shown.Select(a => a.MessageText));
-            return app._Project.passExportList[pass];
+            return app._Project.passExportList[0];
         }
 
         static NSView View(object owner, string field) => ((NSViewController)App.Field(owner, field)).View;
@@ -323,9 +328,7 @@ namespace QuasaNor.Tests
             string list = Application.StartupPath + "waterType.bin", kept = File.ReadAllText(list);
             try
             {
-                foreach (string field in new[] { "txt_ion1", "txt_ion2", "txt_ion3" })
-                    Nib.Texts["ucTank." + field] = "0";
-                ucProjectController app = App.Start().Project();
+                ucProjectController app = Started();
                 App.Send(View(app, "_ucMenuDesign"), "wizard_Clicked:");
                 var wizard = Modal<frm_wizardForm>();
                 // The nib's seven tabs, each view carrying the identifier the code compares.
