@@ -5,6 +5,8 @@ using System.Threading;
 using System.Reflection;
 using AppKit;
 using Foundation;
+using Q_Plus_Projection_Software_v3._1;
+using SoltaVo;
 using Xunit;
 
 // The host stand-in keeps static state (the launched window, the alert queue): tests run one at a time.
@@ -20,6 +22,9 @@ namespace QuasaNor.Tests
         {
             NSAlert.Shown.Clear();
             NSAlert.QueuedAnswers.Clear();
+            // The tank's nib holds numbers in its ion fields, which the tank of an unused pass keeps.
+            foreach (string field in new[] { "txt_ion1", "txt_ion2", "txt_ion3" })
+                Nib.Texts["ucTank." + field] = "0";
             typeof(ViewController).Assembly.GetType("QuasaNor.MainClass").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
             return (ViewController)NSApplication.SharedApplication.MainWindow.ContentViewController;
         }
@@ -29,6 +34,50 @@ namespace QuasaNor.Tests
 
         public static object Field(object owner, string name) =>
             owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+
+        public static T Outlet<T>(object owner, string name) =>
+            (T)owner.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+
+        // Sets pass 1 of the project from its loaded lists: the water type and source (where given),
+        // the permeate (gpd) at the recovery (%), and its stages.
+        public static void Design(Project p, string waterType, string source, double permeateGpd, double recovery, params (int vessels, string product)[] stages)
+        {
+            if (waterType != null)
+                p.FeedWaterSource.WaterType = p.editWaterTypeList.First(x => x.Name == waterType);
+            if (source != null)
+                p.FeedWaterSource.WaterSource = p.editWaterSourceList.First(x => x.Name == source);
+            p.DesignCondition.usePermeate = p.DesignCondition.useRecovery = true;
+            p.passList[0].PermeateFlow = permeateGpd;
+            p.passList[0].Recovery = recovery;
+            Stages(p, 0, stages);
+        }
+
+        // Replaces the pass's stages by these, each of vessels of 7 elements of the product.
+        public static void Stages(Project p, int pass, params (int vessels, string product)[] stages)
+        {
+            p.passList[pass].StageList.Clear();
+            foreach (var (vessels, name) in stages)
+            {
+                products product = p.editProductList.First(x => x.productsName == name);
+                var stage = new CStage { NumberOfVessels = vessels };
+                stage.ElementList.Add(new CProduct { ProductNumebr = product.No, ProductName = name, Length = 7, ElementSize = product.elementSize });
+                p.passList[pass].StageList.Add(stage);
+            }
+        }
+
+        // The brackish pass: 6 + 3 vessels of SELSALIO BW 400 R.
+        public static readonly (int, string)[] Brackish = { (6, "SELSALIO BW 400 R"), (3, "SELSALIO BW 400 R") };
+
+        // Clicks Run on the project view's button box, deletes the <ticks>.xlsx report it wrote and returns the run's alerts.
+        public static string[] Run(ucProjectController app)
+        {
+            NSAlert.Shown.Clear();
+            Send(((NSViewController)Field(app, "_ucButtonBox")).View, "btnRun_clicked:");
+            string report = (string)Field(app, "_excelFileName");
+            if (File.Exists(report))
+                File.Delete(report);
+            return NSAlert.Shown.Select(a => a.MessageText).ToArray();
+        }
 
         /// <summary>Sends the [Action]/[Export] selector to its method, as a click on the control does.</summary>
         public static void Send(object target, string selector, NSObject sender = null)

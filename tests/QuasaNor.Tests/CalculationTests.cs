@@ -21,20 +21,8 @@ namespace QuasaNor.Tests
             project.editConditionList = JsonConvert.DeserializeObject<List<editCondition>>(File.ReadAllText(data + "TestCondition.bin"));
             project.editWaterSourceList = JsonConvert.DeserializeObject<List<waterSource>>(File.ReadAllText(data + "waterSource.bin"));
             project.defaultSetup();
-            project.FeedWaterSource.WaterType = project.editWaterTypeList.First(x => x.Name == waterTypeName);
-            project.DesignCondition.usePermeate = true;
-            project.DesignCondition.useRecovery = true;
-            project.passList[0].PermeateFlow = permeateGpd;
-            project.passList[0].Recovery = recovery;
-            project.passList[0].StageList.Clear();
             project.passList[0].InterStagePressureLossList.AddRange(new double[7]);
-            foreach (var (vessels, name) in stages)
-            {
-                products p = project.editProductList.First(x => x.productsName == name);
-                var stage = new CStage { NumberOfVessels = vessels };
-                stage.ElementList.Add(new CProduct { ProductNumebr = p.No, ProductName = name, Length = 7, ElementSize = p.elementSize });
-                project.passList[0].StageList.Add(stage);
-            }
+            App.Design(project, waterTypeName, null, permeateGpd, recovery, stages);
             return project;
         }
 
@@ -72,7 +60,7 @@ namespace QuasaNor.Tests
         public void BrackishTwoStagePassConverges()
         {
             // 6 + 3 vessels of 7 elements, about 1 900 mg/L brackish well water at 25 °C, 75 % recovery.
-            Project project = NewProject("Brackish Well Water", 300000, 75, (6, "SELSALIO BW 400 R"), (3, "SELSALIO BW 400 R"));
+            Project project = NewProject("Brackish Well Water", 300000, 75, App.Brackish);
             ProjectExportData result = Run(project);
             Assert.InRange(result.FeedPressure_psi, 100, 300);      // about 7 to 21 bar
             Assert.InRange(result.TPer.TDS, 5, 100);

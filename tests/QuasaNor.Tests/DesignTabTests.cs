@@ -1,10 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using AppKit;
 using Foundation;
-using Q_Plus_Projection_Software_v3._1;
 using SoltaVo;
 using Xunit;
 
@@ -17,52 +15,24 @@ namespace QuasaNor.Tests
         // 6 + 3 vessels x 7 elements, 300 000 gpd (47.3 m3/h) permeate at 75 % recovery.
         static ucProjectController Design()
         {
-            ucProjectController app = Started();
-            Project p = app._Project;
-            p.FeedWaterSource.WaterType = p.editWaterTypeList.First(x => x.Name == "Brackish Well Water");
-            p.FeedWaterSource.WaterSource = p.editWaterSourceList.First(x => x.Name == "Brackish Well Water (SDI<3)");
-            p.DesignCondition.usePermeate = p.DesignCondition.useRecovery = true;
-            p.passList[0].PermeateFlow = 300000;
-            p.passList[0].Recovery = 75;
-            products product = p.editProductList.First(x => x.productsName == "SELSALIO BW 400 R");
-            p.passList[0].StageList.Clear();
-            foreach (int vessels in new[] { 6, 3 })
-            {
-                var stage = new CStage { NumberOfVessels = vessels };
-                stage.ElementList.Add(new CProduct { ProductNumebr = product.No, ProductName = product.productsName, Length = 7, ElementSize = product.elementSize });
-                p.passList[0].StageList.Add(stage);
-            }
+            ucProjectController app = App.Start().Project();
+            App.Design(app._Project, "Brackish Well Water", "Brackish Well Water (SDI<3)", 300000, 75, App.Brackish);
             return app;
-        }
-
-        static ucProjectController Started()
-        {
-            foreach (string field in new[] { "txt_ion1", "txt_ion2", "txt_ion3" })
-                Nib.Texts["ucTank." + field] = "0";     // the tank's nib holds numbers in its ion fields
-            return App.Start().Project();
         }
 
         // Clicks Run on the project view's button box; the run must finish without another message.
         static ProjectExportData Run(ucProjectController app)
         {
-            NSAlert.Shown.Clear();
-            App.Send(View(app, "_ucButtonBox"), "btnRun_clicked:");
-            string report = (string)App.Field(app, "_excelFileName");
-            if (File.Exists(report))
-                File.Delete(report);
-            Assert.Equal(new[] { "Calculation finished" }, NSAlert.Shown.Select(a => a.MessageText));
+            Assert.Equal(new[] { "Calculation finished" }, App.Run(app));
             return app._Project.passExportList[0];
         }
 
         static NSView View(object owner, string field) => ((NSViewController)App.Field(owner, field)).View;
 
-        static T Outlet<T>(object owner, string name) =>
-            (T)owner.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
-
         // Types text into a field and moves the pointer out of it.
         static void Type(object owner, string field, double value)
         {
-            var box = Outlet<NSTextField>(owner, field);
+            var box = App.Outlet<NSTextField>(owner, field);
             box.DoubleValue = value;
             box.MouseExited(new NSEvent());
         }
@@ -81,10 +51,10 @@ namespace QuasaNor.Tests
             App.Send(View(app, "_ucMenuDesign"), "btnFeedWaterCondiitonClicked:");
             var window = Modal<frm_designCondition>();
             // The seawater open intake source brings its 7 %/year flow loss; 3 years of age.
-            Pick(Outlet<NSComboBox>(window, "cb_feedWaterSource"), "Seawater-Open Intake (SDI<5)");
+            Pick(App.Outlet<NSComboBox>(window, "cb_feedWaterSource"), "Seawater-Open Intake (SDI<5)");
             App.Send(window, "change_FeedWater:");
             Type(window, "txt_1stMembraneAge", 3);
-            Assert.Equal(Math.Pow(0.93, 3), Outlet<NSTextField>(window, "txt_1stFoulingFactor").DoubleValue, 6);
+            Assert.Equal(Math.Pow(0.93, 3), App.Outlet<NSTextField>(window, "txt_1stFoulingFactor").DoubleValue, 6);
             App.Send(window, "btnSave_Clicked:");
             CPass pass = app._Project.passList[0];
             Assert.Equal("Seawater-Open Intake (SDI<5)", app._Project.FeedWaterSource.WaterSource.Name);
@@ -116,12 +86,12 @@ namespace QuasaNor.Tests
                 ProjectExportData before = Run(app);
                 App.Send(View(app, "_ucMenuDesign"), "btnIonCompositionClicked:");
                 var window = Modal<frm_feedWaterInformation>();
-                var name = Outlet<NSComboBox>(window, "cbFeedWaterType");
+                var name = App.Outlet<NSComboBox>(window, "cbFeedWaterType");
                 Assert.Equal("Brackish Well Water", name.StringValue);
                 // 1 000 mg/L of NaCl more: 393.4 Na and 606.6 Cl.
-                double na = Outlet<NSTextField>(window, "txt_Nappm").DoubleValue + 393.4;
+                double na = App.Outlet<NSTextField>(window, "txt_Nappm").DoubleValue + 393.4;
                 Type(window, "txt_Nappm", na);
-                Type(window, "txt_Clppm", Outlet<NSTextField>(window, "txt_Clppm").DoubleValue + 606.6);
+                Type(window, "txt_Clppm", App.Outlet<NSTextField>(window, "txt_Clppm").DoubleValue + 606.6);
                 // A save without a name gets the window's own answer and changes nothing.
                 name.StringValue = "";
                 App.Send(window, "btnSave_Clicked:");
@@ -132,8 +102,8 @@ namespace QuasaNor.Tests
                 name.StringValue = "Brackish + NaCl";
                 NSApplication.SharedApplication.WhileModal = selection =>
                 {
-                    Outlet<NSButton>(selection, "radio_allIons").State = NSCellStateValue.Off;
-                    Outlet<NSButton>(selection, "radio_allCations").State = NSCellStateValue.On;
+                    App.Outlet<NSButton>(selection, "radio_allIons").State = NSCellStateValue.Off;
+                    App.Outlet<NSButton>(selection, "radio_allCations").State = NSCellStateValue.On;
                     App.Send(selection, "change_ChargeBalancing:");
                     App.Send(selection, "btn_save_Click:");
                 };
@@ -176,7 +146,7 @@ namespace QuasaNor.Tests
             Project p = app._Project;
             Assert.Equal(1, p.passList[0].PermeateFlow / (50 * 24 / 0.003785411784), 4);   // stored in gpd
             Assert.Equal(70, p.passList[0].Recovery);
-            Assert.Equal(50 / 0.7, Outlet<NSTextField>(window, "txt_1stFeedFlow").DoubleValue, 1);
+            Assert.Equal(50 / 0.7, App.Outlet<NSTextField>(window, "txt_1stFeedFlow").DoubleValue, 1);
             App.Send(window, "radio_pass2_clicked:");
             Assert.True(p.passList[1].usePass);
             App.Send(window, "radio_pass1_clicked:");
@@ -186,7 +156,7 @@ namespace QuasaNor.Tests
             double energy = plain.SpecificEnergy_kwh;
 
             // An isobaric energy-recovery device lowers the energy per unit of permeate.
-            Outlet<NSComboBox>(window, "cbERDType").StringValue = "Isobaric";
+            App.Outlet<NSComboBox>(window, "cbERDType").StringValue = "Isobaric";
             App.Send(window, "ChangeERDType:");
             Assert.Equal(ERDType.Isobaric, p.ERD.type);
             Assert.True(Run(app).SpecificEnergy_kwh < energy * 0.9);
@@ -200,18 +170,18 @@ namespace QuasaNor.Tests
             NSView panel = View(app, "_viewLeft");
             Project p = app._Project;
             // The panel shows the design: permeate and recovery fixed, so feed and concentrate are locked.
-            Assert.Equal(1, Q_Conversion.flowChangeForSave(Outlet<NSTextField>(panel, "feed_1").DoubleValue, FlowType.m3PerHour) / (300000 / 0.75), 3);
-            Assert.False(Outlet<NSButton>(panel, "chkfeed_1").Enabled || Outlet<NSButton>(panel, "chkconc_1").Enabled);
+            Assert.Equal(1, Q_Conversion.flowChangeForSave(App.Outlet<NSTextField>(panel, "feed_1").DoubleValue, FlowType.m3PerHour) / (300000 / 0.75), 3);
+            Assert.False(App.Outlet<NSButton>(panel, "chkfeed_1").Enabled || App.Outlet<NSButton>(panel, "chkconc_1").Enabled);
 
-            Pick(Outlet<NSComboBox>(panel, "cbWaterType"), "Standard Seawater");
+            Pick(App.Outlet<NSComboBox>(panel, "cbWaterType"), "Standard Seawater");
             Assert.Equal("Standard Seawater", p.FeedWaterSource.WaterType.Name);
-            Pick(Outlet<NSComboBox>(panel, "cbWaterType"), "Brackish Well Water");
+            Pick(App.Outlet<NSComboBox>(panel, "cbWaterType"), "Brackish Well Water");
             Type(panel, "rec_1", 70);
             Assert.Equal(70, p.passList[0].Recovery);
             Assert.Equal(1, p.passList[0].FeedFlow * 0.7 / p.passList[0].PermeateFlow, 3);
             // Average flux of 9 x 7 elements of 37.2 m2 each, in L/m2/h.
             double permeate = Q_Conversion.flowChangeForPrint(p.passList[0].PermeateFlow, FlowType.m3PerHour);
-            Assert.Equal(permeate * 1000 / (9 * 7 * 37.2), Outlet<NSTextField>(panel, "avgflux_1").DoubleValue, 1);
+            Assert.Equal(permeate * 1000 / (9 * 7 * 37.2), App.Outlet<NSTextField>(panel, "avgflux_1").DoubleValue, 1);
 
             // Colder feed water needs more pressure.
             Type(panel, "txt_Temp", 15);
@@ -227,15 +197,15 @@ namespace QuasaNor.Tests
             App.Send(panel, "btnUnit_Clicked:");
             var window = Modal<frm_units>();
             // Fahrenheit, gpd, psi, gfd: the second, first, first and first items.
-            Outlet<NSComboBox>(window, "cb_Temp").SelectItem(1);
-            Outlet<NSComboBox>(window, "cb_Flow").SelectItem(0);
-            Outlet<NSComboBox>(window, "cb_Pressure").SelectItem(0);
-            Outlet<NSComboBox>(window, "cb_Flux").SelectItem(0);
+            App.Outlet<NSComboBox>(window, "cb_Temp").SelectItem(1);
+            App.Outlet<NSComboBox>(window, "cb_Flow").SelectItem(0);
+            App.Outlet<NSComboBox>(window, "cb_Pressure").SelectItem(0);
+            App.Outlet<NSComboBox>(window, "cb_Flux").SelectItem(0);
             App.Send(window, "btnSave_Clicked:");
             Project p = app._Project;
             Assert.Equal((TempType.F, FlowType.gpd, PressureType.psi, FluxType.gfd), (p.nowUnit.temperature, p.nowUnit.Flow, p.nowUnit.Pressure, p.nowUnit.Flux));
-            Assert.Equal(77, Outlet<NSTextField>(panel, "txt_Temp").DoubleValue, 4);
-            Assert.Equal(400000, Outlet<NSTextField>(panel, "feed_1").DoubleValue, 0);
+            Assert.Equal(77, App.Outlet<NSTextField>(panel, "txt_Temp").DoubleValue, 4);
+            Assert.Equal(400000, App.Outlet<NSTextField>(panel, "feed_1").DoubleValue, 0);
             // 59 F typed in the panel is stored as 15 C; flows stay in gpd.
             Type(panel, "txt_Temp", 59);
             Assert.Equal(15, p.DesignCondition.temperature, 4);
@@ -256,11 +226,11 @@ namespace QuasaNor.Tests
             App.Send(Stage("_ucStage1_1"), "btn_addStageClicked:");
             Assert.Equal(2, pass.StageList.Count);
             // A vessel count that is no number is ignored.
-            Outlet<NSTextField>(Stage("_ucStage1_2"), "txt_NumberOfPV").StringValue = "four";
-            Outlet<NSTextField>(Stage("_ucStage1_2"), "txt_NumberOfPV").MouseExited(new NSEvent());
+            App.Outlet<NSTextField>(Stage("_ucStage1_2"), "txt_NumberOfPV").StringValue = "four";
+            App.Outlet<NSTextField>(Stage("_ucStage1_2"), "txt_NumberOfPV").MouseExited(new NSEvent());
             Assert.Equal(0, pass.StageList[1].NumberOfVessels);
             Type(Stage("_ucStage1_2"), "txt_NumberOfPV", 4);
-            Pick(Outlet<NSComboBox>(Stage("_ucStage1_2"), "cb_element1"), "SELSALIO BW 400 R");
+            Pick(App.Outlet<NSComboBox>(Stage("_ucStage1_2"), "cb_element1"), "SELSALIO BW 400 R");
             Type(Stage("_ucStage1_2"), "txt_length1", 7);
             CProduct element = pass.StageList[1].ElementList.Single();
             Assert.Equal((4, "SELSALIO BW 400 R", 7), (pass.StageList[1].NumberOfVessels, element.ProductName, element.Length));
@@ -275,7 +245,7 @@ namespace QuasaNor.Tests
             App.Send(Stage("_ucStage1_1"), "btn_remove2Clicked:");
             Assert.Single(pass.StageList[0].ElementList);
             // "Add new" in a product list opens the product editor.
-            Pick(Outlet<NSComboBox>(Stage("_ucStage1_1"), "cb_element1"), (string)App.Field(Stage("_ucStage1_1"), "_addNewtitle"));
+            Pick(App.Outlet<NSComboBox>(Stage("_ucStage1_1"), "cb_element1"), (string)App.Field(Stage("_ucStage1_1"), "_addNewtitle"));
             Assert.IsType<frm_edit_products>(NSApplication.SharedApplication.ModalWindow);
             Assert.Equal("SELSALIO BW 400 R", pass.StageList[0].ElementList[0].ProductName);
 
@@ -296,7 +266,7 @@ namespace QuasaNor.Tests
             App.Send(View(app, "_ucMenuDesign"), "chemicalInjection_Clicked:");
             object canvas = App.Field(app, "_ucCanvas");
             NSView reagent = View(canvas, "_chemicalInjection1");
-            NSButton icon = Outlet<NSButton>(reagent, "image1");
+            NSButton icon = App.Outlet<NSButton>(reagent, "image1");
             Assert.False(reagent.Hidden);
             nfloat first = icon.AlphaValue;
             ((NSTimer)App.Field(canvas, "_timer_injection")).Fire();
@@ -305,8 +275,8 @@ namespace QuasaNor.Tests
             // Clicking pass 1's reagent: sulfuric acid to pH 6.5.
             App.Send(reagent, "injection_Clicked:");
             var window = Modal<frm_drawPopupchemicalInjection>();
-            Outlet<NSTextField>(window, "txt_targetPh").StringValue = "6.5";
-            Outlet<NSComboBox>(window, "cb_ChemicalType").SelectItem(1);
+            App.Outlet<NSTextField>(window, "txt_targetPh").StringValue = "6.5";
+            App.Outlet<NSComboBox>(window, "cb_ChemicalType").SelectItem(1);
             App.Send(window, "btnSave_Clicked:");
             CChemical chemical = app._Project.passList[0].Chemical;
             Assert.Equal((true, 6.5, ChemicalType.H2SO4), (chemical.useChemical, chemical.TargetpH, chemical.Chemical));
@@ -314,7 +284,7 @@ namespace QuasaNor.Tests
             Assert.Null(App.Field(canvas, "_timer_injection"));
             reagent = View(canvas, "_chemicalInjection1");    // the diagram was drawn anew
             Assert.False(reagent.Hidden);
-            Assert.Equal("pH 6.5 (H2SO4)", Outlet<NSTextField>(reagent, "lbl_injection").StringValue);
+            Assert.Equal("pH 6.5 (H2SO4)", App.Outlet<NSTextField>(reagent, "lbl_injection").StringValue);
             Assert.True(View(canvas, "_chemicalInjection2").Hidden);
             ProjectExportData dosed = Run(app);
             // The acid turns bicarbonate into CO2 (which the membrane passes), so the permeate turns acidic.
@@ -328,16 +298,16 @@ namespace QuasaNor.Tests
             string list = Application.StartupPath + "waterType.bin", kept = File.ReadAllText(list);
             try
             {
-                ucProjectController app = Started();
+                ucProjectController app = App.Start().Project();
                 App.Send(View(app, "_ucMenuDesign"), "wizard_Clicked:");
                 var wizard = Modal<frm_wizardForm>();
                 // The nib's seven tabs, each view carrying the identifier the code compares.
-                var tabs = Outlet<NSTabView>(wizard, "tabView");
+                var tabs = App.Outlet<NSTabView>(wizard, "tabView");
                 string[] ids = { "_NS:14", "_NS:32", "_NS:36", "_NS:40", "_NS:44", "_NS:48", "_NS:52" };
                 for (int t = 0; t < 7; t++)
                 {
-                    var item = Outlet<NSTabViewItem>(wizard, "tab_title" + (t + 1));
-                    item.View = Outlet<NSView>(wizard, "tab" + (t + 1));
+                    var item = App.Outlet<NSTabViewItem>(wizard, "tab_title" + (t + 1));
+                    item.View = App.Outlet<NSView>(wizard, "tab" + (t + 1));
                     item.View.Identifier = ids[t];
                     tabs.Items.Add(item);
                 }
@@ -345,29 +315,29 @@ namespace QuasaNor.Tests
                 NSView Step(int n) => View(wizard, "view" + n);
                 void Next() => App.Send(wizard, "btnNext_Click:");
 
-                Outlet<NSTextField>(Step(1), "txt_projectName").StringValue = "Well plant";
+                App.Outlet<NSTextField>(Step(1), "txt_projectName").StringValue = "Well plant";
                 Next();
                 App.Send(wizard, "btnPreview_Click:");
-                Assert.False(Outlet<NSButton>(wizard, "btn_prev").Enabled);
+                Assert.False(App.Outlet<NSButton>(wizard, "btn_prev").Enabled);
                 Next();
-                Outlet<NSComboBox>(Step(2), "cb_Flow").SelectItem(0);                         // gpd
+                App.Outlet<NSComboBox>(Step(2), "cb_Flow").SelectItem(0);                         // gpd
                 Next();
-                Pick(Outlet<NSComboBox>(Step(3), "cb_feedWaterSource"), "Brackish Well Water (SDI<3)");
+                Pick(App.Outlet<NSComboBox>(Step(3), "cb_feedWaterSource"), "Brackish Well Water (SDI<3)");
                 App.Send(Step(3), "change_FeedWater:");
                 Type(Step(3), "txt_temp", 20);
                 Type(Step(3), "txt_1stmembraneAge", 2);
                 Next();
-                Pick(Outlet<NSComboBox>(Step(4), "cbFeedWaterType"), "Brackish Well Water");
+                Pick(App.Outlet<NSComboBox>(Step(4), "cbFeedWaterType"), "Brackish Well Water");
                 Next();
                 Type(Step(5), "txt_1stPermeateFlow", 300000);
                 Type(Step(5), "txt_1stRecovery", 75);
                 Next();
                 Next();                                                                       // no ERD
-                Assert.True(Outlet<NSButton>(wizard, "btn_ok").Enabled);
+                Assert.True(App.Outlet<NSButton>(wizard, "btn_ok").Enabled);
                 foreach (var (stage, vessels) in new[] { ("1st", 6), ("2nd", 3) })
                 {
                     Type(Step(8), "txt_1st" + stage + "pv", vessels);
-                    Pick(Outlet<NSComboBox>(Step(8), "cb_1st" + stage + "1"), "SELSALIO BW 400 R");
+                    Pick(App.Outlet<NSComboBox>(Step(8), "cb_1st" + stage + "1"), "SELSALIO BW 400 R");
                     Type(Step(8), "txt_1st" + stage + "Length1", 7);
                 }
                 App.Send(wizard, "btnSave_Click:");

@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using AppKit;
 using SoltaVo;
-using Q_Plus_Projection_Software_v3._1;
 using Xunit;
 
 namespace QuasaNor.Tests
@@ -17,27 +15,9 @@ namespace QuasaNor.Tests
         // of 6 + 3 vessels x 7 elements, 300 000 gpd permeate at 75 % recovery.
         static ucProjectController Design()
         {
-            // The tank's nib holds a number in its ion fields, which a tank of an unused pass keeps.
-            foreach (string field in new[] { "txt_ion1", "txt_ion2", "txt_ion3" })
-                Nib.Texts["ucTank." + field] = "0";
             ucProjectController app = App.Start().Project();
-            Project p = app._Project;
-            p.FeedWaterSource.WaterType = p.editWaterTypeList.First(x => x.Name == "Brackish Well Water");
-            p.DesignCondition.usePermeate = p.DesignCondition.useRecovery = true;
-            p.passList[0].PermeateFlow = 300000;
-            p.passList[0].Recovery = 75;
-            p.passList[0].StageList.Clear();
-            p.passList[0].StageList.Add(Stage(p, 6));
-            p.passList[0].StageList.Add(Stage(p, 3));
+            App.Design(app._Project, "Brackish Well Water", null, 300000, 75, App.Brackish);
             return app;
-        }
-
-        static CStage Stage(Project p, int vessels)
-        {
-            products product = p.editProductList.First(x => x.productsName == "SELSALIO BW 400 R");
-            var stage = new CStage { NumberOfVessels = vessels };
-            stage.ElementList.Add(new CProduct { ProductNumebr = product.No, ProductName = product.productsName, Length = 7, ElementSize = product.elementSize });
-            return stage;
         }
 
         // Pass 2 of one stage of 3 vessels, fed by pass 1's permeate, at 80 % recovery.
@@ -46,20 +26,14 @@ namespace QuasaNor.Tests
             p.passList[1].usePass = true;
             p.passList[1].Recovery = 80;
             p.DesignCondition.useRecovery2 = true;
-            p.passList[1].StageList.Clear();
-            p.passList[1].StageList.Add(Stage(p, 3));
+            App.Stages(p, 1, (3, "SELSALIO BW 400 R"));
         }
 
         static ProjectExportData Run(ucProjectController app)
         {
-            NSAlert.Shown.Clear();
-            app.btnRunClicked();
-            Assert.All(NSAlert.Shown, a => Assert.Equal("Calculation finished", a.MessageText));
+            Assert.All(App.Run(app), a => Assert.Equal("Calculation finished", a));
             return app._Project.passExportList[0];
         }
-
-        static T Outlet<T>(object owner, string name) =>
-            (T)owner.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
 
         static NSView Menu(ucProjectController app, string name) => ((NSViewController)App.Field(app, name)).View;
 
@@ -75,8 +49,8 @@ namespace QuasaNor.Tests
 
             App.Send(Menu(app, "_ucMenuDesign"), "erd_Clicked:");
             frm_ERD erd = ((frm_ERDController)App.Field(app, "_windowERD")).Window;
-            Outlet<NSComboBox>(erd, "cbERD").SelectItem(1);                 // isobaric
-            Outlet<NSTextField>(erd, "txt_pumpEfficiency").DoubleValue = 85;
+            App.Outlet<NSComboBox>(erd, "cbERD").SelectItem(1);                 // isobaric
+            App.Outlet<NSTextField>(erd, "txt_pumpEfficiency").DoubleValue = 85;
             App.Send(erd, "btnSave_clicked:");
 
             Project p = app._Project;
@@ -100,7 +74,7 @@ namespace QuasaNor.Tests
             App.Send(Menu(app, "_ucMenuDesign"), "split_Clicked:");
             App.Send(Canvas(app, "_simpleSplit1"), "simpleClicked:");
             var split = (frm_simpleSplit)Modal;
-            Outlet<BobsTextField>(split, "txt_simple").Text = "100";        // m³/d, item 0
+            App.Outlet<BobsTextField>(split, "txt_simple").Text = "100";        // m³/d, item 0
             App.Send(split, "btnSave_Clicked:");
 
             CPermeateSplit info = p.passList[0].PermeateSplitInfo;
@@ -120,9 +94,9 @@ namespace QuasaNor.Tests
             App.Send(Menu(app, "_ucMenuDesign"), "recirculation_Clicked:");
             App.Send(Canvas(app, "_recirculation1"), "recirculation_Clicked:");
             var form = (frm_recirculationConcentrate)Modal;
-            Outlet<NSComboBox>(form, "cbFlowTypes").SelectItem(1);           // %
-            Outlet<BobsTextField>(form, "txtConc").StringValue = "10";
-            Outlet<NSComboBox>(form, "cbBeforeAfter").SelectItem(0);         // before the pump
+            App.Outlet<NSComboBox>(form, "cbFlowTypes").SelectItem(1);           // %
+            App.Outlet<BobsTextField>(form, "txtConc").StringValue = "10";
+            App.Outlet<NSComboBox>(form, "cbBeforeAfter").SelectItem(0);         // before the pump
             App.Send(form, "btnSave_Clicked:");
 
             CRecirculation info = p.passList[0].RecirculationInfo;
@@ -149,7 +123,7 @@ namespace QuasaNor.Tests
             App.Send(Menu(app, "_ucMenuDesign"), "boostPressure_Clicked:");
             App.Send(Menu(app, "_ucMenuDesign"), "backPressure_Clicked:");
             NSView stage1 = Canvas(app, "_ucStage1_1");
-            BobsTextField boost = Outlet<BobsTextField>(stage1, "txt_boostPressure"), back = Outlet<BobsTextField>(stage1, "txt_backPressure");
+            BobsTextField boost = App.Outlet<BobsTextField>(stage1, "txt_boostPressure"), back = App.Outlet<BobsTextField>(stage1, "txt_backPressure");
             Assert.False(boost.Hidden);
             boost.Text = "2";                                                  // bar
             boost.MouseExited(null);
@@ -178,7 +152,7 @@ namespace QuasaNor.Tests
             p.nowUnit.Flow = FlowType.m3PerDay;
             App.Send(Menu(app, "_ucMenuDesign"), "rawwater_clicked:");
             frm_rawWaterBlending form = ((frm_rawWaterBlendingController)App.Field(app, "_windowRawWaterBlending")).Window;
-            Outlet<BobsTextField>(form, "txt_rawwater").DoubleValue = 100;   // m³/d, item 0
+            App.Outlet<BobsTextField>(form, "txt_rawwater").DoubleValue = 100;   // m³/d, item 0
             App.Send(form, "btnSave_clicked:");
             Assert.Equal(SoltaVo.ValueType.gpd, p.RawWaterBlendingType);
             Assert.InRange(p.RawWaterBlending, 100 * GpdPerM3d * 0.999, 100 * GpdPerM3d * 1.001);
@@ -192,7 +166,7 @@ namespace QuasaNor.Tests
             NSAlert.Shown.Clear();
             App.Send(Menu(app, "_ucMenuDesign"), "rawwater_clicked:");
             form = ((frm_rawWaterBlendingController)App.Field(app, "_windowRawWaterBlending")).Window;
-            Outlet<BobsTextField>(form, "txt_rawwater").DoubleValue = 200;
+            App.Outlet<BobsTextField>(form, "txt_rawwater").DoubleValue = 200;
             App.Send(form, "btnSave_clicked:");
             Assert.Single(NSAlert.Shown);
             Assert.InRange(p.RawWaterBlending, 100 * GpdPerM3d * 0.999, 100 * GpdPerM3d * 1.001);
@@ -207,7 +181,7 @@ namespace QuasaNor.Tests
 
             App.Send(Menu(app, "_ucMenuDesignTool"), "btnInterstagePressureLossClicked:");
             var form = ((frm_InterStagePressureLossController)App.Field(app, "_windowInterStageLoss")).Window;
-            Outlet<NSTextField>(form, "txt11_2").DoubleValue = 1;              // bar, between stages 1 and 2
+            App.Outlet<NSTextField>(form, "txt11_2").DoubleValue = 1;              // bar, between stages 1 and 2
             App.Send(form, "btnSaveClicked:");
             Assert.InRange(p.passList[0].InterStagePressureLossList[0], PsiPerBar - 0.01, PsiPerBar + 0.01);
             Assert.False(p.passList[1].usePass);
@@ -222,7 +196,7 @@ namespace QuasaNor.Tests
         {
             ucProjectController app = Design();
             App.Send(Menu(app, "_ucMenuDesign"), "spec_Clicked:");
-            NSTableView grid = Outlet<NSTableView>((frm_specSheet)Modal, "reportGrid");
+            NSTableView grid = App.Outlet<NSTableView>((frm_specSheet)Modal, "reportGrid");
             string Cell(int row, string column) =>
                 ((NSTextField)grid.Delegate.GetViewForItem(grid, new NSTableColumn { Title = column }, row)).StringValue;
 
@@ -241,16 +215,16 @@ namespace QuasaNor.Tests
             NSView box = Menu(app, "_ucProjectInfoBox");
             App.Send(box, "allText_clicked:");
             var form = (frm_projectionInfoEdit)Modal;
-            Outlet<BobsTextField>(form, "txt_projectName").Text = "Well field B";
-            Outlet<BobsTextField>(form, "txt_customer").Text = "Water board";
-            Outlet<NSDatePicker>(form, "dt_datetime").DateValue = new DateTime(2026, 3, 5, 12, 0, 0).ToNSDate();
+            App.Outlet<BobsTextField>(form, "txt_projectName").Text = "Well field B";
+            App.Outlet<BobsTextField>(form, "txt_customer").Text = "Water board";
+            App.Outlet<NSDatePicker>(form, "dt_datetime").DateValue = new DateTime(2026, 3, 5, 12, 0, 0).ToNSDate();
             App.Send(form, "btn_save_clicked:");
 
             Project p = app._Project;
             Assert.Equal(("Well field B", "Water board"), (p.ProjectName, p.customerName));
             Assert.Equal(new DateTime(2026, 3, 5, 12, 0, 0), p.updateDate);
             app.updateProjectBoxAllControls();
-            Assert.Equal("2026-03-05", Outlet<NSTextField>(box, "txt_updateDate").StringValue);
+            Assert.Equal("2026-03-05", App.Outlet<NSTextField>(box, "txt_updateDate").StringValue);
         }
     }
 }

@@ -37,31 +37,13 @@ namespace QuasaNor.Tests
         static void Design(Project project)
         {
             project.ProjectName = "Well plant";
-            project.FeedWaterSource.WaterType = project.editWaterTypeList.First(x => x.Name == "Brackish Well Water");
-            project.FeedWaterSource.WaterSource = project.editWaterSourceList.First(x => x.Name == "Brackish Well Water (SDI<3)");
-            project.DesignCondition.usePermeate = project.DesignCondition.useRecovery = true;
-            project.passList[0].PermeateFlow = 300000;
-            project.passList[0].Recovery = 75;
-            project.passList[0].StageList.Clear();
-            foreach (int vessels in new[] { 6, 3 })
-                project.passList[0].StageList.Add(new CStage { NumberOfVessels = vessels, ElementList = { new CProduct { ProductName = "SELSALIO BW 400 R", Length = 7, ElementSize = 8 } } });
-        }
-
-        static ViewController Start()
-        {
-            // The tank's nib holds a number in its ion fields, which the tank of an unused pass keeps.
-            foreach (string field in new[] { "txt_ion1", "txt_ion2", "txt_ion3" })
-                Nib.Texts["ucTank." + field] = "0";
-            return App.Start();
+            App.Design(project, "Brackish Well Water", "Brackish Well Water (SDI<3)", 300000, 75, App.Brackish);
         }
 
         // Clicks Run on the button box (its report is removed) and reads pass 1's result.
         static ProjectExportData Run(ucProjectController project)
         {
-            NSAlert.Shown.Clear();
-            App.Send(((NSViewController)App.Field(project, "_ucButtonBox")).View, "btnRun_clicked:");
-            Assert.Equal(new[] { "Calculation finished" }, NSAlert.Shown.Select(a => a.MessageText));
-            File.Delete((string)App.Field(project, "_excelFileName"));
+            Assert.Equal(new[] { "Calculation finished" }, App.Run(project));
             ProjectExportData result = project._Project.passExportList[0];
             Assert.InRange(result.FeedPressure_psi, 100, 300);      // about 7 to 21 bar for 1 900 mg/L at 75 %
             Assert.InRange(result.TPer.TDS, 5, 100);
@@ -71,7 +53,7 @@ namespace QuasaNor.Tests
         [Fact]
         public void NewProjectResetsTheDesign()
         {
-            ucProjectController project = Start().Project();
+            ucProjectController project = App.Start().Project();
             Design(project._Project);
             project._Project.passList[1].usePass = true;
             project._Project.passList[1].StageList.Add(new CStage());
@@ -91,7 +73,7 @@ namespace QuasaNor.Tests
         [Fact]
         public void SavedProjectOpensInAFreshStartWithTheSameDesignAndResults()
         {
-            ucProjectController project = Start().Project();
+            ucProjectController project = App.Start().Project();
             Design(project._Project);
             double pressure = Run(project).FeedPressure_psi;
             string path = Path.Combine(_folder, "plant.qplus");
@@ -102,7 +84,7 @@ namespace QuasaNor.Tests
             Assert.Equal(new[] { "Saved", "Saved" }, NSAlert.Shown.Skip(NSAlert.Shown.Count - 2).Select(a => a.MessageText));
             Assert.Equal("Well plant B", JsonConvert.DeserializeObject<Project>(File.ReadAllText(path)).ProjectName);
 
-            ViewController main = Start();
+            ViewController main = App.Start();
             project = main.Project();
             Choose(path);
             App.Send(FileTab(project), "btnOpen_Clicked:");
@@ -117,7 +99,7 @@ namespace QuasaNor.Tests
         [Fact]
         public void SaveWithNoPathAndACancelledPanelWritesNothing()
         {
-            ViewController main = Start();
+            ViewController main = App.Start();
             App.Send(FileTab(main.Project()), "btnSave_Clicked:");   // the panel is cancelled
             Assert.Empty(NSAlert.Shown);
             Assert.Equal("", main._selectedFilePath);
@@ -127,7 +109,7 @@ namespace QuasaNor.Tests
         [Fact]
         public void CaseAsSavesTheNextCaseNumberAndOpensIt()
         {
-            ViewController main = Start();
+            ViewController main = App.Start();
             ucProjectController project = main.Project();
             Design(project._Project);
             Choose(Path.Combine(_folder, "plant.qplus"));
@@ -148,7 +130,7 @@ namespace QuasaNor.Tests
         [Fact]
         public void ImportedOldProjectShowsItsDesignAndRunsOnItsProducts()
         {
-            ucProjectController project = Start().Project();
+            ucProjectController project = App.Start().Project();
             Choose(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "brackish-two-stage.nhpx"));
             App.Send(FileTab(project), "loadOldFile_Clicked:");
 
@@ -172,7 +154,7 @@ namespace QuasaNor.Tests
         [Fact]
         public void AFileThatIsNotAProjectIsRefused()
         {
-            ViewController main = Start();
+            ViewController main = App.Start();
             ucProjectController project = main.Project();
             Design(project._Project);
             string path = Path.Combine(_folder, "notes.qplus");

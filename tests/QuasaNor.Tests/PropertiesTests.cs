@@ -3,7 +3,6 @@ using System.Collections.Concurrent;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Xml;
 using AppKit;
@@ -14,9 +13,6 @@ namespace QuasaNor.Tests
     public class PropertiesTests
     {
         static readonly string Data = Application.StartupPath;
-
-        static T Outlet<T>(object owner, string name) =>
-            (T)owner.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
 
         static ucMenu_Properties PropertiesTab(ViewController main) =>
             ((ucMenu_PropertiesController)App.Field(main.Project(), "_ucMenuProperties")).View;
@@ -30,19 +26,19 @@ namespace QuasaNor.Tests
             try
             {
                 ViewController main = App.Start();
-                Assert.Equal("Version", Outlet<NSTextField>(PropertiesTab(main), "lbl_version").StringValue);
+                Assert.Equal("Version", App.Outlet<NSTextField>(PropertiesTab(main), "lbl_version").StringValue);
                 // What viewLEFT's language button opens: the folders but default, the current one chosen.
                 frm_selectDefaultLanguage chooser = new frm_selectDefaultLanguageController().Window;
                 chooser._openFromMainFrm = true;
-                NSComboBox languages = Outlet<NSComboBox>(chooser, "cbLang");
+                NSComboBox languages = App.Outlet<NSComboBox>(chooser, "cbLang");
                 Assert.Equal("English", languages.StringValue);
                 languages.StringValue = "Español";
                 App.Send(chooser, "btnSetLanguageClicked:");
                 Assert.Equal("The language will change after the program restarts.", NSAlert.Shown.Single().MessageText);
 
                 main = App.Start();
-                Assert.Equal("Versión", Outlet<NSTextField>(PropertiesTab(main), "lbl_version").StringValue);
-                Assert.Equal("Español", Outlet<NSComboBox>(new frm_selectDefaultLanguageController().Window, "cbLang").StringValue);
+                Assert.Equal("Versión", App.Outlet<NSTextField>(PropertiesTab(main), "lbl_version").StringValue);
+                Assert.Equal("Español", App.Outlet<NSComboBox>(new frm_selectDefaultLanguageController().Window, "cbLang").StringValue);
             }
             finally
             {
@@ -61,9 +57,9 @@ namespace QuasaNor.Tests
             var texts = new XmlDocument();
             texts.Load(Data + "lang/default/About.xml");
             XmlNode node = texts.SelectSingleNode("lanStrings/lang");
-            Assert.Equal(node.Attributes["AboutTitle"].Value, Outlet<NSTextField>(about, "lbl_about").StringValue);
-            Assert.Equal(node.Attributes["AboutCopyright"].Value, Outlet<NSTextField>(about, "lbl_copyright").StringValue);
-            Assert.Equal("Ver 3.1.0.8", Outlet<NSTextField>(about, "lbl_version").StringValue);
+            Assert.Equal(node.Attributes["AboutTitle"].Value, App.Outlet<NSTextField>(about, "lbl_about").StringValue);
+            Assert.Equal(node.Attributes["AboutCopyright"].Value, App.Outlet<NSTextField>(about, "lbl_copyright").StringValue);
+            Assert.Equal("Ver 3.1.0.8", App.Outlet<NSTextField>(about, "lbl_version").StringValue);
         }
 
         /// <summary>The app's main loop: WebClient posts its work back to it, to be run in turn.</summary>

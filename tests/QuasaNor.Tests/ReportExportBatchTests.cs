@@ -1,11 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Threading;
 using AppKit;
 using ClosedXML.Excel;
-using Q_Plus_Projection_Software_v3._1;
 using SoltaVo;
 using Xunit;
 
@@ -17,23 +14,12 @@ namespace QuasaNor.Tests
         // 6 + 3 vessels x 7 elements, 300 000 gpd permeate at 85 % recovery.
         static ucProjectController Design()
         {
-            // The tank's nib holds a number in its ion fields, which a tank of an unused pass keeps.
-            foreach (string field in new[] { "txt_ion1", "txt_ion2", "txt_ion3" })
-                Nib.Texts["ucTank." + field] = "0";
             ucProjectController app = App.Start().Project();
-            Project design = CalculationTests.NewProject("Brackish Well Water", 300000, 85, (6, "SELSALIO BW 400 R"), (3, "SELSALIO BW 400 R"));
-            Project p = app._Project;
-            p.FeedWaterSource.WaterType = p.editWaterTypeList.First(x => x.Name == "Brackish Well Water");
-            p.FeedWaterSource.WaterSource = p.editWaterSourceList.First(x => x.Name == "Brackish Well Water (SDI<3)");
-            p.DesignCondition.usePermeate = p.DesignCondition.useRecovery = true;
-            p.passList[0] = design.passList[0];
+            App.Design(app._Project, "Brackish Well Water", "Brackish Well Water (SDI<3)", 300000, 85, App.Brackish);
             return app;
         }
 
         static NSView ButtonBox(ucProjectController app) => ((NSViewController)App.Field(app, "_ucButtonBox")).View;
-
-        static T Outlet<T>(object view, string name) =>
-            (T)view.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(view);
 
         static double FeedPressure(IXLWorksheet sheet) =>
             sheet.Column(1).CellsUsed().First(c => c.GetString().StartsWith("Feed pressure")).CellRight().GetDouble();
@@ -108,7 +94,7 @@ namespace QuasaNor.Tests
         // The feed pressure the calculation gives the same design at temperature t, pH and membrane age.
         static double Expected(double t, double ph, double age)
         {
-            Project project = CalculationTests.NewProject("Brackish Well Water", 300000, 85, (6, "SELSALIO BW 400 R"), (3, "SELSALIO BW 400 R"));
+            Project project = CalculationTests.NewProject("Brackish Well Water", 300000, 85, App.Brackish);
             project.FeedWaterSource.WaterSource = project.editWaterSourceList.First(x => x.Name == "Brackish Well Water (SDI<3)");
             project.DesignCondition.temperature = t;
             project.DesignCondition.ph = ph;
@@ -131,10 +117,10 @@ namespace QuasaNor.Tests
             string[] reports = Batch(app, window =>
             {
                 object normal = ((NSViewController)App.Field(window, "_NormalCase")).View;
-                Outlet<NSButton>(normal, "radio_temp").State = NSCellStateValue.On;
-                Outlet<NSTextField>(normal, "txt_startTemperature").DoubleValue = 15;
-                Outlet<NSTextField>(normal, "txt_endTemperature").DoubleValue = 25;
-                Outlet<NSTextField>(normal, "txt_increTemperature").DoubleValue = 5;
+                App.Outlet<NSButton>(normal, "radio_temp").State = NSCellStateValue.On;
+                App.Outlet<NSTextField>(normal, "txt_startTemperature").DoubleValue = 15;
+                App.Outlet<NSTextField>(normal, "txt_endTemperature").DoubleValue = 25;
+                App.Outlet<NSTextField>(normal, "txt_increTemperature").DoubleValue = 5;
             });
             // 15, 20 and 25 °C, each report with the figures of its temperature: warmer water, lower pressure.
             Assert.Equal(new[] { "15", "20", "25" }, reports.Select(f => Path.GetFileName(f).Split('_')[1].TrimEnd('℃')));
@@ -155,10 +141,10 @@ namespace QuasaNor.Tests
                 // Rows 1 and 2 as a user types them; rows 3 to 7 keep pH 0, which marks them unused.
                 foreach (var (row, t, age) in new[] { (1, "12", "0"), (2, "30", "3") })
                 {
-                    Outlet<NSTextField>(specific, $"txt_{row}temperature").StringValue = t;
-                    Outlet<NSTextField>(specific, $"txt_{row}pH").StringValue = "7.6";
-                    Outlet<NSTextField>(specific, $"txt_{row}mem1st").StringValue = age;
-                    NSComboBox water = Outlet<NSComboBox>(specific, $"cb_TDS{row}");
+                    App.Outlet<NSTextField>(specific, $"txt_{row}temperature").StringValue = t;
+                    App.Outlet<NSTextField>(specific, $"txt_{row}pH").StringValue = "7.6";
+                    App.Outlet<NSTextField>(specific, $"txt_{row}mem1st").StringValue = age;
+                    NSComboBox water = App.Outlet<NSComboBox>(specific, $"cb_TDS{row}");
                     water.SelectItem(app._Project.editWaterTypeList.FindIndex(x => x.Name == "Brackish Well Water"));
                 }
             });

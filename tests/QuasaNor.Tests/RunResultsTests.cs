@@ -1,9 +1,6 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using AppKit;
-using Q_Plus_Projection_Software_v3._1;
 using SoltaVo;
 using Xunit;
 
@@ -15,51 +12,18 @@ namespace QuasaNor.Tests
         // one stage of 10 vessels x 7 elements, 220 000 gpd (34.7 m3/h) permeate at 40 % recovery.
         static ucProjectController Design(string waterType = "Standard Seawater")
         {
-            // The tank's nib holds a number in its ion fields, which the tank of an unused pass keeps.
-            foreach (string field in new[] { "txt_ion1", "txt_ion2", "txt_ion3" })
-                Nib.Texts["ucTank." + field] = "0";
             ucProjectController app = App.Start().Project();
-            Project p = app._Project;
-            if (waterType != null)
-                p.FeedWaterSource.WaterType = p.editWaterTypeList.First(x => x.Name == waterType);
-            p.FeedWaterSource.WaterSource = p.editWaterSourceList.First(x => x.Name == "Seawater-Open Intake (SDI<5)");
-            p.DesignCondition.usePermeate = p.DesignCondition.useRecovery = true;
-            p.passList[0].PermeateFlow = 220000;
-            p.passList[0].Recovery = 40;
-            SetStage(p, 0, 10, "SELSALIO SW 400 SR");
+            App.Design(app._Project, waterType, "Seawater-Open Intake (SDI<5)", 220000, 40, (10, "SELSALIO SW 400 SR"));
             return app;
         }
 
-        static void SetStage(Project p, int pass, int vessels, string name)
-        {
-            products product = p.editProductList.First(x => x.productsName == name);
-            var stage = new CStage { NumberOfVessels = vessels };
-            stage.ElementList.Add(new CProduct { ProductNumebr = product.No, ProductName = name, Length = 7, ElementSize = product.elementSize });
-            p.passList[pass].StageList.Clear();
-            p.passList[pass].StageList.Add(stage);
-        }
-
-        // Clicks Run on the project view's button box; returns the run's alerts (its report is removed).
-        static string[] Run(ucProjectController app)
-        {
-            NSAlert.Shown.Clear();
-            App.Send(((NSViewController)App.Field(app, "_ucButtonBox")).View, "btnRun_clicked:");
-            string report = (string)App.Field(app, "_excelFileName");
-            if (File.Exists(report))
-                File.Delete(report);
-            return NSAlert.Shown.Select(a => a.MessageText).ToArray();
-        }
-
         static object Canvas(ucProjectController app, string part) => ((NSViewController)App.Field(App.Field(app, "_ucCanvas"), part)).View;
-
-        static T Outlet<T>(object owner, string name) =>
-            (T)owner.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
 
         [Fact]
         public void RunShowsPassResultsPumpAndTank()
         {
             ucProjectController app = Design();
-            Assert.Equal(new[] { "Calculation finished" }, Run(app));
+            Assert.Equal(new[] { "Calculation finished" }, App.Run(app));
             Assert.Matches(@"^\d+\.xlsx$", (string)App.Field(app, "_excelFileName"));
             Project p = app._Project;
             ProjectExportData r = p.passExportList[0];
@@ -70,24 +34,24 @@ namespace QuasaNor.Tests
             double bar = Q_Conversion.pressureChangeForPrint(r.FeedPressure_psi, PressureType.bar, false);
             Assert.InRange(bar, 40, 70);
             object pump = Canvas(app, "_pump1");
-            Assert.Equal(Math.Round(bar, 2) + "bar", Outlet<NSTextField>(pump, "txt_psi").StringValue);
-            Assert.Equal(Math.Round(r.SpecificEnergy_kwh / 3.785011355034065, 2) + "kwh/m3", Outlet<NSTextField>(pump, "txt_SEC").StringValue);
+            Assert.Equal(Math.Round(bar, 2) + "bar", App.Outlet<NSTextField>(pump, "txt_psi").StringValue);
+            Assert.Equal(Math.Round(r.SpecificEnergy_kwh / 3.785011355034065, 2) + "kwh/m3", App.Outlet<NSTextField>(pump, "txt_SEC").StringValue);
             Assert.InRange(r.SpecificEnergy_kwh / 3.785011355034065, bar / 36 / 0.4, bar / 36 / 0.4 / 0.6);   // pump work / recovery, at 60-100 % efficiency
             // Tank: the default ions TDS, Cl and B of the permeate.
             object tank = Canvas(app, "_ucTank1");
-            Assert.Equal(new[] { "TDS", "Cl", "B" }, new[] { "lbl_ion1", "lbl_ion2", "lbl_ion3" }.Select(f => Outlet<NSTextField>(tank, f).StringValue));
+            Assert.Equal(new[] { "TDS", "Cl", "B" }, new[] { "lbl_ion1", "lbl_ion2", "lbl_ion3" }.Select(f => App.Outlet<NSTextField>(tank, f).StringValue));
             Assert.Equal(new[] { r.TPer.TDS, r.TPer.Cl, r.TPer.B }.Select(v => Math.Round(v, 2) + "ppm"),
-                         new[] { "txt_ion1", "txt_ion2", "txt_ion3" }.Select(f => Outlet<NSTextField>(tank, f).StringValue));
+                         new[] { "txt_ion1", "txt_ion2", "txt_ion3" }.Select(f => App.Outlet<NSTextField>(tank, f).StringValue));
         }
 
         [Fact]
         public void ElementInformationListsEachElementOfTheRun()
         {
             ucProjectController app = Design();
-            Run(app);
+            App.Run(app);
             App.Send(Canvas(app, "_ucStage1_1"), "btn_openInformationClicked:");
             var window = (frm_elementInformation)NSApplication.SharedApplication.ModalWindow;
-            var rows = ((reportDataSource)Outlet<NSTableView>(window, "reportGrid").DataSource).reportList;
+            var rows = ((reportDataSource)App.Outlet<NSTableView>(window, "reportGrid").DataSource).reportList;
             Assert.Equal(Enumerable.Range(1, 7).Select(i => i.ToString()), rows.Select(x => x.position));
             Assert.All(rows, x => Assert.Equal("SELSALIO SW 400 SR", x.element));
             // Each vessel gets a tenth of the feed; its 7 elements make a tenth of the permeate.
@@ -105,17 +69,17 @@ namespace QuasaNor.Tests
         public void TankInfoStoresTheChosenIonsForAllPassesAndTheTankShowsThem()
         {
             ucProjectController app = Design();
-            Run(app);
+            App.Run(app);
             App.Send(Canvas(app, "_ucTank1"), "tank_clicked:");
             var window = (frm_tankInfo)NSApplication.SharedApplication.ModalWindow;
-            Outlet<NSButton>(window, "chk_tds").State = Outlet<NSButton>(window, "chk_boron").State = NSCellStateValue.Off;
-            Outlet<NSButton>(window, "chk_sodium").State = NSCellStateValue.On;
+            App.Outlet<NSButton>(window, "chk_tds").State = App.Outlet<NSButton>(window, "chk_boron").State = NSCellStateValue.Off;
+            App.Outlet<NSButton>(window, "chk_sodium").State = NSCellStateValue.On;
             NSAlert.QueuedAnswers.Enqueue(1000);                                    // apply to all passes
             App.Send(window, "btnSave_clicked:");
             Assert.All(app._Project.passList, pass => Assert.Equal(new[] { "Na", "Cl", null }, pass.TankInfo.selectedIonTypes));
             object tank = Canvas(app, "_ucTank1");
-            Assert.Equal("Na", Outlet<NSTextField>(tank, "lbl_ion1").StringValue);
-            Assert.Equal(Math.Round(app._Project.passExportList[0].TPer.Na, 2) + "ppm", Outlet<NSTextField>(tank, "txt_ion1").StringValue);
+            Assert.Equal("Na", App.Outlet<NSTextField>(tank, "lbl_ion1").StringValue);
+            Assert.Equal(Math.Round(app._Project.passExportList[0].TPer.Na, 2) + "ppm", App.Outlet<NSTextField>(tank, "txt_ion1").StringValue);
         }
 
         [Fact]
@@ -136,8 +100,8 @@ namespace QuasaNor.Tests
             Project p = app._Project;
             p.passList[1].usePass = p.DesignCondition.useRecovery2 = true;
             p.passList[1].Recovery = 85;
-            SetStage(p, 1, 4, "SELSALIO BW 400 R");
-            Assert.Equal(new[] { "Calculation finished" }, Run(app));
+            App.Stages(p, 1, (4, "SELSALIO BW 400 R"));
+            Assert.Equal(new[] { "Calculation finished" }, App.Run(app));
             Assert.Equal(p.passList[0].PermeateFlow, p.passList[1].FeedFlow, 0);
             Assert.Equal(187000, p.passList[1].PermeateFlow, 0);
             Assert.InRange(p.passExportList[1].TPer.TDS, 0.1, p.passExportList[0].TPer.TDS / 10);
@@ -151,7 +115,7 @@ namespace QuasaNor.Tests
             recirculation.ConcentrateValueType = SoltaVo.ValueType.percent;
             recirculation.targetPassNumber = 1;
             recirculation.pumpBeforeAfter = beforeAfterPump.before;
-            Assert.Equal(new[] { "Calculation finished" }, Run(app));
+            Assert.Equal(new[] { "Calculation finished" }, App.Run(app));
             ProjectExportData r = app._Project.passExportList[0];
             // The membrane feed is the fresh seawater (as pass 1 of the run above took it) blended
             // with the recycled 10 % of the concentrate; the pass flows stay the design's.
@@ -166,11 +130,11 @@ namespace QuasaNor.Tests
         {
             ucProjectController app = Design();
             app._Project.passList[0].PermeateFlow = app._Project.passList[0].Recovery = 0;
-            Assert.Equal(new[] { "More information(Flow information) is needed to make the calculation" }, Run(app));
+            Assert.Equal(new[] { "More information(Flow information) is needed to make the calculation" }, App.Run(app));
             Assert.Null(app._Project.passExportList[0].QFlowDataList);
 
             app = Design(waterType: null);
-            Assert.Equal(new[] { "More information(Water type) is needed to make the calculation" }, Run(app));
+            Assert.Equal(new[] { "More information(Water type) is needed to make the calculation" }, App.Run(app));
         }
     }
 }
