@@ -1,70 +1,16 @@
-using System;
-
-using AppKit;
-using Foundation;
 using SoltaVo;
 
 namespace QuasaNor
 {
     /// <summary>
-    /// Cells of the water sources table (No and name columns); selecting a row hands its item to the
-    /// window through Click.
+    /// Cells of the water sources table (No and name columns); selecting a row hands its item to the window
+    /// through Click.
     /// </summary>
-    public class WaterSourceTableDelegate : NSTableViewDelegate
+    public class WaterSourceTableDelegate : ListTableDelegate<waterSource>
     {
-        private const string CellIdentifier = "ProdCell";
-        private WaterSourceTableDataSource DataSource;
-
-        public WaterSourceTableDelegate()
-        {
-        }
-
         public WaterSourceTableDelegate(WaterSourceTableDataSource datasource)
+            : base(() => datasource.waterSources, x => x.No.ToString(), x => x.Name, new[] { "NoColumn" }, new[] { "WaterSourceColumn" })
         {
-            DataSource = datasource;
         }
-
-        public override NSView GetViewForItem(NSTableView tableView, NSTableColumn tableColumn, nint row)
-        {
-            // Reuses a cell made before, else makes a plain read-only label.
-            NSTextField view = (NSTextField)tableView.MakeView(CellIdentifier, this);
-            if (view == null)
-            {
-                view = new NSTextField();
-                view.Identifier = CellIdentifier;
-                view.BackgroundColor = NSColor.Clear;
-                view.Bordered = false;
-                view.Selectable = false;
-                view.Editable = false;
-            }
-
-            // The column identifiers in the nib are the names of the window's column outlets.
-            switch (tableColumn.Identifier)
-            {
-                case "NoColumn":
-                    view.StringValue = DataSource.waterSources[(int)row].No.ToString();
-                    view.Alignment = NSTextAlignment.Right;
-                    break;
-                case "WaterSourceColumn":
-                    view.StringValue = DataSource.waterSources[(int)row].Name;
-                    view.Alignment = NSTextAlignment.Left;
-                    break;
-            }
-
-            return view;
-        }
-
-        #region Click Event
-        public delegate void gridClickHandler(waterSource item);
-        public event gridClickHandler Click;
-
-        // Selecting a row is the click: the window gets the row's item to edit.
-        public override bool ShouldSelectRow(NSTableView tableView, nint row)
-        {
-            if (Click != null)
-                Click(DataSource.waterSources[(int)row]);
-            return true;
-        }
-        #endregion
     }
 }
