@@ -116,6 +116,9 @@ namespace QuasaNor
 				this._parent._Project.passList [_passIndex].RecirculationInfo.Permeate = Q_Conversion.flowChangeForSave(
 					this.txtPermeate.DoubleValue, this._parent._Project.nowUnit.Flow);
 			}
+			// A pass's permeate goes back to its own feed; a zero amount (delete) turns it off.
+			this._parent._Project.passList [_passIndex].RecirculationInfo.UseRecirculation = this._parent._Project.passList [_passIndex].RecirculationInfo.Permeate > 0;
+			this._parent._Project.passList [_passIndex].RecirculationInfo.targetPassNumber = this._parent._Project.passList [_passIndex].RecirculationInfo.UseRecirculation ? _passIndex + 1 : 0;
 
 			// The value type is derived from the selected index rather than the text, so index 0
 			// records whichever flow unit the project uses at save time.

@@ -92,7 +92,7 @@ namespace QuasaNor
 			this.txt_1stPermeateFlow.mouseLeave += Txt_1StPermeateFlow_MouseLeave;
 			this.txt_1stRecovery.mouseLeave += Txt_1StRecovery_MouseLeave;
 			this.txt_1stConcentrateFlow.mouseLeave += Txt_1StConcentrateFlow_MouseLeave;
-			this.txt_2ndPermeate.mouseLeave += Txt_2NdPermeate_MouseLeave;
+			this.txt_2ndPermeateFlow.mouseLeave += Txt_2NdPermeate_MouseLeave;
 			this.txt_2ndConcentrateFlow.mouseLeave += Txt_2NdConcentrateFlow_MouseLeave;
 			this.txt_2ndRecovery.mouseLeave += Txt_2NdRecovery_MouseLeave;
 			this.txt_3rdPermeateFlow.mouseLeave += Txt_3RdPermeateFlow_MouseLeave;
@@ -292,9 +292,6 @@ namespace QuasaNor
 
 		}
 
-		/// <summary>
-		/// This handler is hooked to txt_2ndPermeate but reads and stores txt_2ndPermeateFlow.
-		/// </summary>
 		private void Txt_2NdPermeate_MouseLeave(BobsTextField textField)
 		{
 			if (_updateBySystem) return;
@@ -646,7 +643,7 @@ namespace QuasaNor
 			txt_FinalFlowRate.DoubleValue = Q_Conversion.flowChangeForPrint(finalProductFlow, _parent._Project.nowUnit.Flow, false);
 			// Overall recovery is final product divided by first-pass feed, times 100. For
 			// example, 75 over 100 gives 75.
-			txt_Overall.DoubleValue = txt_FinalFlowRate.DoubleValue / _parent._Project.passList[0].FeedFlow * 100;
+			txt_Overall.DoubleValue = finalProductFlow / _parent._Project.passList[0].FeedFlow * 100;
 			txt_pump.DoubleValue = _parent._Project.energyEfficiency.PumpEfficiency;
 
 			// Combo index 0, 1 and 2 stand for None, Isobaric and Turbo Charger. The item order in

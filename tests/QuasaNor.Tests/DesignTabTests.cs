@@ -147,8 +147,11 @@ namespace QuasaNor.Tests
             Assert.Equal(1, p.passList[0].PermeateFlow / (50 * 24 / 0.003785411784), 4);   // stored in gpd
             Assert.Equal(70, p.passList[0].Recovery);
             Assert.Equal(50 / 0.7, App.Outlet<NSTextField>(window, "txt_1stFeedFlow").DoubleValue, 1);
+            Assert.Equal(70, App.Outlet<NSTextField>(window, "txt_Overall").DoubleValue, 6);
             App.Send(window, "radio_pass2_clicked:");
             Assert.True(p.passList[1].usePass);
+            Type(window, "txt_2ndPermeateFlow", 30);
+            Assert.Equal(1, p.passList[1].PermeateFlow / (30 * 24 / 0.003785411784), 4);
             App.Send(window, "radio_pass1_clicked:");
             Assert.False(p.passList[1].usePass);
             ProjectExportData plain = Run(app);

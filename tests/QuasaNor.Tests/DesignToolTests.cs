@@ -114,6 +114,31 @@ namespace QuasaNor.Tests
         }
 
         [Fact]
+        public void PermeateRecirculationReachesTheRunAndDeleteTurnsItOff()
+        {
+            ucProjectController app = Design();
+            Project p = app._Project;
+            double before = Run(app).TPer.TDS;
+
+            App.Send(Menu(app, "_ucMenuDesign"), "recirculation_Clicked:");
+            App.Send(Canvas(app, "_recirculation1_per"), "recirculation_Clicked:");
+            var form = (frm_recirculationPermeate)Modal;
+            App.Outlet<NSComboBox>(form, "cbFlowTypes").SelectItem(1);           // %
+            App.Outlet<BobsTextField>(form, "txtPermeate").StringValue = "20";
+            App.Send(form, "btnSave_Clicked:");
+            CRecirculation info = p.passList[0].RecirculationInfo;
+            Assert.Equal((true, 1), (info.UseRecirculation, info.targetPassNumber));
+            // Permeate back in the feed dilutes it.
+            Assert.True(Run(app).TPer.TDS < before);
+
+            App.Send(Canvas(app, "_recirculation1_per"), "recirculation_Clicked:");
+            App.Send(Modal, "btnDelete_Clicked:");
+            info = app._Project.passList[0].RecirculationInfo;
+            Assert.Equal((false, 0d), (info.UseRecirculation, info.Permeate));
+            Assert.Equal(before, Run(app).TPer.TDS, 2);
+        }
+
+        [Fact]
         public void BoostAndBackPressureCommitOnLeave()
         {
             ucProjectController app = Design();

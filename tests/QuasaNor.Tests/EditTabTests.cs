@@ -105,6 +105,9 @@ namespace QuasaNor.Tests
             upc.showEditTestCondition();
             var w = ((frm_edit_testConditionsController)App.Field(upc, "_windowTestConditions")).Window;
             int newNo = upc._Project.editConditionList.Max(c => c.No) + 1;
+            // A shipped condition sets its type's radio.
+            Click(w, "gridTable", "name", "SW 32000");
+            Assert.Equal(NSCellStateValue.On, Out<NSButtonCell>(w, "radio_typeSeawater").State);
 
             // Boron left blank is read as 0.
             Type(w, ("txt_conditionName", "BW 5000 test"), ("txt_TDS", "5000"), ("txt_boron", ""), ("txt_feedPressure", "300"),

@@ -75,7 +75,8 @@ namespace QuasaNor.Tests
         {
             ucProjectController project = App.Start().Project();
             Design(project._Project);
-            double pressure = Run(project).FeedPressure_psi;
+            ProjectExportData saved = Run(project);
+            double pressure = saved.FeedPressure_psi, tds = saved.TPer.TDS;
             string path = Path.Combine(_folder, "plant.qplus");
             Choose(path);
             App.Send(FileTab(project), "btnSaveAs_Clicked:");
@@ -93,7 +94,9 @@ namespace QuasaNor.Tests
             Assert.Equal("Well plant B", p.ProjectName);
             Assert.Equal("Brackish Well Water", p.FeedWaterSource.WaterType.Name);
             Assert.Equal(new[] { 6, 3 }, p.passList[0].StageList.Select(s => s.NumberOfVessels));
-            Assert.Equal(pressure, Run(project).FeedPressure_psi, 3);      // the solver stops within its own tolerance
+            ProjectExportData reopened = Run(project);
+            Assert.Equal(pressure, reopened.FeedPressure_psi, 3);      // the solver stops within its own tolerance
+            Assert.Equal(tds, reopened.TPer.TDS, 3);                   // the products as product.bin ships them
         }
 
         [Fact]

@@ -85,7 +85,6 @@ namespace QuasaNor.Tests
             try
             {
                 Environment.SetEnvironmentVariable("QUASANOR_UPDATE_SERVER", server.Prefix);
-                File.WriteAllText(Data + "_version", "{ \"version\": \"3.1.0.8\", \"filePath\": \"\" }");
                 Serve("3.1.0.8");
                 App.Start();
                 Assert.Empty(NSAlert.Shown);
@@ -120,7 +119,6 @@ namespace QuasaNor.Tests
                 SynchronizationContext.SetSynchronizationContext(context);
                 Environment.SetEnvironmentVariable("QUASANOR_UPDATE_SERVER", null);
                 server.Stop();
-                File.Delete(Data + "_version");
                 if (Directory.Exists(Data + "SaveFiles"))
                     Directory.Delete(Data + "SaveFiles", true);
                 Directory.Delete(site, true);
