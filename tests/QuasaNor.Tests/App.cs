@@ -25,9 +25,6 @@ namespace QuasaNor.Tests
             // The shipped _version makes every start check for updates: a closed port on this machine unless a test serves one.
             if (Environment.GetEnvironmentVariable("QUASANOR_UPDATE_SERVER") == null)
                 Environment.SetEnvironmentVariable("QUASANOR_UPDATE_SERVER", "http://127.0.0.1:9/");
-            // The tank's nib holds numbers in its ion fields, which the tank of an unused pass keeps.
-            foreach (string field in new[] { "txt_ion1", "txt_ion2", "txt_ion3" })
-                Nib.Texts["ucTank." + field] = "0";
             typeof(ViewController).Assembly.GetType("QuasaNor.MainClass").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
             return (ViewController)NSApplication.SharedApplication.MainWindow.ContentViewController;
         }

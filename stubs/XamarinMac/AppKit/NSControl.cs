@@ -74,8 +74,8 @@ namespace AppKit
     }
 
     /// <summary>
-    /// Keeps its items and selection; selecting an item sets the text and raises SelectionChanged.
-    /// Items a nib would have held are unknown here, so an index past the items is kept without text.
+    /// Keeps its items (the nib's and those the code adds) and selection; selecting an item sets the
+    /// text and raises SelectionChanged. An index past the items is kept without text.
     /// </summary>
     public class NSComboBox : NSTextField
     {
@@ -132,11 +132,13 @@ namespace AppKit
         public virtual bool ShouldSelectRow(NSTableView tableView, nint row) => true;
     }
 
-    /// <summary>Keeps its data source and delegate; with nothing drawn it asks them for no rows.</summary>
+    /// <summary>Keeps its columns, data source and delegate; with nothing drawn it asks them for no rows.</summary>
     public class NSTableView : NSControl
     {
+        internal readonly List<NSTableColumn> Columns = new List<NSTableColumn>();
         public NSTableView() { }
         public NSTableView(NSCoder coder) : base(coder) { }
+        public NSTableColumn[] TableColumns() => Columns.ToArray();
         public NSTableViewDataSource DataSource { get; set; }
         public NSTableViewDelegate Delegate { get; set; }
         /// <summary>No cell views come from a nib, so there is none to reuse.</summary>
