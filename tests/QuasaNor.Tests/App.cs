@@ -79,6 +79,14 @@ namespace QuasaNor.Tests
             return NSAlert.Shown.Select(a => a.MessageText).ToArray();
         }
 
+        /// <summary>Chooses the combo's item with this text (from the nib or the code), as a click on it does.</summary>
+        public static void Pick(NSComboBox combo, string text)
+        {
+            int index = ((System.Collections.Generic.List<NSObject>)Field(combo, "items")).FindIndex(i => i.ToString() == text);
+            Assert.True(index >= 0, text);
+            combo.SelectItem(index);
+        }
+
         /// <summary>Sends the [Action]/[Export] selector to its method, as a click on the control does.</summary>
         public static void Send(object target, string selector, NSObject sender = null)
         {

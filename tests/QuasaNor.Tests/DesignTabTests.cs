@@ -39,10 +39,6 @@ namespace QuasaNor.Tests
 
         static T Modal<T>() => (T)(object)NSApplication.SharedApplication.ModalWindow;
 
-        // Chooses the combo's item with this text, as a click on it does.
-        static void Pick(NSComboBox combo, string text) =>
-            combo.SelectItem(((System.Collections.Generic.List<NSObject>)App.Field(combo, "items")).FindIndex(i => i.ToString() == text));
-
         [Fact]
         public void FeedSourceAndMembraneAgeSetTheFoulingFactorAndRaiseThePressure()
         {
@@ -51,7 +47,7 @@ namespace QuasaNor.Tests
             App.Send(View(app, "_ucMenuDesign"), "btnFeedWaterCondiitonClicked:");
             var window = Modal<frm_designCondition>();
             // The seawater open intake source brings its 7 %/year flow loss; 3 years of age.
-            Pick(App.Outlet<NSComboBox>(window, "cb_feedWaterSource"), "Seawater-Open Intake (SDI<5)");
+            App.Pick(App.Outlet<NSComboBox>(window, "cb_feedWaterSource"), "Seawater-Open Intake (SDI<5)");
             App.Send(window, "change_FeedWater:");
             Type(window, "txt_1stMembraneAge", 3);
             Assert.Equal(Math.Pow(0.93, 3), App.Outlet<NSTextField>(window, "txt_1stFoulingFactor").DoubleValue, 6);
@@ -159,7 +155,7 @@ namespace QuasaNor.Tests
             double energy = plain.SpecificEnergy_kwh;
 
             // An isobaric energy-recovery device lowers the energy per unit of permeate.
-            App.Outlet<NSComboBox>(window, "cbERDType").StringValue = "Isobaric";
+            App.Pick(App.Outlet<NSComboBox>(window, "cbERDType"), "Isobaric");
             App.Send(window, "ChangeERDType:");
             Assert.Equal(ERDType.Isobaric, p.ERD.type);
             Assert.True(Run(app).SpecificEnergy_kwh < energy * 0.9);
@@ -176,9 +172,9 @@ namespace QuasaNor.Tests
             Assert.Equal(1, Q_Conversion.flowChangeForSave(App.Outlet<NSTextField>(panel, "feed_1").DoubleValue, FlowType.m3PerHour) / (300000 / 0.75), 3);
             Assert.False(App.Outlet<NSButton>(panel, "chkfeed_1").Enabled || App.Outlet<NSButton>(panel, "chkconc_1").Enabled);
 
-            Pick(App.Outlet<NSComboBox>(panel, "cbWaterType"), "Standard Seawater");
+            App.Pick(App.Outlet<NSComboBox>(panel, "cbWaterType"), "Standard Seawater");
             Assert.Equal("Standard Seawater", p.FeedWaterSource.WaterType.Name);
-            Pick(App.Outlet<NSComboBox>(panel, "cbWaterType"), "Brackish Well Water");
+            App.Pick(App.Outlet<NSComboBox>(panel, "cbWaterType"), "Brackish Well Water");
             Type(panel, "rec_1", 70);
             Assert.Equal(70, p.passList[0].Recovery);
             Assert.Equal(1, p.passList[0].FeedFlow * 0.7 / p.passList[0].PermeateFlow, 3);
@@ -199,11 +195,10 @@ namespace QuasaNor.Tests
             NSView panel = View(app, "_viewLeft");
             App.Send(panel, "btnUnit_Clicked:");
             var window = Modal<frm_units>();
-            // Fahrenheit, gpd, psi, gfd: the second, first, first and first items.
-            App.Outlet<NSComboBox>(window, "cb_Temp").SelectItem(1);
-            App.Outlet<NSComboBox>(window, "cb_Flow").SelectItem(0);
-            App.Outlet<NSComboBox>(window, "cb_Pressure").SelectItem(0);
-            App.Outlet<NSComboBox>(window, "cb_Flux").SelectItem(0);
+            App.Pick(App.Outlet<NSComboBox>(window, "cb_Temp"), "°F");
+            App.Pick(App.Outlet<NSComboBox>(window, "cb_Flow"), "gpd");
+            App.Pick(App.Outlet<NSComboBox>(window, "cb_Pressure"), "psi");
+            App.Pick(App.Outlet<NSComboBox>(window, "cb_Flux"), "gfd");
             App.Send(window, "btnSave_Clicked:");
             Project p = app._Project;
             Assert.Equal((TempType.F, FlowType.gpd, PressureType.psi, FluxType.gfd), (p.nowUnit.temperature, p.nowUnit.Flow, p.nowUnit.Pressure, p.nowUnit.Flux));
@@ -233,7 +228,7 @@ namespace QuasaNor.Tests
             App.Outlet<NSTextField>(Stage("_ucStage1_2"), "txt_NumberOfPV").MouseExited(new NSEvent());
             Assert.Equal(0, pass.StageList[1].NumberOfVessels);
             Type(Stage("_ucStage1_2"), "txt_NumberOfPV", 4);
-            Pick(App.Outlet<NSComboBox>(Stage("_ucStage1_2"), "cb_element1"), "SELSALIO BW 400 R");
+            App.Pick(App.Outlet<NSComboBox>(Stage("_ucStage1_2"), "cb_element1"), "SELSALIO BW 400 R");
             Type(Stage("_ucStage1_2"), "txt_length1", 7);
             CProduct element = pass.StageList[1].ElementList.Single();
             Assert.Equal((4, "SELSALIO BW 400 R", 7), (pass.StageList[1].NumberOfVessels, element.ProductName, element.Length));
@@ -248,7 +243,7 @@ namespace QuasaNor.Tests
             App.Send(Stage("_ucStage1_1"), "btn_remove2Clicked:");
             Assert.Single(pass.StageList[0].ElementList);
             // "Add new" in a product list opens the product editor.
-            Pick(App.Outlet<NSComboBox>(Stage("_ucStage1_1"), "cb_element1"), (string)App.Field(Stage("_ucStage1_1"), "_addNewtitle"));
+            App.Pick(App.Outlet<NSComboBox>(Stage("_ucStage1_1"), "cb_element1"), (string)App.Field(Stage("_ucStage1_1"), "_addNewtitle"));
             Assert.IsType<frm_edit_products>(NSApplication.SharedApplication.ModalWindow);
             Assert.Equal("SELSALIO BW 400 R", pass.StageList[0].ElementList[0].ProductName);
 
@@ -279,7 +274,7 @@ namespace QuasaNor.Tests
             App.Send(reagent, "injection_Clicked:");
             var window = Modal<frm_drawPopupchemicalInjection>();
             App.Outlet<NSTextField>(window, "txt_targetPh").StringValue = "6.5";
-            App.Outlet<NSComboBox>(window, "cb_ChemicalType").SelectItem(1);
+            App.Pick(App.Outlet<NSComboBox>(window, "cb_ChemicalType"), "H₂SO₄");
             App.Send(window, "btnSave_Clicked:");
             CChemical chemical = app._Project.passList[0].Chemical;
             Assert.Equal((true, 6.5, ChemicalType.H2SO4), (chemical.useChemical, chemical.TargetpH, chemical.Chemical));
@@ -304,17 +299,6 @@ namespace QuasaNor.Tests
                 ucProjectController app = App.Start().Project();
                 App.Send(View(app, "_ucMenuDesign"), "wizard_Clicked:");
                 var wizard = Modal<frm_wizardForm>();
-                // The nib's seven tabs, each view carrying the identifier the code compares.
-                var tabs = App.Outlet<NSTabView>(wizard, "tabView");
-                string[] ids = { "_NS:14", "_NS:32", "_NS:36", "_NS:40", "_NS:44", "_NS:48", "_NS:52" };
-                for (int t = 0; t < 7; t++)
-                {
-                    var item = App.Outlet<NSTabViewItem>(wizard, "tab_title" + (t + 1));
-                    item.View = App.Outlet<NSView>(wizard, "tab" + (t + 1));
-                    item.View.Identifier = ids[t];
-                    tabs.Items.Add(item);
-                }
-                tabs.SelectAt(0);
                 NSView Step(int n) => View(wizard, "view" + n);
                 void Next() => App.Send(wizard, "btnNext_Click:");
 
@@ -323,14 +307,14 @@ namespace QuasaNor.Tests
                 App.Send(wizard, "btnPreview_Click:");
                 Assert.False(App.Outlet<NSButton>(wizard, "btn_prev").Enabled);
                 Next();
-                App.Outlet<NSComboBox>(Step(2), "cb_Flow").SelectItem(0);                         // gpd
+                App.Pick(App.Outlet<NSComboBox>(Step(2), "cb_Flow"), "gpd");
                 Next();
-                Pick(App.Outlet<NSComboBox>(Step(3), "cb_feedWaterSource"), "Brackish Well Water (SDI<3)");
+                App.Pick(App.Outlet<NSComboBox>(Step(3), "cb_feedWaterSource"), "Brackish Well Water (SDI<3)");
                 App.Send(Step(3), "change_FeedWater:");
                 Type(Step(3), "txt_temp", 20);
                 Type(Step(3), "txt_1stmembraneAge", 2);
                 Next();
-                Pick(App.Outlet<NSComboBox>(Step(4), "cbFeedWaterType"), "Brackish Well Water");
+                App.Pick(App.Outlet<NSComboBox>(Step(4), "cbFeedWaterType"), "Brackish Well Water");
                 Next();
                 Type(Step(5), "txt_1stPermeateFlow", 300000);
                 Type(Step(5), "txt_1stRecovery", 75);
@@ -340,7 +324,7 @@ namespace QuasaNor.Tests
                 foreach (var (stage, vessels) in new[] { ("1st", 6), ("2nd", 3) })
                 {
                     Type(Step(8), "txt_1st" + stage + "pv", vessels);
-                    Pick(App.Outlet<NSComboBox>(Step(8), "cb_1st" + stage + "1"), "SELSALIO BW 400 R");
+                    App.Pick(App.Outlet<NSComboBox>(Step(8), "cb_1st" + stage + "1"), "SELSALIO BW 400 R");
                     Type(Step(8), "txt_1st" + stage + "Length1", 7);
                 }
                 App.Send(wizard, "btnSave_Click:");

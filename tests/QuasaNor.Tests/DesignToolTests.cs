@@ -96,7 +96,7 @@ namespace QuasaNor.Tests
             var form = (frm_recirculationConcentrate)Modal;
             App.Outlet<NSComboBox>(form, "cbFlowTypes").SelectItem(1);           // %
             App.Outlet<BobsTextField>(form, "txtConc").StringValue = "10";
-            App.Outlet<NSComboBox>(form, "cbBeforeAfter").SelectItem(0);         // before the pump
+            App.Pick(App.Outlet<NSComboBox>(form, "cbBeforeAfter"), "Before pump");
             App.Send(form, "btnSave_Clicked:");
 
             CRecirculation info = p.passList[0].RecirculationInfo;
@@ -223,7 +223,7 @@ namespace QuasaNor.Tests
             App.Send(Menu(app, "_ucMenuDesign"), "spec_Clicked:");
             NSTableView grid = App.Outlet<NSTableView>((frm_specSheet)Modal, "reportGrid");
             string Cell(int row, string column) =>
-                ((NSTextField)grid.Delegate.GetViewForItem(grid, new NSTableColumn { Title = column }, row)).StringValue;
+                ((NSTextField)grid.Delegate.GetViewForItem(grid, grid.TableColumns().Single(c => c.Title == column), row)).StringValue;
 
             int rows = (int)grid.DataSource.GetRowCount(grid);
             Assert.Equal(13, rows);

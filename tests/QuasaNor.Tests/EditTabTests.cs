@@ -37,7 +37,6 @@ namespace QuasaNor.Tests
         {
             var table = Out<NSTableView>(window, grid);
             var col = Out<NSTableColumn>(window, column);
-            col.Identifier = column; // the nib names its columns after their outlets
             return Enumerable.Range(0, (int)table.DataSource.GetRowCount(table))
                 .Select(r => ((NSTextField)table.Delegate.GetViewForItem(table, col, r)).StringValue).ToList();
         }
@@ -105,9 +104,9 @@ namespace QuasaNor.Tests
             upc.showEditTestCondition();
             var w = ((frm_edit_testConditionsController)App.Field(upc, "_windowTestConditions")).Window;
             int newNo = upc._Project.editConditionList.Max(c => c.No) + 1;
-            // A shipped condition sets its type's radio.
-            Click(w, "gridTable", "name", "SW 32000");
-            Assert.Equal(NSCellStateValue.On, Out<NSButtonCell>(w, "radio_typeSeawater").State);
+            // A shipped condition sets its type's radios.
+            Click(w, "gridTable", "name", "BW 2000");
+            Assert.Equal((NSCellStateValue.Off, NSCellStateValue.On), (Out<NSButtonCell>(w, "radio_typeSeawater").State, Out<NSButtonCell>(w, "radio_typeBrackish").State));
 
             // Boron left blank is read as 0.
             Type(w, ("txt_conditionName", "BW 5000 test"), ("txt_TDS", "5000"), ("txt_boron", ""), ("txt_feedPressure", "300"),

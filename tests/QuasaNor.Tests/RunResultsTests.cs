@@ -51,16 +51,23 @@ namespace QuasaNor.Tests
             App.Run(app);
             App.Send(Canvas(app, "_ucStage1_1"), "btn_openInformationClicked:");
             var window = (frm_elementInformation)NSApplication.SharedApplication.ModalWindow;
-            var rows = ((reportDataSource)App.Outlet<NSTableView>(window, "reportGrid").DataSource).reportList;
-            Assert.Equal(Enumerable.Range(1, 7).Select(i => i.ToString()), rows.Select(x => x.position));
-            Assert.All(rows, x => Assert.Equal("SELSALIO SW 400 SR", x.element));
+            // The cells each table shows in the column of this outlet.
+            string[] Cells(string grid, string column)
+            {
+                var table = App.Outlet<NSTableView>(window, grid);
+                return Enumerable.Range(0, (int)table.DataSource.GetRowCount(table))
+                    .Select(r => ((NSTextField)table.Delegate.GetViewForItem(table, App.Outlet<NSTableColumn>(window, column), r)).StringValue).ToArray();
+            }
+            Assert.Equal(new[] { "SELSALIO SW 400 SR" }, Cells("elementGrid", "col_ElementName"));
+            Assert.Equal(Enumerable.Range(1, 7).Select(i => i.ToString()), Cells("reportGrid", "col2_position"));
+            Assert.All(Cells("reportGrid", "col2_element"), x => Assert.Equal("SELSALIO SW 400 SR", x));
             // Each vessel gets a tenth of the feed; its 7 elements make a tenth of the permeate.
             Project p = app._Project;
-            Assert.Equal(Q_Conversion.flowChangeForPrint(p.passList[0].FeedFlow / 10, p.nowUnit.Flow, true).ToString(), rows[0].rofeed.Replace("▶ ", ""));
-            double permeate = rows.Sum(x => double.Parse(x.permeateflow)) * 10;
+            Assert.Equal(Q_Conversion.flowChangeForPrint(p.passList[0].FeedFlow / 10, p.nowUnit.Flow, true).ToString(), Cells("reportGrid", "col2_ROFeed")[0].Replace("▶ ", ""));
+            double permeate = Cells("reportGrid", "col2_PermeateFlow").Sum(double.Parse) * 10;
             Assert.InRange(permeate, 34.7 * 0.98, 34.7 * 1.02);
             // The salinity rises along the vessel as water leaves through the membrane.
-            double[] salinity = rows.Select(x => double.Parse(x.feedsalinity)).ToArray();
+            double[] salinity = Cells("reportGrid", "col2_FeedSalinity").Select(double.Parse).ToArray();
             Assert.Equal(Math.Round(p.passExportList[0].Feedsalinity_ppm, 2), salinity[0]);
             Assert.Equal(salinity.OrderBy(x => x), salinity);
         }
