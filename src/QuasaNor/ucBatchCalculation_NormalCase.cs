@@ -94,16 +94,16 @@ namespace QuasaNor
 			_parent._Project.batchCalculation.EndPoint.FlowParameter_1stPass = Q_Conversion.flowChangeForSave(txt_endFlow1st.DoubleValue, _parent._Project.nowUnit.Flow);
 			_parent._Project.batchCalculation.EndPoint.FlowParameter_2ndPass = Q_Conversion.flowChangeForSave(txt_endFlow2nd.DoubleValue, _parent._Project.nowUnit.Flow);
 			_parent._Project.batchCalculation.EndPoint.FlowParameter_3rdPass = Q_Conversion.flowChangeForSave(txt_endFlow3rd.DoubleValue, _parent._Project.nowUnit.Flow);
-			// Increments are copied as entered, with no temperature or flow unit conversion,
-			// unlike the start and end points.
+			// Increments are copied as entered, except flow, which is stored in gpd like the start
+			// and end points.
 			_parent._Project.batchCalculation.Increment.FeedTemperature = this.txt_increTemperature.DoubleValue;
 			_parent._Project.batchCalculation.Increment.FeedpH = this.txt_increPh.DoubleValue;
 			_parent._Project.batchCalculation.Increment.MembraneAge_1stPass = this.txt_increMem1st.DoubleValue;
 			_parent._Project.batchCalculation.Increment.MembraneAge_2ndPass = this.txt_increMem2nd.DoubleValue;
 			_parent._Project.batchCalculation.Increment.MembraneAge_3rdPass = this.txt_increMem3rd.DoubleValue;
-			_parent._Project.batchCalculation.Increment.FlowParameter_1stPass = this.txt_increFlow1st.DoubleValue;
-			_parent._Project.batchCalculation.Increment.FlowParameter_2ndPass = this.txt_increFlow2nd.DoubleValue;
-			_parent._Project.batchCalculation.Increment.FlowParameter_3rdPass = this.txt_increFlow3rd.DoubleValue;
+			_parent._Project.batchCalculation.Increment.FlowParameter_1stPass = Q_Conversion.flowChangeForSave(this.txt_increFlow1st.DoubleValue, _parent._Project.nowUnit.Flow);
+			_parent._Project.batchCalculation.Increment.FlowParameter_2ndPass = Q_Conversion.flowChangeForSave(this.txt_increFlow2nd.DoubleValue, _parent._Project.nowUnit.Flow);
+			_parent._Project.batchCalculation.Increment.FlowParameter_3rdPass = Q_Conversion.flowChangeForSave(this.txt_increFlow3rd.DoubleValue, _parent._Project.nowUnit.Flow);
 
 			// The radio buttons are checked in order and each match overwrites the one before. If
 			// more than one were on, flow would win; if none is on, the stored case type stays
@@ -166,8 +166,7 @@ namespace QuasaNor
 			this.txt_increMem1st.DoubleValue = _parent._Project.batchCalculation.Increment.MembraneAge_1stPass;
 			this.txt_startMem2nd.DoubleValue = _parent._Project.batchCalculation.StartPoint.MembraneAge_2ndPass;
 			this.txt_startMem3rd.DoubleValue = _parent._Project.batchCalculation.StartPoint.MembraneAge_3rdPass;
-			// Stored flow values are converted back to the display unit. The increment goes
-			// through the same conversion here, although saving stores it unconverted.
+			// Stored flow values are converted back to the display unit.
 			this.txt_startFlow1st.DoubleValue = Q_Conversion.flowChangeForPrint(_parent._Project.batchCalculation.StartPoint.FlowParameter_1stPass, _parent._Project.nowUnit.Flow, false);
 			this.txt_endFlow1st.DoubleValue = Q_Conversion.flowChangeForPrint(_parent._Project.batchCalculation.EndPoint.FlowParameter_1stPass, _parent._Project.nowUnit.Flow, false);
 			this.txt_increFlow1st.DoubleValue = Q_Conversion.flowChangeForPrint(_parent._Project.batchCalculation.Increment.FlowParameter_1stPass, _parent._Project.nowUnit.Flow, false);

@@ -13,7 +13,7 @@ namespace SoltaVo
     public enum ERDType { None, Isobaric, TurboCharger }
     public enum ChargeBalanceType { AllIons, AllAnions, AllCations, SpecifiedIons }
     public enum ValueType { percent, gpd, gpm, m3PerDay, m3PerHour, mld }
-    public enum beforeAfterPump { none, before, after }
+    public enum beforeAfterPump { before, after, none }
     public enum NomalCaseType { Temp, pH, MembrageAge, FlowParameter }
     public enum BatchCalculationType { Normal, Specific }
     public enum enumWaterType { NaCl, TDS, USerDefine }

@@ -103,6 +103,10 @@ namespace QuasaNor.Tests
             Assert.True(info.UseRecirculation);
             Assert.Equal((10d, SoltaVo.ValueType.percent, 1, beforeAfterPump.before), (info.Concentrate, info.ConcentrateValueType, info.targetPassNumber, info.pumpBeforeAfter));
             Assert.True(Run(app).TPer.TDS > before);
+            // Opened again, it shows the side it was saved with.
+            App.Send(Canvas(app, "_recirculation1"), "recirculation_Clicked:");
+            form = (frm_recirculationConcentrate)Modal;
+            Assert.Equal("Before pump", App.Outlet<NSComboBox>(form, "cbBeforeAfter").StringValue);
 
             // With an ERD on pass 1 the icon refuses and opens nothing (the run with recirculation
             // put a copy of the project in place).

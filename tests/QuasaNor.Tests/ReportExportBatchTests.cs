@@ -131,6 +131,25 @@ namespace QuasaNor.Tests
         }
 
         [Fact]
+        public void NormalBatchSweepsThePass1PermeateInTheProjectsFlowUnit()
+        {
+            ucProjectController app = Design();
+            Assert.Equal(FlowType.m3PerHour, app._Project.nowUnit.Flow);
+            string[] reports = Batch(app, window =>
+            {
+                object normal = ((NSViewController)App.Field(window, "_NormalCase")).View;
+                App.Outlet<NSButton>(normal, "radio_flow").State = NSCellStateValue.On;
+                App.Outlet<NSTextField>(normal, "txt_startFlow1st").DoubleValue = 40;
+                App.Outlet<NSTextField>(normal, "txt_endFlow1st").DoubleValue = 50;
+                App.Outlet<NSTextField>(normal, "txt_increFlow1st").DoubleValue = 5;
+            });
+            // 40, 45 and 50 m³/h share a name (the flow is not in it): the last report stays.
+            using (var workbook = new XLWorkbook(Assert.Single(reports)))
+                Assert.Equal(50, workbook.Worksheet(1).Column(1).CellsUsed().First(c => c.GetString().StartsWith("Permeate flow")).CellRight().GetDouble(), 1);
+            Directory.Delete(Path.GetDirectoryName(reports[0]), true);
+        }
+
+        [Fact]
         public void SpecificBatchWritesOneReportPerRow()
         {
             ucProjectController app = Design();
