@@ -95,16 +95,15 @@ namespace AppKit
             return obj;
         }
 
-        /// <summary>The object of the element with this id, made once for the loading.</summary>
-        static T Get<T>(Document doc, XElement element) where T : NSObject
+        /// <summary>The object of the element, made once for the loading; with no element, a new one.</summary>
+        static NSObject Get(Type type, Document doc, XElement element)
         {
-            string id = (string)element.Attribute("id");
-            if (!doc.Made.TryGetValue(id, out NSObject obj))
+            if (element == null || !doc.Made.TryGetValue((string)element.Attribute("id"), out NSObject obj))
             {
-                obj = Create(typeof(T), doc, element);
+                obj = Create(type, doc, element);
                 doc.Awake.Add(obj);
             }
-            return (T)obj;
+            return obj;
         }
 
         static void FillOutlets(NSObject obj, Document doc, XElement element)
@@ -117,15 +116,7 @@ namespace AppKit
                     if (p.IsDefined(typeof(OutletAttribute), false) && p.GetValue(obj) == null)
                     {
                         connected.TryGetValue(p.Name, out XElement target);
-                        NSObject control;
-                        if (target != null && doc.Made.TryGetValue((string)target.Attribute("id"), out control))
-                        {
-                            p.SetValue(obj, control);
-                            continue;
-                        }
-                        control = Create(p.PropertyType, doc, target);
-                        p.SetValue(obj, control);
-                        doc.Awake.Add(control);
+                        p.SetValue(obj, Get(p.PropertyType, doc, target));
                     }
         }
 
@@ -151,7 +142,7 @@ namespace AppKit
             if (obj is NSTabView tabView)
             {
                 foreach (XElement item in element.Element("tabViewItems")?.Elements("tabViewItem") ?? Enumerable.Empty<XElement>())
-                    tabView.Items.Add(Get<NSTabViewItem>(doc, item));
+                    tabView.Items.Add((NSTabViewItem)Get(typeof(NSTabViewItem), doc, item));
                 tabView.SelectAt(0);
             }
             if (obj is NSTabViewItem tabItem)
@@ -159,11 +150,11 @@ namespace AppKit
                 tabItem.Label = (string)element.Attribute("label");
                 XElement itemView = element.Elements("view").FirstOrDefault(e => (string)e.Attribute("key") == "view");
                 if (itemView != null)
-                    tabItem.View = Get<NSView>(doc, itemView);
+                    tabItem.View = (NSView)Get(typeof(NSView), doc, itemView);
             }
             if (obj is NSTableView table)
                 foreach (XElement column in element.Element("tableColumns")?.Elements("tableColumn") ?? Enumerable.Empty<XElement>())
-                    table.Columns.Add(Get<NSTableColumn>(doc, column));
+                    table.Columns.Add((NSTableColumn)Get(typeof(NSTableColumn), doc, column));
             if (obj is NSTableColumn tableColumn)
             {
                 tableColumn.Identifier = id;
