@@ -105,9 +105,12 @@ namespace QPlus
                 {
                     warnings.Add(SoltaVo.Localization.Language.extractText("report.message.concmin","Element minimum concentration flow (Min {0} {1}) for {2}.").Replace("{0}", Math.Round(Q_Conversion.flowChangeForPrint(pWarning.MinimumElementConcentrageFlow, p.nowUnit.Flow, false), 1).ToString()).Replace("{1}", Q_Conversion.flowConvert(p.nowUnit.Flow)).Replace("{2}", pername));
                     errCount++;
-                    st.ROFeedFlowErrList.Add(true);
+                    if (st.ROFeedFlowErrList.Count <= i)
+                    {
+                        st.ROFeedFlowErrList.Add(true);
+                    }
                 }
-                else
+                else if (st.ROFeedFlowErrList.Count <= i)
                 {
                     st.ROFeedFlowErrList.Add(false);
                 }
@@ -120,6 +123,10 @@ namespace QPlus
                             warnings.Add(SoltaVo.Localization.Language.extractText("report.message.cconc.over.detail", "Discharge Concentration Polarization (Max {0}) is over for {1}.").Replace("{0}", Math.Round(pWarning.MaxPolarizationIndex, 1).ToString()).Replace("{1}", pername));
                             errCount++;
                             st.PolarizationErrList.Add(true);
+                        }
+                        else
+                        {
+                            st.PolarizationErrList.Add(false);
                         }
                             
                     }
