@@ -48,7 +48,7 @@ namespace QuasaNor
             switch (tableColumn.Identifier) {
                 case "col_name":
                     string[] str = DataSource.files[(int)row].ToString().Split('/');
-                    view.StringValue = str[4];
+                    view.StringValue = str[str.Length - 1];
                     break;
                 case "col_path":
                     view.StringValue = DataSource.files[(int)row].ToString();
