@@ -159,8 +159,8 @@ namespace QuasaNor
             }
             catch { }
 
-            // Assumes exactly three passes exist; fewer throws here, outside any try.
-            for (int jj = 0; jj < 3; jj++)
+            // Up to three passes are cleared; passes that do not exist are skipped.
+            for (int jj = 0; jj < 3 && jj < _ucProjectController._Project.passList.Count(); jj++)
             {
                 for (int io = 0; io < _ucProjectController._Project.passList[jj].StageList.Count; io++)
                 {
