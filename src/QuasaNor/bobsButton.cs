@@ -20,7 +20,7 @@ namespace QuasaNor
         public event mouseEnteredHandler mouseentered;
         public override void MouseEntered(NSEvent theEvent)
         {
-            MessageBox.Show("entered");
+            Console.WriteLine("entered");
             base.MouseEntered(theEvent);
             if (mouseentered != null) {
                 mouseentered(this);
@@ -44,7 +44,7 @@ namespace QuasaNor
         public event mouseExitedHandler mouseexited;
         public override void MouseExited(NSEvent theEvent)
         { 
-            MessageBox.Show("exited");
+            Console.WriteLine("exited");
 
             base.MouseExited(theEvent);
             if (mouseexited != null)
