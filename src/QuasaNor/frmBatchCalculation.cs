@@ -186,7 +186,7 @@ namespace QuasaNor
             if (returnValue == 0)
                 return;
 
-            _parent.startCalculate(batchType, saveFile.Directory);
+            _parent.startCalculate(batchType, saveFile.Url.Path);
 
         }
         partial void radio_normal_clicked(Foundation.NSObject sender)

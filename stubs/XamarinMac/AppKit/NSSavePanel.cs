@@ -2,7 +2,6 @@
 // gives the answer a test has queued (OK = 1 also takes the next queued path), else Cancel (0),
 // as there is no user.
 using System.Collections.Generic;
-using System.IO;
 using Foundation;
 
 namespace AppKit
@@ -16,8 +15,7 @@ namespace AppKit
 
         public string[] AllowedFileTypes { get; set; }
         public string Filename { get; private set; }
-        /// <summary>The chosen folder, or the folder of the chosen file.</summary>
-        public string Directory => Filename == null || System.IO.Directory.Exists(Filename) ? Filename : Path.GetDirectoryName(Filename);
+        public NSUrl Url => Filename == null ? null : new NSUrl(Filename);
 
         public nint RunModal()
         {
