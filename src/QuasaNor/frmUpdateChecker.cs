@@ -115,7 +115,7 @@ namespace QuasaNor
                 setProgress(this.progressBar1, 0);
                 setSendState("Receiving (0KB / 0KB)");
 
-                string targetPath = string.Format("{0}\\{1}\\", Application.StartupPath, _SAVEFOLDER);
+                string targetPath = string.Format("{0}/{1}/", Application.StartupPath, _SAVEFOLDER);
                 string fileName = Path.GetFileName(fileUrl);
                 string savePath = targetPath + fileName;
 
@@ -169,9 +169,15 @@ namespace QuasaNor
                 this._isDownloading = false;
                 this._isProgressInit = false;
 
-                string targetPath = string.Format("{0}\\{1}\\", Application.StartupPath, _SAVEFOLDER);
+                string targetPath = string.Format("{0}/{1}/", Application.StartupPath, _SAVEFOLDER);
                 string fileName = Path.GetFileName(this._serverFilePath);
                 string savePath = targetPath + fileName;
+
+                if (e.Error != null || e.Cancelled)
+                {
+                    ExecuteNowVersionProgram();
+                    return;
+                }
 
                 FileInfo fi = new FileInfo(savePath);
                 if (fi.Length > 0)
@@ -199,7 +205,7 @@ namespace QuasaNor
         {
             try
             {
-                Process.Start(Application.StartupPath + "\\QPlus.exe");
+                Process.Start(Application.StartupPath + "/QPlus.exe");
                 this.Close();
             }
             catch (Exception e)
