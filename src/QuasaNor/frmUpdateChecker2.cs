@@ -175,7 +175,7 @@ namespace QuasaNor
                 string savePath = targetPath + fileName;
 
                 FileInfo fi = new FileInfo(savePath);
-                if (fi.Length > 0)
+                if (e.Error == null && !e.Cancelled && fi.Length > 0)
                 {
                     Process.Start(savePath);
                     NSApplication.SharedApplication.Terminate(this);
