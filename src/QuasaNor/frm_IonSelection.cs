@@ -102,24 +102,27 @@ namespace QuasaNor
         {
             try
             {
-                // Only turns the matching radio on and never turns the default all-ions radio off,
-                // so a non-default value leaves two radios on until change_ChargeBalancing runs.
+                // Turns the matching radio on and, for any non-default value, turns the default
+                // all-ions radio off so only one radio is on.
                 if (_parent._Project.FeedWaterSource.ChargeBalance == SoltaVo.ChargeBalanceType.AllIons)
                 {
                     radio_allIons.State = NSCellStateValue.On;
                 }
                 else if (_parent._Project.FeedWaterSource.ChargeBalance == SoltaVo.ChargeBalanceType.AllCations)
                 {
+                    radio_allIons.State = NSCellStateValue.Off;
                     radio_allCations.State = NSCellStateValue.On;
                 }
                 else if (_parent._Project.FeedWaterSource.ChargeBalance == SoltaVo.ChargeBalanceType.AllAnions)
                 {
+                    radio_allIons.State = NSCellStateValue.Off;
                     radio_anions.State = NSCellStateValue.On;
                 }
                 else if (_parent._Project.FeedWaterSource.ChargeBalance == SoltaVo.ChargeBalanceType.SpecifiedIons)
                 {
                     // Checkboxes are enabled and filled only for SpecifiedIons; for other modes
                     // they keep whatever disabled state they had.
+                    radio_allIons.State = NSCellStateValue.Off;
                     radio_specifications.State = NSCellStateValue.On;
                     chk_sodium.Enabled = true;
                     chk_calcium.Enabled = true;
