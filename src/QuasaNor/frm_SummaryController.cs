@@ -32,7 +32,7 @@ namespace QuasaNor
 		}
 
 		// Call to load from the XIB/NIB file
-		public frm_SummaryController () : base ("frm_Summary", (NSObject)NSBundle.MainBundle)
+		public frm_SummaryController () : base ("frm_Summary")
 		{
 		}
         
