@@ -439,10 +439,10 @@ namespace QuasaNor
         {
             try
             {
-                // For some ions the divisor doubles the formula weight and for others it uses it
-                // once. Each handler in this block must keep the same divisor as its mirror
-                // handler in the ppm block.
-                this.txt_SiO2ppm.DoubleValue = this.txt_SiO2Caco3.DoubleValue * 100 / (fw.SiO2 * 2);
+                // For some ions the factor doubles the formula weight and for others it uses it
+                // once. Each handler in this block must keep the same factor as its mirror
+                // handler in the ppm block, which divides by it.
+                this.txt_SiO2ppm.DoubleValue = this.txt_SiO2Caco3.DoubleValue / 100 * (fw.SiO2 * 2);
             }
             catch
             {
@@ -454,7 +454,7 @@ namespace QuasaNor
         {
             try
             {
-                this.txt_Brppm.DoubleValue = this.txt_BrCaco3.DoubleValue * 100 / (fw.Br * 2);
+                this.txt_Brppm.DoubleValue = this.txt_BrCaco3.DoubleValue / 100 * (fw.Br * 2);
             }
             catch (Exception exc)
             {
@@ -466,7 +466,7 @@ namespace QuasaNor
         {
             try
             {
-                this.txt_Bppm.DoubleValue = this.txt_BCaco3.DoubleValue * 100 / (fw.B * 2);
+                this.txt_Bppm.DoubleValue = this.txt_BCaco3.DoubleValue / 100 * (fw.B * 2);
             }
             catch (Exception exc)
             {
@@ -478,7 +478,7 @@ namespace QuasaNor
         {
             try
             {
-                this.txt_HCO3ppm.DoubleValue = this.txt_HCO3Caco3.DoubleValue * 100 / (fw.HCO3 * 2);
+                this.txt_HCO3ppm.DoubleValue = this.txt_HCO3Caco3.DoubleValue / 100 * (fw.HCO3 * 2);
             }
             catch (Exception exc)
             {
@@ -490,9 +490,7 @@ namespace QuasaNor
         {
             try
             {
-                // The CaCO3-to-ppm direction for CO3 doubles fw.CO3, while the ppm-to-CaCO3
-                // handler uses fw.CO3 alone.
-                this.txt_CO3ppm.DoubleValue = this.txt_CO3Caco3.DoubleValue * 100 / (fw.CO3 * 2);
+                this.txt_CO3ppm.DoubleValue = this.txt_CO3Caco3.DoubleValue / 100 * (fw.CO3);
             }
             catch (Exception exc)
             {
@@ -504,7 +502,7 @@ namespace QuasaNor
         {
             try
             {
-                this.txt_NO3ppm.DoubleValue = this.txt_NO3Caco3.DoubleValue * 100 / (fw.NO3 * 2);
+                this.txt_NO3ppm.DoubleValue = this.txt_NO3Caco3.DoubleValue / 100 * (fw.NO3 * 2);
             }
             catch (Exception exc)
             {
@@ -516,7 +514,7 @@ namespace QuasaNor
         {
             try
             {
-                this.txt_SO4ppm.DoubleValue = this.txt_SO4Caco3.DoubleValue * 100 / (fw.SO4);
+                this.txt_SO4ppm.DoubleValue = this.txt_SO4Caco3.DoubleValue / 100 * (fw.SO4);
             }
             catch (Exception exc)
             {
@@ -528,7 +526,7 @@ namespace QuasaNor
         {
             try
             {
-                this.txt_Clppm.DoubleValue = this.txt_ClCaco3.DoubleValue * 100 / (fw.Cl * 2);
+                this.txt_Clppm.DoubleValue = this.txt_ClCaco3.DoubleValue / 100 * (fw.Cl * 2);
             }
             catch (Exception exc)
             {
@@ -540,7 +538,7 @@ namespace QuasaNor
         {
             try
             {
-                this.txt_Fppm.DoubleValue = this.txt_FCaco3.DoubleValue * 100 / (fw.F * 2);
+                this.txt_Fppm.DoubleValue = this.txt_FCaco3.DoubleValue / 100 * (fw.F * 2);
             }
             catch (Exception exc)
             {
@@ -552,7 +550,7 @@ namespace QuasaNor
         {
             try
             {
-                this.txt_Bappm.DoubleValue = this.txt_BaCaco3.DoubleValue * 100 / (fw.Ba);
+                this.txt_Bappm.DoubleValue = this.txt_BaCaco3.DoubleValue / 100 * (fw.Ba);
             }
             catch (Exception exc)
             {
@@ -564,7 +562,7 @@ namespace QuasaNor
         {
             try
             {
-                this.txt_Srppm.DoubleValue = this.txt_SrCaco3.DoubleValue * 100 / (fw.Sr);
+                this.txt_Srppm.DoubleValue = this.txt_SrCaco3.DoubleValue / 100 * (fw.Sr);
             }
             catch (Exception exc)
             {
@@ -576,7 +574,7 @@ namespace QuasaNor
         {
             try
             {
-                this.txt_Cappm.DoubleValue = this.txt_CaCaco3.DoubleValue * 100 / (fw.Ca);
+                this.txt_Cappm.DoubleValue = this.txt_CaCaco3.DoubleValue / 100 * (fw.Ca);
             }
             catch (Exception exc)
             {
@@ -587,7 +585,7 @@ namespace QuasaNor
         {
             try
             {
-                this.txt_Mgppm.DoubleValue = this.txt_MgCaco3.DoubleValue * 100 / (fw.Mg);
+                this.txt_Mgppm.DoubleValue = this.txt_MgCaco3.DoubleValue / 100 * (fw.Mg);
             }
             catch (Exception exc)
             {
@@ -599,7 +597,7 @@ namespace QuasaNor
         {
             try
             {
-                this.txt_Kppm.DoubleValue = this.txt_KCaco3.DoubleValue * 100 / (fw.K * 2);
+                this.txt_Kppm.DoubleValue = this.txt_KCaco3.DoubleValue / 100 * (fw.K * 2);
             }
             catch (Exception exc)
             {
@@ -611,7 +609,7 @@ namespace QuasaNor
         {
             try
             {
-                this.txt_Nappm.DoubleValue = this.txt_NaCaco3.DoubleValue * 100 / (fw.Na * 2);
+                this.txt_Nappm.DoubleValue = this.txt_NaCaco3.DoubleValue / 100 * (fw.Na * 2);
             }
             catch (Exception exc)
             {
@@ -623,7 +621,7 @@ namespace QuasaNor
         {
             try
             {
-                this.txt_NH4ppm.DoubleValue = this.txt_NH4caco3.DoubleValue * 100 / (fw.NH4 * 2);
+                this.txt_NH4ppm.DoubleValue = this.txt_NH4caco3.DoubleValue / 100 * (fw.NH4 * 2);
             }
             catch (Exception exc)
             {
@@ -635,8 +633,8 @@ namespace QuasaNor
         {
             try
             {
-                // The ppm-to-CaCO3 handlers use the same expression as the reverse direction, with
-                // the source and target fields swapped.
+                // The ppm-to-CaCO3 handlers divide by the same factor that the reverse direction
+                // multiplies by.
                 this.txt_SiO2Caco3.DoubleValue = this.txt_SiO2ppm.DoubleValue * 100 / (fw.SiO2 * 2);
             }
             catch (Exception exc)
@@ -2057,6 +2055,7 @@ namespace QuasaNor
             // changeType resets every ion field to "0" and sets which fields are editable. It must
             // run before the stored values are written below, or it would wipe them.
             changeType(null);
+            txt_totalDisolvedsolids.Text = wt.TDS.ppm.ToString();
 
 
             #region 이온 값 표시
