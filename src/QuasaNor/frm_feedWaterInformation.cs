@@ -620,7 +620,7 @@ namespace QuasaNor
 
             //Caco3
             txt_NH4Caco3.DoubleValue = double.Parse(txt_NH4ppm.Text) * 100 / (fW.NH4 * 2);
-            txt_PO4Caco3.DoubleValue = double.Parse(txt_PO4ppm.Text) * 100 / (fW.CO3 * 2 / 3);
+            txt_PO4Caco3.DoubleValue = double.Parse(txt_PO4ppm.Text) * 100 / (fW.PO4 * 2 / 3);
             txt_FeCaco3.DoubleValue = double.Parse(txt_Feppm.Text) * 100 / fW.Fe;
             // CaCO3 equivalent = ppm × 100 / divisor. The divisor is fW.X × 2 for the ions that
             // use it here, and fW.X for the others. For example, with fW.Na = 23, 46 ppm Na gives
@@ -879,7 +879,7 @@ namespace QuasaNor
         {
             try
             {
-                txt_PO4ppm.DoubleValue = double.Parse(txt_PO4Caco3.Text) / 100 * (fW.CO3 * 2 / 3);
+                txt_PO4ppm.DoubleValue = double.Parse(txt_PO4Caco3.Text) / 100 * (fW.PO4 * 2 / 3);
                 setBalancedPPM();
             }
             catch
@@ -1121,7 +1121,7 @@ namespace QuasaNor
         {
             try
             {
-                txt_PO4Caco3.DoubleValue = double.Parse(txt_PO4ppm.Text) * 100 / (fW.CO3 * 2 / 3);
+                txt_PO4Caco3.DoubleValue = double.Parse(txt_PO4ppm.Text) * 100 / (fW.PO4 * 2 / 3);
                 setBalancedPPM();
             }
             catch
