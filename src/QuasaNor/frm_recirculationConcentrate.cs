@@ -234,9 +234,9 @@ namespace QuasaNor
             _parent._Project.passList[_passIndex].RecirculationInfo.Permeate = 0;
             if (cbFlowTypes.SelectedValue.ToString() == "%")
             {
-                // The percentage is parsed from the raw text, so text that is not a number throws
-                // here.
-                _parent._Project.passList[_passIndex].RecirculationInfo.Concentrate = Double.Parse(txtConc.StringValue);
+                // The percentage is read as a number from the field, the same way as the flow value
+                // below.
+                _parent._Project.passList[_passIndex].RecirculationInfo.Concentrate = txtConc.DoubleValue;
             }
             else
             {
