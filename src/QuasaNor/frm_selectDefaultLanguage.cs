@@ -114,8 +114,14 @@ namespace QuasaNor
         void btnSetLanguageClicked (Foundation.NSObject sender)
         {
             // The combo text is used as the folder name, so text typed in by hand that names no
-            // folder makes GetDirectories... GetFiles throw.
-            var info = Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory.Replace("MonoBundle/", "") + "/Resources/data/" + "/lang/" + cbLang.StringValue);
+            // folder is reported and nothing is copied.
+            var langDir = AppDomain.CurrentDomain.BaseDirectory.Replace("MonoBundle/", "") + "/Resources/data/" + "/lang/" + cbLang.StringValue;
+            if (!Directory.Exists(langDir))
+            {
+                MessageBox.Show(DirectoryError);
+                return;
+            }
+            var info = Directory.GetFiles(langDir);
 
             foreach (string str in info)
             {
