@@ -179,8 +179,8 @@ namespace QuasaNor
 
         void BtnFeedWaterCondition_Mouseexited(bobsButton btn)
         {
-            // Shows a message box every time the pointer leaves the button.
-            MessageBox.Show("exited");
+            // Writes a line to the console every time the pointer leaves the button.
+            Console.WriteLine("exited");
         }
         void BtnFeedWaterCondition_Mouseentered(bobsButton btn)
         {
