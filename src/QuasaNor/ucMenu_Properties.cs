@@ -92,10 +92,11 @@ namespace QuasaNor
 		void Lbl_DesignGuideline_Mousedown (bobsLabel textField)
 		{
 			System.IO.Path.GetFullPath (System.IO.Path.Combine (System.Reflection.Assembly.GetExecutingAssembly ().Location, "../../../../"));
-			// The PDF is copied to /tmp and opened from there; overwrite is true, so a copy left
-			// by an earlier click is replaced.
-			System.IO.File.Copy (_appPath + "Design_Guideline_External.pdf", "/tmp/Design_Guideline_External.pdf", true);
-			System.Diagnostics.Process.Start ("/usr/bin/open", "/tmp/Design_Guideline_External.pdf");
+			// The PDF is copied to a new folder under the user's temp path and opened from there;
+			// each click gets its own folder.
+			var pdfPath = System.IO.Path.Combine (System.IO.Directory.CreateDirectory (System.IO.Path.Combine (System.IO.Path.GetTempPath (), System.IO.Path.GetRandomFileName ())).FullName, "Design_Guideline_External.pdf");
+			System.IO.File.Copy (_appPath + "Design_Guideline_External.pdf", pdfPath, false);
+			System.Diagnostics.Process.Start ("/usr/bin/open", "\"" + pdfPath + "\"");
 		}
 
 		void Lbl_ProductSpecification_Mousedown (bobsLabel textField)
@@ -113,8 +114,9 @@ namespace QuasaNor
 		partial void designguide_clicked (NSObject sender)
 		{
 			System.IO.Path.GetFullPath (System.IO.Path.Combine (System.Reflection.Assembly.GetExecutingAssembly ().Location, "../../../../"));
-			System.IO.File.Copy (_appPath + "Design_Guideline_External.pdf", "/tmp/Design_Guideline_External.pdf", true);
-			System.Diagnostics.Process.Start ("/usr/bin/open", "/tmp/Design_Guideline_External.pdf");
+			var pdfPath = System.IO.Path.Combine (System.IO.Directory.CreateDirectory (System.IO.Path.Combine (System.IO.Path.GetTempPath (), System.IO.Path.GetRandomFileName ())).FullName, "Design_Guideline_External.pdf");
+			System.IO.File.Copy (_appPath + "Design_Guideline_External.pdf", pdfPath, false);
+			System.Diagnostics.Process.Start ("/usr/bin/open", "\"" + pdfPath + "\"");
 		}
 
 		partial void homepage_clicked (NSObject sender)

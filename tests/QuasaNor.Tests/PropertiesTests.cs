@@ -129,9 +129,9 @@ namespace QuasaNor.Tests
         public void DesignGuidelineIsCopiedToTmpAndHandedToOpen()
         {
             ucMenu_Properties properties = PropertiesTab(App.Start());
-            string copy = "/tmp/Design_Guideline_External.pdf";
-            File.Delete(copy);
-            Assert.Equal("open: " + copy, App.Opened(() => App.Send(properties, "designguide_clicked:")));
+            string copy = App.Opened(() => App.Send(properties, "designguide_clicked:")).Substring("open: ".Length);
+            Assert.StartsWith(Path.GetTempPath(), copy);
+            Assert.Equal("Design_Guideline_External.pdf", Path.GetFileName(copy));
             Assert.Equal(File.ReadAllBytes(Data + "Design_Guideline_External.pdf"), File.ReadAllBytes(copy));
         }
     }
