@@ -575,11 +575,11 @@ namespace QuasaNor
                         // The size text carries an "-inch" suffix, so "8-inch" becomes 8.
                         newElement.elementSize = Int32.Parse((element["MembraneSize"]).InnerText.Replace("-inch", ""));
                         // Rejection values are fractions, so 0.997 becomes 99.7.
-                        newElement.rejection = float.Parse((element["rejection"]).InnerText) * 100f;
-                        newElement.gpd = float.Parse((element["gpd"]).InnerText);
-                        newElement.ft2 = float.Parse((element["area"]).InnerText);
-                        newElement.boronRejection = float.Parse((element["boron-rejection"]).InnerText) * 100f;
-                        newElement.feedSpacer = float.Parse((element["spacer"]).InnerText);
+                        newElement.rejection = (float)Q_Math.doubleParse((element["rejection"]).InnerText) * 100f;
+                        newElement.gpd = (float)Q_Math.doubleParse((element["gpd"]).InnerText);
+                        newElement.ft2 = (float)Q_Math.doubleParse((element["area"]).InnerText);
+                        newElement.boronRejection = (float)Q_Math.doubleParse((element["boron-rejection"]).InnerText) * 100f;
+                        newElement.feedSpacer = (float)Q_Math.doubleParse((element["spacer"]).InnerText);
                         XmlNode Test_Condition = element.SelectSingleNode("test-condition");
                         editCondition testC = new editCondition();
                         // Any category other than "Seawater RO" is treated as brackish water.
@@ -593,13 +593,13 @@ namespace QuasaNor
                             newElement.waterType = WaterType.BrackishWater;
                             testC.Type = ("Brackish RO Test Conditions");
                         }
-                        testC.Ph = double.Parse((Test_Condition["pH"]).InnerText);
-                        testC.Temputure = double.Parse((Test_Condition["temprature"]).InnerText);
-                        testC.FeedPressure = double.Parse((Test_Condition["pressure"]).InnerText);
+                        testC.Ph = Q_Math.doubleParse((Test_Condition["pH"]).InnerText);
+                        testC.Temputure = Q_Math.doubleParse((Test_Condition["temprature"]).InnerText);
+                        testC.FeedPressure = Q_Math.doubleParse((Test_Condition["pressure"]).InnerText);
                         // Test recovery is stored as a fraction and scaled to percent here, so
                         // 0.15 becomes 15.
-                        testC.Recovery = double.Parse((Test_Condition["recovery"]).InnerText)*100;
-                        testC.TDS = double.Parse((Test_Condition["salinity"]).InnerText);
+                        testC.Recovery = Q_Math.doubleParse((Test_Condition["recovery"]).InnerText)*100;
+                        testC.TDS = Q_Math.doubleParse((Test_Condition["salinity"]).InnerText);
                         // Boron is not read from the file, and every imported test condition gets
                         // 5.
                         testC.Boron = 5;
