@@ -511,7 +511,7 @@ namespace QuasaNor
                 newWaterType.Name = waterSourceName;
                 // The serial number is one above the highest in the list. For example, entries
                 // numbered 1, 2 and 7 give the new entry No 8.
-                var serialNo = _Project.editWaterTypeList.Max(x => x.No);
+                var serialNo = _Project.editWaterTypeList.Any() ? _Project.editWaterTypeList.Max(x => x.No) : 0;
                 serialNo++;
                 newWaterType.No = serialNo;
                 _Project.editWaterTypeList.Add(newWaterType);
