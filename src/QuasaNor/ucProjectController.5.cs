@@ -830,7 +830,7 @@ namespace QuasaNor
 							pass2to1Load.pH = per.pH * pass2Permeate * ratio2 / 100.0;
 							pass2to1Load.TDS = per.TDS * pass2Permeate * ratio2 / 100.0;
 							pass2to1Step2 = pass2Permeate * ratio2 / 100.0;
-							pass2to2Flow = pass2Permeate * ratio2 / 100.0;
+							pass2to1Flow = pass2Permeate * ratio2 / 100.0;
 						}
 						else
 						{
@@ -1300,7 +1300,7 @@ namespace QuasaNor
 								{
 									_Ioncomposition per = project.passExportList[passIndex].QFlowDataList[Enumerable.Count(project.passExportList[passIndex].QFlowDataList) - 1].Per;
 									ratio2 = project.passList[passIndex].RecirculationInfo.Permeate;
-									pass2to1Ph = per.pH * pass2Permeate * ratio2 / 100.0;
+									pass2to2Ph = per.pH * pass2Permeate * ratio2 / 100.0;
 									pass2to2Load.NH4 = per.NH4 * pass2Permeate * ratio2 / 100.0;
 									pass2to2Load.Na = per.Na * pass2Permeate * ratio2 / 100.0;
 									pass2to2Load.K = per.K * pass2Permeate * ratio2 / 100.0;
@@ -1912,31 +1912,31 @@ namespace QuasaNor
 								double stageFeed = baseFeed + pass3to3Step2;
 								double stageConcentrate = pass3Concentrate;
 								SoltaVo.Q_Functions.Flowrate(ref stagePermeate, ref stageRecovery, ref stageFeed, ref stageConcentrate);
-								feedPh = (pass2to2Ph + pass3to2Ph + (stageFeed - recirFlowSum) * pass2PermeatePh) / stageFeed;
-								passFeed.NH4 = (pass2to2Load.NH4 + pass3to2Load.NH4 + (stageFeed - recirFlowSum) * feed3.NH4) / stageFeed;
-								passFeed.Na = (pass2to2Load.Na + pass3to2Load.Na + (stageFeed - recirFlowSum) * feed3.Na) / stageFeed;
-								passFeed.K = (pass2to2Load.K + pass3to2Load.K + (stageFeed - recirFlowSum) * feed3.K) / stageFeed;
-								passFeed.Mg = (pass2to2Load.Mg + pass3to2Load.Mg + (stageFeed - recirFlowSum) * feed3.Mg) / stageFeed;
-								passFeed.Ca = (pass2to2Load.Ca + pass3to2Load.Ca + (stageFeed - recirFlowSum) * feed3.Ca) / stageFeed;
-								passFeed.Sr = (pass2to2Load.Sr + pass3to2Load.Sr + (stageFeed - recirFlowSum) * feed3.Sr) / stageFeed;
-								passFeed.Ba = (pass2to2Load.Ba + pass3to2Load.Ba + (stageFeed - recirFlowSum) * feed3.Ba) / stageFeed;
-								passFeed.Fe = (pass2to2Load.Fe + pass3to2Load.Fe + (stageFeed - recirFlowSum) * feed3.Fe) / stageFeed;
-								passFeed.F = (pass2to2Load.F + pass3to2Load.F + (stageFeed - recirFlowSum) * feed3.F) / stageFeed;
-								passFeed.Cl = (pass2to2Load.Cl + pass3to2Load.Cl + (stageFeed - recirFlowSum) * feed3.Cl) / stageFeed;
-								passFeed.SO4 = (pass2to2Load.SO4 + pass3to2Load.SO4 + (stageFeed - recirFlowSum) * feed3.SO4) / stageFeed;
-								passFeed.NO3 = (pass2to2Load.NO3 + pass3to2Load.NO3 + (stageFeed - recirFlowSum) * feed3.NO3) / stageFeed;
-								passFeed.Br = (pass2to2Load.Br + pass3to2Load.Br + (stageFeed - recirFlowSum) * feed3.Br) / stageFeed;
-								passFeed.CO3 = (pass2to2Load.CO3 + pass3to2Load.CO3 + (stageFeed - recirFlowSum) * feed3.CO3) / stageFeed;
-								passFeed.HCO3 = (pass2to2Load.HCO3 + pass3to2Load.HCO3 + (stageFeed - recirFlowSum) * feed3.HCO3) / stageFeed;
-								passFeed.B = (pass2to2Load.B + pass3to2Load.B + (stageFeed - recirFlowSum) * feed3.B) / stageFeed;
-								passFeed.PO4 = (pass2to2Load.PO4 + pass3to2Load.PO4 + (stageFeed - recirFlowSum) * feed3.PO4) / stageFeed;
-								passFeed.SiO2 = (pass2to2Load.SiO2 + pass3to2Load.SiO2 + (stageFeed - recirFlowSum) * feed3.SiO2) / stageFeed;
-								passFeed.pH = (pass2to2Load.pH + pass3to2Load.pH + (stageFeed - recirFlowSum) * feed3.pH) / stageFeed;
-								passFeed.TDS = (pass2to2Load.TDS + pass3to2Load.TDS + baseFeed * feed3.TDS) / stageFeed;
+								feedPh = (pass3to3Load.pH + (stageFeed - recirFlowSum) * pass2PermeatePh) / stageFeed;
+								passFeed.NH4 = (pass3to3Load.NH4 + (stageFeed - recirFlowSum) * feed3.NH4) / stageFeed;
+								passFeed.Na = (pass3to3Load.Na + (stageFeed - recirFlowSum) * feed3.Na) / stageFeed;
+								passFeed.K = (pass3to3Load.K + (stageFeed - recirFlowSum) * feed3.K) / stageFeed;
+								passFeed.Mg = (pass3to3Load.Mg + (stageFeed - recirFlowSum) * feed3.Mg) / stageFeed;
+								passFeed.Ca = (pass3to3Load.Ca + (stageFeed - recirFlowSum) * feed3.Ca) / stageFeed;
+								passFeed.Sr = (pass3to3Load.Sr + (stageFeed - recirFlowSum) * feed3.Sr) / stageFeed;
+								passFeed.Ba = (pass3to3Load.Ba + (stageFeed - recirFlowSum) * feed3.Ba) / stageFeed;
+								passFeed.Fe = (pass3to3Load.Fe + (stageFeed - recirFlowSum) * feed3.Fe) / stageFeed;
+								passFeed.F = (pass3to3Load.F + (stageFeed - recirFlowSum) * feed3.F) / stageFeed;
+								passFeed.Cl = (pass3to3Load.Cl + (stageFeed - recirFlowSum) * feed3.Cl) / stageFeed;
+								passFeed.SO4 = (pass3to3Load.SO4 + (stageFeed - recirFlowSum) * feed3.SO4) / stageFeed;
+								passFeed.NO3 = (pass3to3Load.NO3 + (stageFeed - recirFlowSum) * feed3.NO3) / stageFeed;
+								passFeed.Br = (pass3to3Load.Br + (stageFeed - recirFlowSum) * feed3.Br) / stageFeed;
+								passFeed.CO3 = (pass3to3Load.CO3 + (stageFeed - recirFlowSum) * feed3.CO3) / stageFeed;
+								passFeed.HCO3 = (pass3to3Load.HCO3 + (stageFeed - recirFlowSum) * feed3.HCO3) / stageFeed;
+								passFeed.B = (pass3to3Load.B + (stageFeed - recirFlowSum) * feed3.B) / stageFeed;
+								passFeed.PO4 = (pass3to3Load.PO4 + (stageFeed - recirFlowSum) * feed3.PO4) / stageFeed;
+								passFeed.SiO2 = (pass3to3Load.SiO2 + (stageFeed - recirFlowSum) * feed3.SiO2) / stageFeed;
+								passFeed.pH = (pass3to3Load.pH + (stageFeed - recirFlowSum) * feed3.pH) / stageFeed;
+								passFeed.TDS = (pass3to3Load.TDS + baseFeed * feed3.TDS) / stageFeed;
 							}
 							else
 							{
-								feedPh = (pass3to3Load.NH4 + (pass3Feed - pass3to3Step2) * _Project.DesignCondition.ph) / (pass3Feed + recirFlowAfterPump);
+								feedPh = (pass3to3Load.pH + (pass3Feed - pass3to3Step2) * _Project.DesignCondition.ph) / (pass3Feed + recirFlowAfterPump);
 								passFeed.NH4 = (pass3to3Load.NH4 + (pass3Feed - pass3to3Step2) * adjFeed3.NH4) / (pass3Feed + recirFlowAfterPump);
 								passFeed.Na = (pass3to3Load.Na + (pass3Feed - pass3to3Step2) * adjFeed3.Na) / (pass3Feed + recirFlowAfterPump);
 								passFeed.K = (pass3to3Load.K + (pass3Feed - pass3to3Step2) * adjFeed3.K) / (pass3Feed + recirFlowAfterPump);
