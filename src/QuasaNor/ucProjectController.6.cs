@@ -572,9 +572,8 @@ namespace QuasaNor
                             start = Q_Conversion.flowChangeForPrint(_Project.batchCalculation.StartPoint.FlowParameter_1stPass, _Project.nowUnit.Flow, false);
                             end = Q_Conversion.flowChangeForPrint(_Project.batchCalculation.EndPoint.FlowParameter_1stPass, _Project.nowUnit.Flow, false);
                             incerment = Q_Conversion.flowChangeForPrint(_Project.batchCalculation.Increment.FlowParameter_1stPass, _Project.nowUnit.Flow, false);
-                            // Not rounded. Any quotient that is not an exact integer, for example
-                            // "2.5", fails int.Parse and throws.
-                            totalcounter = int.Parse(((end - start) / incerment).ToString());
+                            // Rounded to a whole number of steps, as in the other cases.
+                            totalcounter = int.Parse(Math.Round((end - start) / incerment, 0).ToString());
                             totalcounter++;
                             counter = 0;
                             double lastInv4 = 0;
