@@ -416,8 +416,8 @@ namespace QuasaNor
 				this._chemicalInjection2.View.Frame.Width,
 				this._chemicalInjection2.View.Frame.Height);
 
-			// Unlike pass 1, neither branch here hides the dosing marker, and it was already made
-			// visible above.
+			// As in pass 1, the dosing marker is hidden when no chemical is dosed; otherwise it
+			// stays visible as set above.
 			if (this._parent._Project.passList[1].Chemical.useChemical == true &&
 			this._parent._Project.passList[1].Chemical.TargetpH > 0)
 			{
@@ -426,7 +426,7 @@ namespace QuasaNor
 			}
 			else
 			{
-				this._chemicalInjection2.View.Hidden = false;
+				this._chemicalInjection2.View.Hidden = true;
 			}
 
 			//-----------------------------------------------
@@ -584,7 +584,7 @@ namespace QuasaNor
 			}
 			else
 			{
-				this._chemicalInjection3.View.Hidden = false;
+				this._chemicalInjection3.View.Hidden = true;
 			}
 			//-----------------------------------------------
 
