@@ -66,7 +66,9 @@ namespace QuasaNor
 				CGPath line1;
 				CGPath pLine;
 				// The raw-water blending line is drawn only for a value above zero. Zero or a
-				// negative value draws nothing and leaves the label and arrow as they were.
+				// negative value draws nothing, and the label and arrow are taken out of the view.
+				lbl_RawWaterBlending.RemoveFromSuperview();
+				pass1_rawWaterBlending.View.RemoveFromSuperview();
 				if (_parent._Project.RawWaterBlending > 0)
 				{
                     //raw Water Blending
@@ -101,8 +103,9 @@ namespace QuasaNor
 					}
 					lbl_RawWaterBlending.Bordered = false;
 					lbl_RawWaterBlending.Editable = false;
-					// The handler is attached again on every redraw and is never detached here.
-					// Each call of this method adds one more subscription to the same label.
+					// The handler is detached before it is attached again, so the label keeps a
+					// single subscription across redraws.
+					lbl_RawWaterBlending.mousedown -= Lbl_RawWaterBlending_mousedown;
 					lbl_RawWaterBlending.mousedown += Lbl_RawWaterBlending_mousedown;
 					lbl_RawWaterBlending.Frame = new CGRect(_ucTank1.View.Frame.Left + _ucTank1.View.Frame.Width / 2 + 3, FrameSize.Height - 32, 100, 20);
 
@@ -1069,9 +1072,9 @@ namespace QuasaNor
 						});
 						currentContext.AddPath(whiteLine);
 						currentContext.DrawPath(CGPathDrawingMode.FillStroke);
-						// The pass 2 partial and simple labels are created fresh here without
-						// removing the earlier object from the view. Only the pass 1 block removes
-						// lbl_pass2_partial, and lbl_pass2_simple is never removed here.
+						// The pass 2 partial and simple labels are each taken out of the view
+						// before a fresh object is created for them.
+						lbl_pass2_partial.RemoveFromSuperview();
 						lbl_pass2_partial = new bobsLabel();
                         if(_parent._Project.passList[1].PermeateSplitInfo.PartialValueType == ValueType.percent)
                         {
@@ -1115,6 +1118,7 @@ namespace QuasaNor
 						});
 						currentContext.AddPath(line3);
 						currentContext.DrawPath(CGPathDrawingMode.FillStroke);
+						lbl_pass2_simple.RemoveFromSuperview();
 						lbl_pass2_simple = new bobsLabel();
                         if(_parent._Project.passList[1].PermeateSplitInfo.SimpleValueType == ValueType.percent)
                         {
