@@ -53,7 +53,6 @@ namespace QuasaNor
             LanguageSupporter.changeText(btnBatchCalculation, node, "Main_Diagram_BatchCalculate");
             LanguageSupporter.changeText(btnDesignExport, node, "Main_Diagram_DesignExport");
             LanguageSupporter.changeText(btnSummary, node, "Main_Diagram_Summary");
-            LanguageSupporter.changeText(btnDesignExport, node, "Main_Diagram_Summary");
             LanguageSupporter.changeText(btnAddPass2, node, "Main_Diagram_1stPass_AddPass2");
             LanguageSupporter.changeText(btnAddPass3, node, "Main_Diagram_1stPass_AddPass2");
                         
