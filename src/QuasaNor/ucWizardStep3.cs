@@ -504,14 +504,16 @@ namespace QuasaNor
 
 		/// <summary>
 		/// Fills the first-pass loss and salt passage from the selected source, then recalculates.
-		/// First() throws if no source in the list has the combo box text as its name, for example
+		/// Nothing changes if no source in the list has the combo box text as its name, for example
 		/// when the box still shows the placeholder.
 		/// </summary>
 		[Action("change_FeedWater:")]
 		void change_FeedWater(NSObject sender)
 		{
 			String waterSource = cb_feedWaterSource.StringValue;
-			var wSource = _refProject.editWaterSourceList.Where(x => x.Name == waterSource).First();
+			var wSource = _refProject.editWaterSourceList.Where(x => x.Name == waterSource).FirstOrDefault();
+			if (wSource == null)
+				return;
 
 			txt_1stFlowLoss.Text = wSource.FlowLoss.ToString();
 			txt_1stSaltPassage.Text = wSource.SaltPassageIncrease.ToString();
@@ -694,9 +696,9 @@ namespace QuasaNor
 				_refProject.DesignCondition.temperature = Q_Conversion.FtoC(double.Parse(txt_temp.DoubleValue.ToString()));
 			}
 
-			// pH is parsed from the field's string, so an empty field throws here. The other
+			// pH is read from the field's numeric value, as the temperature is. The other
 			// values go through Q_Math.doubleParse.
-			_refProject.DesignCondition.ph = double.Parse(txt_ph.StringValue);
+			_refProject.DesignCondition.ph = double.Parse(txt_ph.DoubleValue.ToString());
 
 			_refProject.passList[0].FlowLossPerYear = Q_Math.doubleParse(txt_1stFlowLoss.Text);
 			_refProject.passList[0].SaltPassageIncreasePerYear = Q_Math.doubleParse(txt_1stSaltPassage.Text);
