@@ -363,8 +363,8 @@ namespace QuasaNor
 			setLanguage();
             
 			cbFeedWaterType.RemoveAll();
-			// j starts at -1 and counts list entries only. idx is therefore a list position, not a
-			// combo index, yet SelectItem below receives it as a combo index.
+			// j starts at -1 and counts list entries only. idx is set to j+1, the combo index,
+			// because SelectItem below receives it as a combo index.
 			int j = -1;
             int idx = -1;
                 // The placeholder sits at combo index 0, so the water type at list position j is
@@ -377,7 +377,7 @@ namespace QuasaNor
                 cbFeedWaterType.Add(new NSString(ws.Name));
                 if (ws.Name == this._parent._Project.FeedWaterSource.WaterType.Name)
                 {
-                    idx = j;
+                    idx = j + 1;
 
                 }
 
@@ -415,6 +415,7 @@ namespace QuasaNor
             // The false argument keeps the combo list as it is, so the user's current selection is
             // not reset after the dialog.
             updateProjectInfo(false);
+            setBalancedPPM();
 
         }
 
@@ -1947,10 +1948,10 @@ namespace QuasaNor
                                 where n.Name == typename
                                 select n).First();
 
-                // The clone holds a reference to the same object that sits in the project's list,
-                // not a copy. Later edits through setBalancedPPM therefore also change the list
-                // entry before any save.
-                this._cloneProject.FeedWaterSource.WaterType = ws;
+                // The clone holds a copy of the object that sits in the project's list, not a
+                // reference. Later edits through setBalancedPPM therefore stay on the clone
+                // until save.
+                this._cloneProject.FeedWaterSource.WaterType = DeepCopy(ws);
                 
                 txt_NH4ppm.Text = ws.NH4.ppm.ToString();
                 txt_Nappm.Text = ws.Na.ppm.ToString();
