@@ -184,19 +184,21 @@ namespace QuasaNor
 			if (cb_ERD.SelectedIndex == 2) 
 			{
 				this._refProject.ERD.type = ERDType.Isobaric;
-				// Reloading the whole project refreshes which parameter box is shown; unsaved
-				// edits in other fields are replaced by the stored values.
-				this.setProject(ref this._refProject);
+				// Only the visible parameter box changes; edits in other fields are kept.
+				box_isobaric.Hidden = false;
+				box_turboCharger.Hidden = true;
 			}
 			else if (this.cb_ERD.SelectedIndex == 1)
 			{
 				this._refProject.ERD.type = ERDType.TurboCharger;
-				this.setProject(ref this._refProject);
+				box_isobaric.Hidden = true;
+				box_turboCharger.Hidden = false;
 			}
 			else 
 			{
 				this._refProject.ERD.type = ERDType.None;
-				this.setProject(ref this._refProject);
+				box_isobaric.Hidden = true;
+				box_turboCharger.Hidden = true;
 			}
 		}
 		
