@@ -463,6 +463,7 @@ namespace QuasaNor
 				_refProject.passList[1].StageList[0].ElementList[0].ProductNumebr = item.No;
 				_refProject.passList[1].StageList[0].ElementList[0].ProductName = cb_2nd1st1.SelectedValue.ToString();
 				_refProject.passList[1].StageList[0].ElementList[0].Length = Int32.Parse(txt_2nd1stLength1.DoubleValue.ToString());
+				_refProject.passList[1].StageList[0].ElementList[0].Rejection_percent = item.rejection;
 				_refProject.passList[1].StageList[0].ElementList[0].ElementSize = item.elementSize;
 			}
 			if (cb_2nd1st2.SelectedIndex > 0)
