@@ -648,11 +648,10 @@ namespace QuasaNor
 				avgflux_2.DoubleValue = SoltaVo.Q_Conversion.fluxChangeForPrint(_project.passList[1].AverageFlux, _project.nowUnit.Flux);
 				feed_3.DoubleValue = tmppermeate2;
 
-				// The percent split for pass 2 is based on the displayed permeate_2 value, which
-				// is in display units, not saved units.
+				// The percent split for pass 2 is based on the pass 2 permeate in saved units.
 				if (_project.passList[1].PermeateSplitInfo.Simple > 0 && _project.passList[1].PermeateSplitInfo.SimpleValueType == SoltaVo.ValueType.percent)
 				{
-					_split_gpd_pass2 = double.Parse(permeate_2.DoubleValue.ToString()) * _project.passList[1].PermeateSplitInfo.Simple / 100;
+					_split_gpd_pass2 = tmppermeate2 * _project.passList[1].PermeateSplitInfo.Simple / 100;
 				}
 				if (_project.passList[1].PermeateSplitInfo.Simple > 0 && _project.passList[1].PermeateSplitInfo.SimpleValueType != SoltaVo.ValueType.percent)
 				{
@@ -661,7 +660,7 @@ namespace QuasaNor
 
 				if (_project.passList[1].PermeateSplitInfo.Partial > 0 && _project.passList[1].PermeateSplitInfo.PartialValueType == SoltaVo.ValueType.percent)
 				{
-					_split_gpd_pass2 = double.Parse(permeate_2.DoubleValue.ToString()) * _project.passList[1].PermeateSplitInfo.Partial / 100;
+					_split_gpd_pass2 = tmppermeate2 * _project.passList[1].PermeateSplitInfo.Partial / 100;
 				}
 				if (_project.passList[1].PermeateSplitInfo.Partial > 0 && _project.passList[1].PermeateSplitInfo.PartialValueType != SoltaVo.ValueType.percent)
 				{
@@ -717,7 +716,7 @@ namespace QuasaNor
 				avgflux_3.Enabled = true;
 				if (_project.passList[1].PermeateSplitInfo.Simple > 0 && _project.passList[1].PermeateSplitInfo.SimpleValueType == SoltaVo.ValueType.percent)
 				{
-					_split_gpd_pass2 = double.Parse(permeate_2.DoubleValue.ToString()) * _project.passList[1].PermeateSplitInfo.Simple / 100;
+					_split_gpd_pass2 = tmppermeate2 * _project.passList[1].PermeateSplitInfo.Simple / 100;
 				}
 				if (_project.passList[1].PermeateSplitInfo.Simple > 0 && _project.passList[1].PermeateSplitInfo.SimpleValueType != SoltaVo.ValueType.percent)
 				{
@@ -726,7 +725,7 @@ namespace QuasaNor
 
 				if (_project.passList[1].PermeateSplitInfo.Partial > 0 && _project.passList[1].PermeateSplitInfo.PartialValueType == SoltaVo.ValueType.percent)
 				{
-					_split_gpd_pass2 = double.Parse(permeate_2.DoubleValue.ToString()) * _project.passList[1].PermeateSplitInfo.Partial / 100;
+					_split_gpd_pass2 = tmppermeate2 * _project.passList[1].PermeateSplitInfo.Partial / 100;
 				}
 				if (_project.passList[1].PermeateSplitInfo.Partial > 0 && _project.passList[1].PermeateSplitInfo.PartialValueType != SoltaVo.ValueType.percent)
 				{
@@ -1058,9 +1057,8 @@ namespace QuasaNor
 			_isUpdatingNow = true;
 			if (_project.nowUnit.temperature == SoltaVo.TempType.C)
 			{
-				// In Celsius the text goes through Double.Parse, unlike the other boxes, which use
-				// Q_Math.doubleParse.
-				_project.DesignCondition.temperature = Double.Parse(txt_Temp.Text.ToString());
+				// In Celsius the text goes through Q_Math.doubleParse, like the other boxes.
+				_project.DesignCondition.temperature = Q_Math.doubleParse(txt_Temp.Text.ToString());
 			}
 			else
 			{
@@ -1144,9 +1142,8 @@ namespace QuasaNor
 			rec_1.DoubleValue = tmprec;
 			conc_1.DoubleValue = SoltaVo.Q_Conversion.flowChangeForPrint(tmpconc, _project.nowUnit.Flow);
 
-			// Pass 2 feed is copied from the displayed pass 1 permeate. No split is taken off
-			// here, unlike in setParent.
-			feed_2.DoubleValue = permeate_1.DoubleValue;
+			// Pass 2 feed is pass 1 permeate minus the pass 1 split, as in setParent.
+			feed_2.DoubleValue = SoltaVo.Q_Conversion.flowChangeForPrint(tmppermeate - _split_gpd_pass1, _project.nowUnit.Flow);
 
 			double tmpfeed2 = 0, tmppermeate2 = 0, tmprec2 = 0, tmpconc2 = 0;
 			cnt = 0;
