@@ -25,6 +25,11 @@ namespace QuasaNor
         public viewTOP(NSCoder coder) : base(coder)
         {
             Initialize();
+        }
+
+        public override void AwakeFromNib()
+        {
+            base.AwakeFromNib();
             // Marks file as the visible tab before the parent is attached; the matching menu is
             // only switched in setParent.
             btnFile.State = NSCellStateValue.On;
