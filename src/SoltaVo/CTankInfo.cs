@@ -89,7 +89,7 @@ namespace SoltaVo
 
         public double IonValueByCode(string code)
         {
-            return ((Ion)this.valueDB[code]).RawWater;
+            return ((Ion)typeof(CTankInfo).GetField(code).GetValue(this)).RawWater;
         }
     }
 }
