@@ -842,8 +842,8 @@ namespace SoltaVo
                 CPFD pfd3 = new CPFD();
 
                 PFDList[0] = pfd;
-                PFDList[1] = pfd;
-                PFDList[2] = pfd;
+                PFDList[1] = pfd2;
+                PFDList[2] = pfd3;
 
                 waterSource editedWatersource = editWaterSourceList.Where(x => x.Name == "Seawater-Open Intake (SDI<5)").First();
                 FeedWaterSource.WaterSource = editedWatersource;
