@@ -380,7 +380,7 @@ namespace SoltaVo
 
             if (Ion_type == 0)
             {
-                Feed.TDS = project.FeedWaterSource.WaterType.TDS.ppm;
+                Feed.TDS = passIndex == 0 ? project.FeedWaterSource.WaterType.TDS.ppm : project.passExportList[passIndex - 1].TPer.TDS;
                 Feed.NH4 = 0;
                 // With only TDS given, the feed is treated as pure NaCl, split by molecular-weight
                 // ratio. For example, 1000 ppm with weights of 23 and 35.45 gives Na ≈ 393 ppm and
