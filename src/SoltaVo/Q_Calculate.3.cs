@@ -667,7 +667,7 @@ namespace SoltaVo
             // Water viscosity at temperature T, in Pa·s, from a correlation referenced to 25 °C.
             // Example: at T = 25 the bracket is 16.565 + 91.39 = 107.96, which gives 99.5 / (231.9
             // − 120) × 0.001005 ≈ 0.000894.
-            double visco = (99.5 / (2.1482 * ((T - 8.435) + Q_Math.MathPow((8078.40 + Q_Math.MathPow((25 - 8.435), 2)), 0.5)) - 120)) * 0.001005;
+            double visco = (99.5 / (2.1482 * ((T - 8.435) + Q_Math.MathPow((8078.40 + Q_Math.MathPow((T - 8.435), 2)), 0.5)) - 120)) * 0.001005;
             // Ratio of the computed feed osmotic pressure to an ideal van't Hoff estimate. The
             // estimate uses TDS/55850 as molarity and converts atm to psi with 14.7. The same
             // ratio scales the concentrate osmotic pressure at the end.
@@ -2873,6 +2873,7 @@ namespace SoltaVo
             project.passExportList[passIndex].QFlowDataList = QFCA;
             refAdjFeed = QFCA[0].AdjFeed; 
 
+            project.passExportList[passIndex].TPer = TPer;
             project.passList[passIndex].CO2_Permeate = getCO2(project.passExportList[passIndex].TPer,Mixing_factor, Molecular_weight, Charge,T, project.passExportList[passIndex].TPer.pH, 천연alk);
 
             // Raw-water blending is applied only on the final outer loop. Otherwise the blended
