@@ -734,13 +734,13 @@ namespace SoltaVo
 			Ca_F.HCO3 = Ba_F.HCO3;
 			Ca_F.B = Ba_F.B;
 			Sr_F.f = 0.34729908630964;
-			if (Ba_F.Sr < Ba_F.F / 2.0)
+			if (Ca_F.Sr < Ca_F.F / 2.0)
 			{
 				Sr_F.mol = Ba_F.Sr;
 			}
 			else
 			{
-				Sr_F.mol = Ba_F.F / 2.0;
+				Sr_F.mol = Ca_F.F / 2.0;
 			}
 			Sr_F.cation = FW.Sr;
 			Sr_F.anion = FW.F;
@@ -751,10 +751,10 @@ namespace SoltaVo
 			Sr_F.Na = Ba_F.Na;
 			Sr_F.K = Ba_F.K;
 			Sr_F.Mg = Ba_F.Mg;
-			Sr_F.Ca = Ba_F.Ca;
+			Sr_F.Ca = Ca_F.Ca;
 			Sr_F.Sr = Ba_F.Sr - Sr_F.mol;
 			Sr_F.Ba = Ba_F.Ba;
-			Sr_F.F = Ba_F.F - Sr_F.mol * 2.0;
+			Sr_F.F = Ca_F.F - Sr_F.mol * 2.0;
 			Sr_F.Cl = Ba_F.Cl;
 			Sr_F.SO4 = Ba_F.SO4;
 			Sr_F.NO3 = Ba_F.NO3;
@@ -1313,13 +1313,13 @@ namespace SoltaVo
 			K_Cl.ppm = K_Cl.mol * K_Cl.sum * 1000.0;
 			K_Cl.beta = K_Cl.ppm * K_Cl.f;
 			K_Cl.NH4 = Na_HC.NH4;
-			K_Cl.Na = Na_HC.Na;
+			K_Cl.Na = Na_F.Na;
 			K_Cl.K = Na_HC.K - K_Cl.mol;
 			K_Cl.Mg = Na_HC.Mg;
 			K_Cl.Ca = Na_HC.Ca;
 			K_Cl.Sr = Na_HC.Sr;
 			K_Cl.Ba = Na_HC.Ba;
-			K_Cl.F = Na_HC.F;
+			K_Cl.F = Na_F.F;
 			K_Cl.Cl = Na_HC.Cl - K_Cl.mol;
 			K_Cl.SO4 = Na_HC.SO4;
 			K_Cl.NO3 = Na_HC.NO3;
@@ -1566,7 +1566,7 @@ namespace SoltaVo
 			IonPass.NH4 = (NH__SO.mol * NH__SO.f * 2.0 + NH__CO.mol * NH__CO.f * 2.0 + NH__Cl.mol * NH__Cl.f + NH__HC.mol * NH__HC.f + NH__F.mol * NH__F.f + NH__NO.mol * NH__NO.f + NH__BO.mol * NH__BO.f) / M.NH4;
 			IonPass.Na = (Na_SO.mol * Na_SO.f * 2.0 + Na_CO.mol * Na_CO.f * 2.0 + Na_BO.mol * Na_BO.f + Na_Cl.mol * Na_Cl.f + Na_HC.mol * Na_HC.f + Na_F.mol * Na_F.f + Na_NO.mol * Na_NO.f) / M.Na;
 			IonPass.K = (K_SO.mol * K_SO.f * 2.0 + K_CO.mol * K_CO.f * 2.0 + K_BO.mol * K_BO.f + K_Cl.mol * K_Cl.f + K_HC.mol * K_HC.f + K_F.mol * K_F.f + K_NO.mol * K_NO.f) / M.K;
-			IonPass.Mg = (Mg_SO.mol * Mg_SO.f + Mg_CO.mol * Mg_CO.f + Mg_BOH.mol * Mg_BOH.f + Mg_Cl.mol * Mg_Cl.f + Mg_HC.mol * Mg_HC.f + Mg_NO.mol * Mg_NO.f) / M.Mg;
+			IonPass.Mg = (Mg_SO.mol * Mg_SO.f + Mg_CO.mol * Mg_CO.f + Mg_BOH.mol * Mg_BOH.f + Mg_Cl.mol * Mg_Cl.f + Mg_F.mol * Mg_F.f + Mg_HC.mol * Mg_HC.f + Mg_NO.mol * Mg_NO.f) / M.Mg;
 			IonPass.Ca = (Ca_SO.mol * Ca_SO.f + Ca_CO.mol * Ca_CO.f + Ca_BOH.mol * Ca_BOH.f + Ca_Cl.mol * Ca_Cl.f + Ca_F.mol * Ca_F.f + Ca_HC.mol * Ca_HC.f + Ca_NO.mol * Ca_NO.f) / M.Ca;
 			IonPass.Sr = (Sr_SO.mol * Sr_SO.f + Sr_CO.mol * Sr_CO.f + Sr_BOH.mol * Sr_BOH.f + Sr_Cl.mol * Sr_Cl.f + Sr_F.mol * Sr_F.f + Sr_HC.mol * Sr_HC.f + Sr_NO.mol * Sr_NO.f) / M.Sr;
 			IonPass.Ba = (Ba_SO.mol * Ba_SO.f + Ba_CO.mol * Ba_CO.f + Ba_BOH.mol * Ba_BOH.f + Ba_Cl.mol * Ba_Cl.f + Ba_F.mol * Ba_F.f + Ba_HC.mol * Ba_HC.f + Ba_NO.mol * Ba_NO.f) / M.Ba;
