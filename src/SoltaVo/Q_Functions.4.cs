@@ -164,7 +164,7 @@ namespace SoltaVo
                     Conc.Br = ((AdjFeed.Br - ((Per.Br * TotalRec) / 100)) / (1 - TotalRec / 100));
                 }
                 Feed.CO3 = ppm.CO3;
-                if (Feed.CO3 == 0 && Feed.HCO3 == 0) { AdjFeed.CO3 = 0; Per.CO3 = 0; Conc.CO3 = 0; }
+                if (Feed.CO3 == 0 && ppm.HCO3 == 0) { AdjFeed.CO3 = 0; Per.CO3 = 0; Conc.CO3 = 0; }
                 else
                 {
                     AdjFeed.CO3 = CB2.CO3;
