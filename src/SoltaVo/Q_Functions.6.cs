@@ -247,7 +247,7 @@ namespace SoltaVo
 
             AdjFeed_debye_huckel_Ba_SO4 = (3.872 * Q_Math.MathPow(AdjFeed_T_IS, 4) - 5.4453 * Q_Math.MathPow(AdjFeed_T_IS, 3) + 0.6729 * Q_Math.MathPow(AdjFeed_T_IS, 2) + 8.263 * AdjFeed_T_IS + 0.1374) * 1e-9;
 
-            double AdjFeed_Ksp_CaF2 = Q_Math.MathPow(10, -10.6) * Q_Math.MathPow(10, -0.1669908814589666 * (1 / T - 1 / 298.15));
+            double AdjFeed_Ksp_CaF2 = Q_Math.MathPow(10, -10.6) * Q_Math.MathPow(10, -0.1669908814589666 * (1 / (273.15 + T) - 1 / 298.15));
 
             double AdjFeed_debye_huckel_Ca = Q_Math.MathPow(10, -(0.5 * Q_Math.MathPow(2, 2) * Q_Math.MathPow(AdjFeed_T_IS, 0.5) / (1 + 1.4 * Q_Math.MathPow(AdjFeed_T_IS, 0.5) - 0.2 * AdjFeed_T_IS)));
             double AdjFeed_debye_huckel_F = Q_Math.MathPow(10, -(0.5 * Q_Math.MathPow(AdjFeed_T_IS, 0.5) / (1 + Q_Math.MathPow(AdjFeed_T_IS, 0.5)) - 0.2 * AdjFeed_T_IS));
@@ -405,7 +405,7 @@ namespace SoltaVo
 
             Conc_debye_huckel_Ba_SO4 = (3.872 * Q_Math.MathPow(Conc_T_IS, 4) - 5.4453 * Q_Math.MathPow(Conc_T_IS, 3) + 0.6729 * Q_Math.MathPow(Conc_T_IS, 2) + 8.263 * Conc_T_IS + 0.1374) * 1e-9;
 
-            double Conc_Ksp_CaF2 = Q_Math.MathPow(10, -10.6) * Q_Math.MathPow(10, -0.1669908814589666 * (1 / T - 1 / 298.15));
+            double Conc_Ksp_CaF2 = Q_Math.MathPow(10, -10.6) * Q_Math.MathPow(10, -0.1669908814589666 * (1 / (273.15 + T) - 1 / 298.15));
 
             double Conc_debye_huckel_Ca = Q_Math.MathPow(10, -(0.5 * Q_Math.MathPow(2, 2) * Q_Math.MathPow(Conc_T_IS, 0.5) / (1 + 1.4 * Q_Math.MathPow(Conc_T_IS, 0.5) - 0.2 * Conc_T_IS)));
             Console.WriteLine("Conc_T_IS={0}", Conc_T_IS);
