@@ -719,7 +719,7 @@ namespace SoltaVo
                         BoronPolar2[k, i] = Polar[k, i] * (1 - BoronPer[k, i] / ((BoronConc[k, i] + BoronConc[k, i - 1]) / 2)) + BoronPer[k, i] / ((BoronConc[k, i] + BoronConc[k, i - 1]) / 2);
                         BoronWall2[k, i] = (BoronConc[k, i] + BoronConc2[k, i - 1]) / 2 * BoronPolar2[k, i];
                         BoronPer2[k, i] = KB[k, i] / (Flux[k, i] + KB[k, i]) * BoronWall2[k, i];
-                        BoronConc2[k, i] = (Jf[k, i] * BoronWall2[k, i - 1] - Flux[k, i] * No[k, i] * BoronPer2[k, i]) / (Jf[k, i + 1]);
+                        BoronConc2[k, i] = (Jf[k, i] * BoronConc2[k, i - 1] - Flux[k, i] * No[k, i] * BoronPer2[k, i]) / (Jf[k, i + 1]);
                     }
 
                     if (i == 0)
