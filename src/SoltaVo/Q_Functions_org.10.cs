@@ -552,7 +552,7 @@ namespace SoltaVo
                         Polar_BOH3[k, i] = Polar[k, i] * (1 - For_B_TD[k, i] / ((T_BOH3[k, i] + T_BOH3[k, i - 1]) / 2)) + For_B_TD[k, i] / ((T_BOH3[k, i] + T_BOH3[k, i - 1]) / 2);
                         For_T_BOH3_M[k, i] = (T_BOH3[k, i] + T_BOH3_M[k, i - 1]) / 2 * Polar_BOH3[k, i];
                         For_B_TD_M[k, i] = BOH3_B[k, i] / (Flux[k, i] + BOH3_B[k, i]) * For_T_BOH3_M[k, i];
-                        T_BOH3_M[k, i] = (Jf[k, i] * For_T_BOH3_M[k, i - 1] - Flux[k, i] * Area[k, i] * For_B_TD_M[k, i]) / Jf[k, i + 1];
+                        T_BOH3_M[k, i] = (Jf[k, i] * T_BOH3_M[k, i - 1] - Flux[k, i] * Area[k, i] * For_B_TD_M[k, i]) / Jf[k, i + 1];
                     }
 
                     // 鉄の計算
