@@ -106,7 +106,7 @@ namespace SoltaVo
             // share num3 is 75, so caSo.mol = 0.0015 and mgSo.mol = 0.0005. With m.SO4 = 0.005
             // instead, caSo.mol = 0.003, mgSo.mol = 0.001, and 0.001 of sulfate is left for later
             // salts. At num == m.SO4 both branches give the same amounts.
-            if (num < m.SO4) {
+            if (num <= m.SO4) {
                 baSo.mol = m.Ba;
             } else {
                 baSo.mol = (num5 / 100.0) * m.SO4;
@@ -137,7 +137,7 @@ namespace SoltaVo
             baSo.HCO3 = m.HCO3;
             baSo.B = m.B;
             srSo.f = 0.0911087490709706;
-            if (num < m.SO4) {
+            if (num <= m.SO4) {
                 srSo.mol = m.Sr;
             } else {
                 srSo.mol = (num4 / 100.0) * m.SO4;
@@ -165,7 +165,7 @@ namespace SoltaVo
             srSo.HCO3 = baSo.HCO3;
             srSo.B = baSo.B;
             caSo.f = 0.0912423455707402;
-            if (num < m.SO4) {
+            if (num <= m.SO4) {
                 caSo.mol = m.Ca;
             } else {
                 caSo.mol = (num3 / 100.0) * m.SO4;
@@ -191,7 +191,7 @@ namespace SoltaVo
             caSo.HCO3 = srSo.HCO3;
             caSo.B = srSo.B;
             mgSo.f = 0.0917190926099345;
-            if (num < m.SO4) {
+            if (num <= m.SO4) {
                 mgSo.mol = m.Mg;
             } else {
                 mgSo.mol = (num2 / 100.0) * m.SO4;
@@ -677,10 +677,10 @@ namespace SoltaVo
             caF.HCO3 = baF.HCO3;
             caF.B = baF.B;
             srF.f = 0.34729908630964;
-            if (baF.Sr < baF.F / 2.0) {
+            if (baF.Sr < caF.F / 2.0) {
                 srF.mol = baF.Sr;
             } else {
-                srF.mol = baF.F / 2.0;
+                srF.mol = caF.F / 2.0;
             }
             srF.cation = FW.Sr;
             srF.anion = FW.F;
@@ -691,10 +691,10 @@ namespace SoltaVo
             srF.Na = baF.Na;
             srF.K = baF.K;
             srF.Mg = baF.Mg;
-            srF.Ca = baF.Ca;
+            srF.Ca = caF.Ca;
             srF.Sr = baF.Sr - srF.mol;
             srF.Ba = baF.Ba;
-            srF.F = baF.F - srF.mol * 2.0;
+            srF.F = caF.F - srF.mol * 2.0;
             srF.Cl = baF.Cl;
             srF.SO4 = baF.SO4;
             srF.NO3 = baF.NO3;
@@ -1196,13 +1196,13 @@ namespace SoltaVo
             kCl.ppm = kCl.mol * kCl.sum * 1000.0;
             kCl.beta = kCl.ppm * kCl.f;
             kCl.NH4 = naHCO.NH4;
-            kCl.Na = naHCO.Na;
+            kCl.Na = naF.Na;
             kCl.K = naHCO.K - kCl.mol;
             kCl.Mg = naHCO.Mg;
             kCl.Ca = naHCO.Ca;
             kCl.Sr = naHCO.Sr;
             kCl.Ba = naHCO.Ba;
-            kCl.F = naHCO.F;
+            kCl.F = naF.F;
             kCl.Cl = naHCO.Cl - kCl.mol;
             kCl.SO4 = naHCO.SO4;
             kCl.NO3 = naHCO.NO3;
