@@ -631,11 +631,11 @@ namespace SoltaVo
 
 
 				Feed.CO3 = ppm.CO3;
-				// Feed.HCO3 here still holds the value passed in through the ref, because it is
-				// set from ppm only at the HCO3 step below. Carbonate is computed whenever either
+				// The raw bicarbonate is read from ppm, because Feed.HCO3 is set only at the HCO3
+				// step below. Carbonate is computed whenever either
 				// CO3 or HCO3 is nonzero, so CO3 can come out nonzero from CB2 even when the raw
 				// feed has no CO3.
-				if ((Feed.CO3 == 0) && (Feed.HCO3 == 0))
+				if ((Feed.CO3 == 0) && (ppm.HCO3 == 0))
 				{
 					AdjFeed.CO3 = 0;
 					Per.CO3 = 0;
