@@ -237,7 +237,7 @@ namespace SoltaVo
             double AdjFeed_pKc = -(-171.9065 - 0.077993 * (273.15 + T) + 2839.319 / (273.15 + T) + 71.595 * Math.Log10(273.15 + T / Math.Log10(10)));
             double AdjFeed_pKb = -0.0333 * (273.15 + T) + 23.955;
             double AdjFeed_Ksp_BaSO4 = (3.872 * Q_Math.MathPow(AdjFeed_T_IS, 4) - 5.4453 * Q_Math.MathPow(AdjFeed_T_IS, 3) + 0.6729 * Q_Math.MathPow(AdjFeed_T_IS, 2) + 8.263 * AdjFeed_T_IS + 0.1374) * 1e-9;
-            double AdjFeed_Ksp_CaF2 = Q_Math.MathPow(10, -10.6) * Q_Math.MathPow(10, -0.1669908814589666 * (1 / T - 0.0033540164346805303));
+            double AdjFeed_Ksp_CaF2 = Q_Math.MathPow(10, -10.6) * Q_Math.MathPow(10, -0.1669908814589666 * (1 / (273.15 + T) - 0.0033540164346805303));
             double AdjFeed_debye_huckel_Ca = Q_Math.MathPow(10, -0.5 * Q_Math.MathPow(2, 2) * Q_Math.MathPow(AdjFeed_T_IS, 0.5) / (1 + 1.4 * Q_Math.MathPow(AdjFeed_T_IS, 0.5) - 0.2 * AdjFeed_T_IS));
             double AdjFeed_debye_huckel_F = Q_Math.MathPow(10, -(0.5 * Q_Math.MathPow(AdjFeed_T_IS, 0.5) / (1 + Q_Math.MathPow(AdjFeed_T_IS, 0.5)) - 0.2 * AdjFeed_T_IS));
             double AdjFeed_LOG_HCO3 = 0.5 * (Q_Math.MathPow(AdjFeed_T_IS, 0.5) / (1 + Q_Math.MathPow(AdjFeed_T_IS, 0.5)) - 0.3 * AdjFeed_T_IS);
@@ -353,7 +353,7 @@ namespace SoltaVo
             double Conc_pKc = -(-171.9065 - 0.077993 * (273.15 + T) + 2839.319 / (273.15 + T) + 71.595 * Math.Log10(273.15 + T / Math.Log10(10)));
             double Conc_pKb = -0.0333 * (273.15 + T) + 23.955;
             double Conc_Ksp_BaSO4 = (3.872 * Q_Math.MathPow(Conc_T_IS, 4) - 5.4453 * Q_Math.MathPow(Conc_T_IS, 3) + 0.6729 * Q_Math.MathPow(Conc_T_IS, 2) + 8.263 * Conc_T_IS + 0.1374) * 1e-9;
-            double Conc_Ksp_CaF2 = Q_Math.MathPow(10, -10.6) * Q_Math.MathPow(10, -0.1669908814589666 * (1 / T - 0.0033540164346805303));
+            double Conc_Ksp_CaF2 = Q_Math.MathPow(10, -10.6) * Q_Math.MathPow(10, -0.1669908814589666 * (1 / (273.15 + T) - 0.0033540164346805303));
             double Conc_debye_huckel_Ca = Q_Math.MathPow(10, -0.5 * Q_Math.MathPow(2, 2) * Q_Math.MathPow(Conc_T_IS, 0.5) / (1 + 1.4 * Q_Math.MathPow(Conc_T_IS, 0.5) - 0.2 * Conc_T_IS));
             Console.WriteLine($"Conc_T_IS={Conc_T_IS}");
             Console.WriteLine($"Conc_debye_huckel_Ca={Conc_debye_huckel_Ca}");
