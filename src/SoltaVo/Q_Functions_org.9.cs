@@ -495,9 +495,9 @@ namespace SoltaVo
 								}
 							}
 
-							// nmb is set only on the branch that has already applied its own pH
+							// nmb is set on every branch that has already applied its own pH
 							// polynomial. When it is set, the generic pH factor below is skipped.
-							var nmb = false;
+							var nmb = pashRateFGWL;
 							if (pashRateFGWL == false)
 							{
 								if (kf[k1, i5] < 762.8)
