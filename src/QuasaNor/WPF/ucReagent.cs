@@ -69,7 +69,7 @@ namespace QuasaNor.WPF
 
         public void setAlpha(nfloat value)
         {
-            image1.Transparent = true;
+            image1.Transparent = false;
             image1.AlphaValue = value;
         }
 
