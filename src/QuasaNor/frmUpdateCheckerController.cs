@@ -22,7 +22,7 @@ namespace QuasaNor
 			Initialize ();
 		}
 		
-		public frmUpdateCheckerController () : base ("frmUpdateChecker", NSBundle.MainBundle)
+		public frmUpdateCheckerController () : base ("frmUpdateChecker")
 		{
 			// Note: this .ctor should not contain any initialization logic.
 			Initialize ();

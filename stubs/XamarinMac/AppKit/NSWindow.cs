@@ -48,13 +48,11 @@ namespace AppKit
     public class NSWindowController : NSResponder
     {
         readonly string windowNibName;
-        readonly NSObject owner;
         NSWindow window;
 
         public NSWindowController(IntPtr handle) : base(handle) { }
         public NSWindowController(NSCoder coder) : base(coder) { }
-        public NSWindowController(string windowNibName) { this.windowNibName = windowNibName; owner = this; }
-        public NSWindowController(string windowNibName, NSObject owner) { this.windowNibName = windowNibName; this.owner = owner; }
+        public NSWindowController(string windowNibName) { this.windowNibName = windowNibName; }
 
         /// <summary>The window of the nib, loaded on first use (null if no class is registered under the name).</summary>
         public NSWindow Window
@@ -62,7 +60,7 @@ namespace AppKit
             get
             {
                 if (window == null && windowNibName != null)
-                    Nib.Load<NSWindow>(windowNibName, owner, w => window = w);
+                    Nib.Load<NSWindow>(windowNibName, this, w => window = w);
                 return window;
             }
         }
