@@ -365,7 +365,16 @@ namespace QuasaNor
 		{
 			// Keeps the row's No. The shared object is changed in place, so the project's list
 			// sees the edit before the save below.
-			editCondition c = _editCondionList.First(x => x.No == int.Parse(txt_num.Text));
+			editCondition c;
+			try
+			{
+				c = _editCondionList.First(x => x.No == int.Parse(txt_num.Text));
+			}
+			catch (Exception e)
+			{
+				MessageBox.Show(e.Message);
+				return;
+			}
 			c.Name = txt_conditionName.Text;
 			c.TDS = Q_Math.doubleParse(txt_TDS.Text);
 			c.Boron = Q_Math.doubleParse(txt_boron.Text);
