@@ -1186,12 +1186,11 @@ namespace QuasaNor
 			}
 
 
-			// For percent values the split is taken from the displayed permeate, in display units,
-			// not from the stored flow as in pass 1.
+			// For percent values the split is taken from the pass 2 permeate in saved units.
 			if (_project.passList[1].PermeateSplitInfo.Simple > 0 && _project.passList[1].PermeateSplitInfo.SimpleValueType == ValueType.percent)
 			{
 
-				_split_gpd_pass2 = double.Parse(txt_2ndPermeateFlow.DoubleValue.ToString()) * _project.passList[1].PermeateSplitInfo.Simple / 100;
+				_split_gpd_pass2 = permeate * _project.passList[1].PermeateSplitInfo.Simple / 100;
 			}
 
 			if (_project.passList[1].PermeateSplitInfo.Simple > 0 && _project.passList[1].PermeateSplitInfo.SimpleValueType != ValueType.percent)
@@ -1203,7 +1202,7 @@ namespace QuasaNor
 			if (_project.passList[1].PermeateSplitInfo.Partial > 0 && _project.passList[1].PermeateSplitInfo.PartialValueType == ValueType.percent)
 			{
 
-				_split_gpd_pass2 = double.Parse(txt_2ndPermeateFlow.DoubleValue.ToString()) * _project.passList[1].PermeateSplitInfo.Partial / 100;
+				_split_gpd_pass2 = permeate * _project.passList[1].PermeateSplitInfo.Partial / 100;
 			}
 
 			if (_project.passList[1].PermeateSplitInfo.Partial > 0 && _project.passList[1].PermeateSplitInfo.PartialValueType != ValueType.percent)
@@ -1521,8 +1520,8 @@ namespace QuasaNor
 
 		}
 		/// <summary>
-		/// Feed comes from the second-pass permeate field, read as displayed, less the second-pass
-		/// split. It is then solved in the same way as pass 2.
+		/// Feed comes from the second-pass permeate field, converted to saved units, less the
+		/// second-pass split. It is then solved in the same way as pass 2.
 		/// </summary>
 		void setPass3()
 		{
@@ -1531,7 +1530,7 @@ namespace QuasaNor
 			double recovery = 0;
 			double conc = 0;
 
-			feed = txt_2ndPermeateFlow.DoubleValue - _split_gpd_pass2;
+			feed = Q_Conversion.flowChangeForSave(txt_2ndPermeateFlow.DoubleValue, _parent._Project.nowUnit.Flow) - _split_gpd_pass2;
 
 			if (_project.DesignCondition.usePermeate3) permeate = _project.passList[2].PermeateFlow;
 			if (_project.DesignCondition.useRecovery3) recovery = _project.passList[2].Recovery;
