@@ -1185,8 +1185,8 @@ namespace QuasaNor
 			rec_2.Text = tmprec2.ToString();
 			conc_2.Text = SoltaVo.Q_Conversion.flowChangeForPrint(tmpconc2, _project.nowUnit.Flow).ToString();
 
-			// Pass 3 feed is chained from the pass 2 permeate text in the same way.
-			feed_3.Text = permeate_2.Text;
+			// Pass 3 feed is pass 2 permeate minus the pass 2 split, as in setParent.
+			feed_3.DoubleValue = SoltaVo.Q_Conversion.flowChangeForPrint(tmppermeate2 - _split_gpd_pass2, _project.nowUnit.Flow);
 			double tmpfeed3 = 0, tmppermeate3 = 0, tmprec3 = 0, tmpconc3 = 0;
 			cnt = 0;
 			tmpfeed3 = SoltaVo.Q_Conversion.flowChangeForSave(Q_Math.doubleParse(feed_3.Text.ToString()), _project.nowUnit.Flow);
