@@ -1015,9 +1015,9 @@ namespace QuasaNor
         {
             try
             {
-                // This factor is two thirds of the CO3 weight. The PO4 ppm handler uses the same
+                // This factor is two thirds of the PO4 weight. The PO4 ppm handler uses the same
                 // factor, so the two directions round-trip.
-                txt_PO4ppm.DoubleValue = (double.Parse(txt_PO4Caco3.Text) / 100) * (fW.CO3 * 2 / 3);
+                txt_PO4ppm.DoubleValue = (double.Parse(txt_PO4Caco3.Text) / 100) * (fW.PO4 * 2 / 3);
                 setBalancedPPM();
             }
             catch
@@ -1247,13 +1247,13 @@ namespace QuasaNor
 
 
         /// <summary>
-        /// This is the reverse of the PO4 CaCO3 handler and uses the same two-thirds CO3 factor.
+        /// This is the reverse of the PO4 CaCO3 handler and uses the same two-thirds PO4 factor.
         /// </summary>
         private void Txt_PO4ppm_MouseLeave(BobsTextField textField)
         {
 			try
 			{
-				txt_PO4Caco3.DoubleValue = double.Parse(txt_PO4ppm.Text) * 100 / (fW.CO3 * 2 / 3);
+				txt_PO4Caco3.DoubleValue = double.Parse(txt_PO4ppm.Text) * 100 / (fW.PO4 * 2 / 3);
                 setBalancedPPM();
             }
 			catch
@@ -1976,7 +1976,7 @@ namespace QuasaNor
                 // fields must be filled first. A non-numeric ppm text makes double.Parse throw
                 // here, and nothing in this handler catches it.
                 txt_NH4Caco3.DoubleValue = double.Parse(txt_NH4ppm.Text) * 100 / (fW.NH4 * 2);
-                txt_PO4Caco3.DoubleValue = double.Parse(txt_PO4ppm.Text) * 100 / (fW.CO3 * 2 / 3);
+                txt_PO4Caco3.DoubleValue = double.Parse(txt_PO4ppm.Text) * 100 / (fW.PO4 * 2 / 3);
                 txt_FeCaco3.DoubleValue = double.Parse(txt_Feppm.Text) * 100 / (fW.Fe);
                 txt_SiO2Caco3.DoubleValue = double.Parse(txt_SiO2ppm.Text) * 100 / (fW.SiO2 * 2);
                 txt_BrCaco3.DoubleValue = double.Parse(txt_Brppm.Text) * 100 / (fW.Br * 2);

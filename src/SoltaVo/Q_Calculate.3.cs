@@ -376,7 +376,7 @@ namespace SoltaVo
                 CaCO3.CO3 = Feed.CO3 * (100) / (Molecular_weight.CO3);
                 CaCO3.HCO3 = Feed.HCO3 * (100) / (Molecular_weight.HCO3 * 2);
                 CaCO3.B = Feed.B * (100) / (Molecular_weight.B * 2);
-                CaCO3.PO4 = Feed.PO4 * (100) / (Molecular_weight.CO3 * 2 / 3);
+                CaCO3.PO4 = Feed.PO4 * (100) / (Molecular_weight.PO4 * 2 / 3);
                 CaCO3.SiO2 = Feed.SiO2 * (100) / (Molecular_weight.SiO2 * 2);
 
             }
