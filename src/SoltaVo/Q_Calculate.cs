@@ -903,7 +903,7 @@ namespace SoltaVo
                 T_feed0 = T_feed;
                 // This gives water viscosity as a function of temperature. At 25 °C it yields
                 // about 0.000894.
-                Visco = 99.5 / (2.1482 * ((Temperature - 8.435) + Q_Math.MathPow((8078.4 + Q_Math.MathPow((25 - 8.435), 2)), 0.5)) - 120) * 0.001005;
+                Visco = 99.5 / (2.1482 * ((Temperature - 8.435) + Q_Math.MathPow((8078.4 + Q_Math.MathPow((Temperature - 8.435), 2)), 0.5)) - 120) * 0.001005;
                 // OS_C is the ratio of the computed osmotic pressure to an ideal estimate from TDS
                 // alone. OP_FD uses the same factor later to convert concentrate TDS into osmotic
                 // pressure.
