@@ -239,7 +239,7 @@ namespace SoltaVo
 
             if (Ion == 0)
             {
-                Feed.TDS = project.FeedWaterSource.WaterType.TDS.ppm;
+                Feed.TDS = passIndex == 0 ? project.FeedWaterSource.WaterType.TDS.ppm : project.passExportList[passIndex - 1].TPer.TDS;
                 Feed.NH4 = 0;
                 // The TDS is split between Na and Cl in proportion to their formula weights, so
                 // the two always add back up to the TDS.

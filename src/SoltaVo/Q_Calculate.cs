@@ -406,7 +406,7 @@ namespace SoltaVo
                 if (ion == 0)
                 {
 
-                    Feed.TDS = project.FeedWaterSource.WaterType.TDS.ppm;
+                    Feed.TDS = passIndex == 0 ? project.FeedWaterSource.WaterType.TDS.ppm : project.passExportList[passIndex - 1].TPer.TDS;
                     Feed.NH4 = 0;
                     // With only TDS known, the whole TDS is split between Na and Cl by their
                     // formula weights, as if it were all sodium chloride. Every other ion is zero.
