@@ -95,11 +95,11 @@ namespace SoltaVo
 			// so changing one value shifts the ratio of each ion in the salt and the overall Beta.
 			Ba_SO.f = 0.090706001436654;
 			// Divalent sulfates split SO4 differently from every later salt. If the four divalent
-			// cations together are fewer than SO4, each cation is used in full. Otherwise SO4 is
+			// cations together are no more than SO4, each cation is used in full. Otherwise SO4 is
 			// shared out by each cation's percent share. Example: num 4 and SO4 2 give Ca 0.75 * 2
 			// = 1.5 and Mg 0.25 * 2 = 0.5, leaving no SO4. The shares come from M, not from the
 			// leftovers, so the four sulfate steps do not depend on each other's deductions.
-			if (num < M.SO4)
+			if (num <= M.SO4)
 			{
 				Ba_SO.mol = M.Ba;
 			}
@@ -137,7 +137,7 @@ namespace SoltaVo
 			Ba_SO.HCO3 = M.HCO3;
 			Ba_SO.B = M.B;
 			Sr_SO.f = 0.0911087490709706;
-			if (num < M.SO4)
+			if (num <= M.SO4)
 			{
 				Sr_SO.mol = M.Sr;
 			}
@@ -166,7 +166,7 @@ namespace SoltaVo
 			Sr_SO.HCO3 = Ba_SO.HCO3;
 			Sr_SO.B = Ba_SO.B;
 			Ca_SO.f = 0.0912423455707402;
-			if (num < M.SO4)
+			if (num <= M.SO4)
 			{
 				Ca_SO.mol = M.Ca;
 			}
@@ -195,7 +195,7 @@ namespace SoltaVo
 			Ca_SO.HCO3 = Sr_SO.HCO3;
 			Ca_SO.B = Sr_SO.B;
 			Mg_SO.f = 0.0917190926099345;
-			if (num < M.SO4)
+			if (num <= M.SO4)
 			{
 				Mg_SO.mol = M.Mg;
 			}
