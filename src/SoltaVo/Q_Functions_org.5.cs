@@ -102,7 +102,7 @@ namespace SoltaVo
 			}
 			else
 			{
-				AdjFeed.Mg = ppm.Mg;
+				AdjFeed.Mg = CB2.Mg;
 				Per.Mg = Total_PPM2 / T_feed[T_feed.GetLength(0) - 1, 0] * AdjFeed.Mg / Beta * IonPass.Mg;
 
 				Conc.Mg = (AdjFeed.Mg - (Per.Mg * (TotalRec) / 100.0)) / (1 - TotalRec / 100.0);

@@ -9,7 +9,7 @@ namespace SoltaVo
 /// Static charge-balance step for a water analysis. It holds no state, so calls do not affect one
 /// another.
 /// </summary>
-public static class Q_Functions_org
+public static partial class Q_Functions_org
     {
         /// <summary>
         /// Spreads the correction -T_pHppm2 over the ions picked by BM, then rescales the result to

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace SoltaVo
 {
-    public static class Q_Functions_org
+    public static partial class Q_Functions_org
     {
         /// <summary>
         /// Charge-balances the feed by correcting carbonate and bicarbonate with T_pHppm2, then

@@ -2,7 +2,7 @@ using System;
 
 namespace SoltaVo
 {
-    public static class Q_Functions_org
+    public static partial class Q_Functions_org
     {
 
         /// <summary>
