@@ -612,8 +612,7 @@ namespace QuasaNor
             List<string> warningMsgs = new List<string>();
 
             var warningCount = 0;
-            // The flag lists are cleared and refilled, so each holds one flag per element, except
-            // ROFeedFlowErrList as noted below.
+            // The flag lists are cleared and refilled, so each holds one flag per element.
             st.FluxErrList.Clear();
             st.ElementRecoveryErrList.Clear();
             st.PressureDropErrList.Clear();
@@ -652,8 +651,8 @@ namespace QuasaNor
                         warningCount++;
                     }
 
-                    // ROFeedFlowErrList gets two entries per element, one here and one from the
-                    // concentrate flow check. Its index is therefore not the element index.
+                    // ROFeedFlowErrList gets one entry per element here; the concentrate flow
+                    // check below may set it as well.
                     st.ROFeedFlowErrList.Add(true);
                 }
                 else
@@ -716,16 +715,8 @@ namespace QuasaNor
                     {
                         warningMsgs.Add(msg);
                         warningCount++;
-                        st.ROFeedFlowErrList.Add(true);
+                        st.ROFeedFlowErrList[i] = true;
                     }
-                    else
-                    {
-                        st.ROFeedFlowErrList.Add(false);
-                    }
-                }
-                else
-                {
-                    st.ROFeedFlowErrList.Add(false);
                 }
 
                 //Polarization
