@@ -65,5 +65,16 @@ namespace QuasaNor.Tests
             Assert.InRange(result.FeedPressure_psi, 100, 300);      // about 7 to 21 bar
             Assert.InRange(result.TPer.TDS, 5, 100);
         }
+
+        [Fact]
+        public void FeedWithoutDivalentCationsOrSulfateConverges()
+        {
+            // Sodium, chloride and bicarbonate only: the divalent sulfates share no sulfate among no cations.
+            Project project = NewProject("Brackish Well Water", 300000, 75, App.Brackish);
+            waterType feed = project.FeedWaterSource.WaterType;
+            feed.Mg.ppm = feed.Ca.ppm = feed.Sr.ppm = feed.Ba.ppm = feed.SO4.ppm = 0;
+            ProjectExportData result = Run(project);
+            Assert.InRange(result.TPer.TDS, 5, 100);
+        }
     }
 }

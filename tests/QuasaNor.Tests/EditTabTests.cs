@@ -194,6 +194,12 @@ namespace QuasaNor.Tests
             // As CaCO3: 50 / equivalent weight, so Na and Cl give equal milliequivalents.
             Assert.Equal(added.Na.ppmAsCACo3, added.Cl.ppmAsCACo3, 0);
 
+            // As CaCO3 back to ppm: 100 as CaCO3 is 1 mmol/L of calcium, 40.08 mg/L, and 2 mmol/L of sodium.
+            Type(w, ("txt_CaCaco3", "100"), ("txt_NaCaco3", "100"));
+            Out<BobsTextField>(w, "txt_CaCaco3").MouseExited(null);
+            Out<BobsTextField>(w, "txt_NaCaco3").MouseExited(null);
+            Assert.Equal((40.08, 45.98), (Out<BobsTextField>(w, "txt_Cappm").DoubleValue, Out<BobsTextField>(w, "txt_Nappm").DoubleValue));
+
             Click(w, "waterTypeGrid", "name", "Test NaCl");
             Assert.Equal((added.No.ToString(), added.Na.ppm.ToString(), NSCellStateValue.On),
                 (Out<BobsTextField>(w, "txt_num").Text, Out<BobsTextField>(w, "txt_Nappm").Text, Out<NSButton>(w, "radio_nacl").State));

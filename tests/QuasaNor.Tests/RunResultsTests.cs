@@ -73,6 +73,24 @@ namespace QuasaNor.Tests
         }
 
         [Fact]
+        public void ElementInformationMarksTheElementUnderTheConcentrateMinimum()
+        {
+            // Brackish well water, 4 vessels at 85 %: the concentrate falls below the element minimum
+            // (13 gpm, 18 716 gpd) near the vessel's end; the message, and its marker, come once.
+            ucProjectController app = App.Start().Project();
+            App.Design(app._Project, "Brackish Well Water", "Brackish Well Water (SDI<3)", 300000, 85, (4, "SELSALIO BW 400 R"));
+            App.Run(app);
+            StageTable stage = app._Project.passExportList[0].stageTableList[0];
+            int first = Enumerable.Range(0, 7).First(i => stage.ROFeedFlowList[i] - stage.PermeateFlowList[i] < 18716.28);
+            App.Send(Canvas(app, "_ucStage1_1"), "btn_openInformationClicked:");
+            var window = (frm_elementInformation)NSApplication.SharedApplication.ModalWindow;
+            var table = App.Outlet<NSTableView>(window, "reportGrid");
+            string[] feeds = Enumerable.Range(0, 7).Select(r => ((NSTextField)table.Delegate.GetViewForItem(table, App.Outlet<NSTableColumn>(window, "col2_ROFeed"), r)).StringValue).ToArray();
+            Assert.StartsWith("▶ ", feeds[first]);
+            Assert.Single(feeds, f => f.StartsWith("▶ "));
+        }
+
+        [Fact]
         public void TankInfoStoresTheChosenIonsForAllPassesAndTheTankShowsThem()
         {
             ucProjectController app = Design();
