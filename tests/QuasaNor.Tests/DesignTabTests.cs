@@ -117,6 +117,15 @@ namespace QuasaNor.Tests
                 double anions = b.Cl / 35.45 + b.SO4 / 48.03 + b.HCO3 / 61.02 + b.CO3 / 30.00 + b.NO3 / 62.00 + b.F / 19.00 + b.Br / 79.90 + b.PO4 / 31.66;
                 Assert.InRange(cations / anions, 0.99, 1.01);
                 Assert.Equal(b.Cl, p.FeedWaterSource.WaterType.Cl.ppm, 3);
+                // In a new start on a project balanced on the cations, the selection saved as it
+                // opens keeps that balance.
+                ucProjectController again = Design();
+                again._Project.FeedWaterSource.ChargeBalance = ChargeBalanceType.AllCations;
+                NSApplication.SharedApplication.WhileModal = null;
+                App.Send(View(again, "_ucMenuDesign"), "btnIonCompositionClicked:");
+                NSApplication.SharedApplication.WhileModal = selection => App.Send(selection, "btn_save_Click:");
+                App.Send(Modal<frm_feedWaterInformation>(), "btnBalanceIon_Clicked:");
+                Assert.Equal(ChargeBalanceType.AllCations, again._Project.FeedWaterSource.ChargeBalance);
 
                 // The saltier feed needs more pressure.
                 ProjectExportData after = Run(app);
