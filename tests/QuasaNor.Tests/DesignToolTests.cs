@@ -6,7 +6,7 @@ using Xunit;
 
 namespace QuasaNor.Tests
 {
-    /// <summary>Issue 7, jobs 9-16: the design tools, each opened from its menu label or diagram icon.</summary>
+    /// <summary>The design tools, each opened from its menu label or diagram icon.</summary>
     public class DesignToolTests
     {
         const double PsiPerBar = 14.5038, GpdPerM3d = 264.172;
