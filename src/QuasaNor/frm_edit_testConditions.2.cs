@@ -139,7 +139,6 @@ namespace QuasaNor
 		/// </summary>
 		public string getNo(string testConditionString)
 		{
-			MessageBox.Show(testConditionString);
 			return _editCondionList.First(x => x.Name == testConditionString).No.ToString();
 		}
 
