@@ -185,11 +185,11 @@ namespace QuasaNor
 		{
 			try
 			{
-				double year = double.Parse(txt_1stmembraneAge.DoubleValue.ToString());
-				double loss = double.Parse(txt_1stFlowLoss.DoubleValue.ToString());
-				double increase = double.Parse(txt_1stSaltPassage.DoubleValue.ToString());
+				double year = txt_1stmembraneAge.DoubleValue;
+				double loss = txt_1stFlowLoss.DoubleValue;
+				double increase = txt_1stSaltPassage.DoubleValue;
 
-				double increase2 = double.Parse(txt_1stSaltPassage.DoubleValue.ToString());
+				double increase2 = txt_1stSaltPassage.DoubleValue;
 
 				// A flow loss above 100 makes the base negative, and a fractional age then gives
 				// NaN from a real power. A loss of exactly 100 gives 0 for any age above zero, and
@@ -212,11 +212,11 @@ namespace QuasaNor
 		{
 			try
 			{
-				double year = double.Parse(txt_2ndMembraneAge.DoubleValue.ToString());
-				double loss = double.Parse(txt_2ndFlowLoss.DoubleValue.ToString());
-				double increase = double.Parse(txt_2ndSaltPassage.DoubleValue.ToString());
+				double year = txt_2ndMembraneAge.DoubleValue;
+				double loss = txt_2ndFlowLoss.DoubleValue;
+				double increase = txt_2ndSaltPassage.DoubleValue;
 
-				double increase2 = double.Parse(txt_2ndSaltPassage.DoubleValue.ToString());
+				double increase2 = txt_2ndSaltPassage.DoubleValue;
 
 				// With an empty field DoubleValue reads as 0, so the factor comes out as 1 for no
 				// loss or zero age.
@@ -479,7 +479,7 @@ namespace QuasaNor
 		/// </summary>
 		void Txt_Ph_MouseLeave(BobsTextField textField)
 		{
-			_refProject.DesignCondition.ph = double.Parse(txt_ph.DoubleValue.ToString());
+			_refProject.DesignCondition.ph = txt_ph.DoubleValue;
 		}
 
 		/// <summary>
@@ -490,11 +490,11 @@ namespace QuasaNor
 		{
 			if (_refProject.nowUnit.temperature == TempType.C)
 			{
-				_refProject.DesignCondition.temperature = double.Parse(txt_temp.DoubleValue.ToString());
+				_refProject.DesignCondition.temperature = txt_temp.DoubleValue;
 			}
 			else
 			{
-				_refProject.DesignCondition.temperature = Q_Conversion.FtoC(double.Parse(txt_temp.DoubleValue.ToString()));
+				_refProject.DesignCondition.temperature = Q_Conversion.FtoC(txt_temp.DoubleValue);
 			}
 		}
 
@@ -689,16 +689,16 @@ namespace QuasaNor
 
 			if (_refProject.nowUnit.temperature == TempType.C)
 			{
-				_refProject.DesignCondition.temperature = double.Parse(txt_temp.DoubleValue.ToString());
+				_refProject.DesignCondition.temperature = txt_temp.DoubleValue;
 			}
 			else
 			{
-				_refProject.DesignCondition.temperature = Q_Conversion.FtoC(double.Parse(txt_temp.DoubleValue.ToString()));
+				_refProject.DesignCondition.temperature = Q_Conversion.FtoC(txt_temp.DoubleValue);
 			}
 
 			// pH is read from the field's numeric value, as the temperature is. The other
 			// values go through Q_Math.doubleParse.
-			_refProject.DesignCondition.ph = double.Parse(txt_ph.DoubleValue.ToString());
+			_refProject.DesignCondition.ph = txt_ph.DoubleValue;
 
 			_refProject.passList[0].FlowLossPerYear = Q_Math.doubleParse(txt_1stFlowLoss.Text);
 			_refProject.passList[0].SaltPassageIncreasePerYear = Q_Math.doubleParse(txt_1stSaltPassage.Text);

@@ -26,7 +26,7 @@ namespace QuasaNor
 			_refProject.DesignCondition.useRecovery2 = true;
 			// Recovery is stored as typed; only flow values pass through flowChangeForSave,
 			// because recovery has no unit.
-			_refProject.passList[1].Recovery = double.Parse(txt_2ndRecovery.DoubleValue.ToString());
+			_refProject.passList[1].Recovery = txt_2ndRecovery.DoubleValue;
 			setProject(ref _refProject);
 		}
 		void Txt_2NdPermeateFlow_MouseLeave(BobsTextField textField)
@@ -35,7 +35,7 @@ namespace QuasaNor
 			_refProject.DesignCondition.usePermeate2 = true;
 			// The display value is converted from the current flow unit into the stored unit, so
 			// passList always holds flows in the save unit whatever the user has chosen.
-			_refProject.passList[1].PermeateFlow = Q_Conversion.flowChangeForSave(double.Parse(txt_2ndPermeateFlow.DoubleValue.ToString()), _refProject.nowUnit.Flow);
+			_refProject.passList[1].PermeateFlow = Q_Conversion.flowChangeForSave(txt_2ndPermeateFlow.DoubleValue, _refProject.nowUnit.Flow);
 			setProject(ref _refProject);
 		}
 
@@ -43,28 +43,28 @@ namespace QuasaNor
 		{
 
 			_refProject.DesignCondition.useRecovery = true;
-			_refProject.passList[0].Recovery = double.Parse(txt_1stRecovery.DoubleValue.ToString());
+			_refProject.passList[0].Recovery = txt_1stRecovery.DoubleValue;
 			setProject(ref _refProject);
 		}
 		void Txt_1StConcentrateFlow_MouseLeave(BobsTextField textField)
 		{
 
 			_refProject.DesignCondition.useConcentrate = true;
-			_refProject.passList[0].ConcentrateFlow = Q_Conversion.flowChangeForSave(double.Parse(txt_1stConcentrateFlow.DoubleValue.ToString()), _refProject.nowUnit.Flow);
+			_refProject.passList[0].ConcentrateFlow = Q_Conversion.flowChangeForSave(txt_1stConcentrateFlow.DoubleValue, _refProject.nowUnit.Flow);
 			setProject(ref _refProject);
 		}
 		void Txt_1StPermeateFlow_MouseLeave(BobsTextField textField)
 		{
 
 			_refProject.DesignCondition.usePermeate = true;
-			_refProject.passList[0].PermeateFlow = Q_Conversion.flowChangeForSave(double.Parse(txt_1stPermeateFlow.DoubleValue.ToString()), _refProject.nowUnit.Flow);
+			_refProject.passList[0].PermeateFlow = Q_Conversion.flowChangeForSave(txt_1stPermeateFlow.DoubleValue, _refProject.nowUnit.Flow);
 			setProject(ref _refProject);
 		}
 		void Txt_1StFeedFlow_MouseLeave(BobsTextField textField)
 		{
 
 			_refProject.DesignCondition.useFeed = true;
-			_refProject.passList[0].FeedFlow = Q_Conversion.flowChangeForSave(double.Parse(txt_1stFeedFlow.DoubleValue.ToString()), _refProject.nowUnit.Flow);
+			_refProject.passList[0].FeedFlow = Q_Conversion.flowChangeForSave(txt_1stFeedFlow.DoubleValue, _refProject.nowUnit.Flow);
 			setProject(ref _refProject);
 		}
 		public void setLanguageNode(XmlNode node)
@@ -160,7 +160,7 @@ namespace QuasaNor
 				// The second-pass feed is read back from the first-pass permeate field just
 				// written above, so it carries the display rounding and the unit round trip. It
 				// must come after that field is set.
-				f_2 = Q_Conversion.flowChangeForSave(double.Parse(txt_1stPermeateFlow.DoubleValue.ToString()), _refProject.nowUnit.Flow);
+				f_2 = Q_Conversion.flowChangeForSave(txt_1stPermeateFlow.DoubleValue, _refProject.nowUnit.Flow);
 
 				if (_refProject.DesignCondition.usePermeate2)
 				{
@@ -283,9 +283,9 @@ namespace QuasaNor
             double pFlow = 0;
             if (!_refProject.passList[1].usePass)
             {
-                pFlow = Q_Conversion.flowChangeForSave(double.Parse(txt_1stPermeateFlow.DoubleValue.ToString()), _refProject.nowUnit.Flow);
+                pFlow = Q_Conversion.flowChangeForSave(txt_1stPermeateFlow.DoubleValue, _refProject.nowUnit.Flow);
             }else if (_refProject.passList[1].usePass) {
-                pFlow = Q_Conversion.flowChangeForSave(double.Parse(txt_2ndPermeateFlow.DoubleValue.ToString()), _refProject.nowUnit.Flow);
+                pFlow = Q_Conversion.flowChangeForSave(txt_2ndPermeateFlow.DoubleValue, _refProject.nowUnit.Flow);
             }
 
 			txt_FinalFlowRate.DoubleValue = Q_Conversion.flowChangeForPrint(
@@ -298,7 +298,7 @@ namespace QuasaNor
 			txt_Overall.DoubleValue =
 				pFlow
 				/ Q_Conversion.flowChangeForSave(
-					double.Parse(txt_1stFeedFlow.DoubleValue.ToString())
+					txt_1stFeedFlow.DoubleValue
 					, _refProject.nowUnit.Flow) * 100;
 
 		}
