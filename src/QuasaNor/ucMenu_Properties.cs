@@ -91,12 +91,7 @@ namespace QuasaNor
 
 		void Lbl_DesignGuideline_Mousedown (bobsLabel textField)
 		{
-			System.IO.Path.GetFullPath (System.IO.Path.Combine (System.Reflection.Assembly.GetExecutingAssembly ().Location, "../../../../"));
-			// The PDF is copied to a new folder under the user's temp path and opened from there;
-			// each click gets its own folder.
-			var pdfPath = System.IO.Path.Combine (System.IO.Directory.CreateDirectory (System.IO.Path.Combine (System.IO.Path.GetTempPath (), System.IO.Path.GetRandomFileName ())).FullName, "Design_Guideline_External.pdf");
-			System.IO.File.Copy (_appPath + "Design_Guideline_External.pdf", pdfPath, false);
-			System.Diagnostics.Process.Start ("/usr/bin/open", "\"" + pdfPath + "\"");
+			designguide_clicked (null);
 		}
 
 		void Lbl_ProductSpecification_Mousedown (bobsLabel textField)
@@ -114,6 +109,8 @@ namespace QuasaNor
 		partial void designguide_clicked (NSObject sender)
 		{
 			System.IO.Path.GetFullPath (System.IO.Path.Combine (System.Reflection.Assembly.GetExecutingAssembly ().Location, "../../../../"));
+			// The PDF is copied to a new folder under the user's temp path and opened from there;
+			// each click gets its own folder.
 			var pdfPath = System.IO.Path.Combine (System.IO.Directory.CreateDirectory (System.IO.Path.Combine (System.IO.Path.GetTempPath (), System.IO.Path.GetRandomFileName ())).FullName, "Design_Guideline_External.pdf");
 			System.IO.File.Copy (_appPath + "Design_Guideline_External.pdf", pdfPath, false);
 			System.Diagnostics.Process.Start ("/usr/bin/open", "\"" + pdfPath + "\"");
