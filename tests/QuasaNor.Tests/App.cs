@@ -38,6 +38,15 @@ namespace QuasaNor.Tests
         public static T Outlet<T>(object owner, string name) =>
             (T)owner.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
 
+        /// <summary>The rows as the table shows them: the data source's count and the delegate's cell in the column of this outlet.</summary>
+        public static System.Collections.Generic.List<string> Rows(object window, string grid, string column)
+        {
+            var table = Outlet<NSTableView>(window, grid);
+            var col = Outlet<NSTableColumn>(window, column);
+            return Enumerable.Range(0, (int)table.DataSource.GetRowCount(table))
+                .Select(r => ((NSTextField)table.Delegate.GetViewForItem(table, col, r)).StringValue).ToList();
+        }
+
         // Sets pass 1 of the project from its loaded lists: the water type and source (where given),
         // the permeate (gpd) at the recovery (%), and its stages.
         public static void Design(Project p, string waterType, string source, double permeateGpd, double recovery, params (int vessels, string product)[] stages)

@@ -32,19 +32,10 @@ namespace QuasaNor.Tests
                 Out<BobsTextField>(window, field).Text = text;
         }
 
-        /// <summary>The rows as the table shows them: the data source's count and the delegate's cell in the column.</summary>
-        static List<string> Rows(object window, string grid, string column)
-        {
-            var table = Out<NSTableView>(window, grid);
-            var col = Out<NSTableColumn>(window, column);
-            return Enumerable.Range(0, (int)table.DataSource.GetRowCount(table))
-                .Select(r => ((NSTextField)table.Delegate.GetViewForItem(table, col, r)).StringValue).ToList();
-        }
-
         static void Click(object window, string grid, string column, string name)
         {
             var table = Out<NSTableView>(window, grid);
-            table.Delegate.ShouldSelectRow(table, Rows(window, grid, column).IndexOf(name));
+            table.Delegate.ShouldSelectRow(table, App.Rows(window, grid, column).IndexOf(name));
         }
 
         static List<T> Saved<T>(string bin) => JsonConvert.DeserializeObject<List<T>>(File.ReadAllText(Data + bin));
@@ -55,12 +46,12 @@ namespace QuasaNor.Tests
             ucProjectController upc = App.Start().Project();
             upc.showEditProduct();
             var w = ((frm_edit_productsController)App.Field(upc, "_windowProducts")).Window;
-            int rows = Rows(w, "productsGrid", "name").Count;
+            int rows = App.Rows(w, "productsGrid", "name").Count;
 
             // A number left blank: float.Parse refuses the Add and nothing is listed or written.
             Type(w, ("txt_productName", "Test BW 400"));
             Assert.ThrowsAny<Exception>(() => App.Send(w, "btnAdd_Clicked:"));
-            Assert.Equal(rows, Rows(w, "productsGrid", "name").Count);
+            Assert.Equal(rows, App.Rows(w, "productsGrid", "name").Count);
 
             Type(w, ("txt_elementSize", "8"), ("txt_rejection", "99.5"), ("txt_boronRejection", "80"), ("txt_permeateFlowGpd", "10000"),
                  ("txt_permeateFlowmhr", "1.58"), ("txt_activeAreaft", "400"), ("txt_activeAream", "37.2"), ("txt_feedSpacer", "28"));
@@ -68,7 +59,7 @@ namespace QuasaNor.Tests
             var combo = Out<NSComboBox>(w, "cbTestConditions");
             combo.SelectItem(upc._Project.editConditionList.FindIndex(c => c.Name == "BW 2000"));
             App.Send(w, "btnAdd_Clicked:");
-            Assert.Equal(rows + 1, Rows(w, "productsGrid", "name").Count);
+            Assert.Equal(rows + 1, App.Rows(w, "productsGrid", "name").Count);
             products added = Saved<products>("product.bin").Single(p => p.productsName == "Test BW 400");
             Assert.Equal(upc._Project.editConditionList.First(c => c.Name == "BW 2000").No.ToString(), added.testCondition);
             Assert.Equal(WaterType.BrackishWater, added.waterType);
@@ -94,7 +85,7 @@ namespace QuasaNor.Tests
             Assert.Equal(99.6f, Saved<products>("product.bin").Single(p => p.No == added.No).rejection);
             Click(w, "productsGrid", "name", "Test BW 400");
             App.Send(w, "btnDelete_Clicked:");
-            Assert.DoesNotContain("Test BW 400", Rows(w, "productsGrid", "name"));
+            Assert.DoesNotContain("Test BW 400", App.Rows(w, "productsGrid", "name"));
             Assert.DoesNotContain(Saved<products>("product.bin"), p => p.productsName == "Test BW 400");
         }
         [Fact]
@@ -114,7 +105,7 @@ namespace QuasaNor.Tests
             Out<NSButtonCell>(w, "radio_typeSeawater").State = NSCellStateValue.Off;
             Out<NSButtonCell>(w, "radio_typeBrackish").State = NSCellStateValue.On;
             App.Send(w, "btnAdd_Clicked:");
-            Assert.Contains("BW 5000 test", Rows(w, "gridTable", "name"));
+            Assert.Contains("BW 5000 test", App.Rows(w, "gridTable", "name"));
             editCondition added = Saved<editCondition>("TestCondition.bin").Single(c => c.Name == "BW 5000 test");
             Assert.Equal((newNo, 5000d, 0d, "Brackish RO Test Conditions"), (added.No, added.TDS, added.Boron, added.Type));
 
@@ -131,7 +122,7 @@ namespace QuasaNor.Tests
             w = ((frm_edit_testConditionsController)App.Field(upc, "_windowTestConditions")).Window;
             Click(w, "gridTable", "name", "BW 5000 test");
             App.Send(w, "btnDelete_Clicked:");
-            Assert.DoesNotContain("BW 5000 test", Rows(w, "gridTable", "name"));
+            Assert.DoesNotContain("BW 5000 test", App.Rows(w, "gridTable", "name"));
             Assert.DoesNotContain(Saved<editCondition>("TestCondition.bin"), c => c.Name == "BW 5000 test");
         }
 
@@ -146,7 +137,7 @@ namespace QuasaNor.Tests
             // SDI left blank is read as 0.
             Type(w, ("txt_name", "Test well"), ("txt_flowLoss", "6"), ("txt_saltPassageIncrease", "8"), ("txt_sdi", ""));
             App.Send(w, "btnAdd_Clicked:");
-            Assert.Contains("Test well", Rows(w, "WaterSourceTable", "WaterSourceColumn"));
+            Assert.Contains("Test well", App.Rows(w, "WaterSourceTable", "WaterSourceColumn"));
             waterSource added = Saved<waterSource>("waterSource.bin").Single(s => s.Name == "Test well");
             Assert.Equal((6d, 8d, 0d), (added.FlowLoss, added.SaltPassageIncrease, added.SDI));
 
@@ -168,7 +159,7 @@ namespace QuasaNor.Tests
             w = ((frm_edit_waterSourceController)App.Field(upc, "_windowWaterSource")).Window;
             Click(w, "WaterSourceTable", "WaterSourceColumn", "Test well");
             App.Send(w, "btnDelete_clicked:");
-            Assert.DoesNotContain("Test well", Rows(w, "WaterSourceTable", "WaterSourceColumn"));
+            Assert.DoesNotContain("Test well", App.Rows(w, "WaterSourceTable", "WaterSourceColumn"));
             Assert.DoesNotContain(Saved<waterSource>("waterSource.bin"), s => s.Name == "Test well");
         }
 
@@ -186,7 +177,7 @@ namespace QuasaNor.Tests
             Type(w, ("txt_waterTypeName", "Test NaCl"), ("txt_totalDisolvedsolids", "1000"));
             Out<BobsTextField>(w, "txt_totalDisolvedsolids").KeyUp(null);
             App.Send(w, "btnAdd_Clicked:");
-            Assert.Contains("Test NaCl", Rows(w, "waterTypeGrid", "name"));
+            Assert.Contains("Test NaCl", App.Rows(w, "waterTypeGrid", "name"));
             waterType added = Saved<waterType>("waterType.bin").Single(t => t.Name == "Test NaCl");
             Assert.Equal(enumWaterType.NaCl, added.Type);
             Assert.Equal(1000, added.Na.ppm + added.Cl.ppm, 1);
@@ -214,7 +205,7 @@ namespace QuasaNor.Tests
             w = ((frm_edit_waterTypesController)App.Field(upc, "_windowWaterTypes")).Window;
             Click(w, "waterTypeGrid", "name", "Test NaCl");
             App.Send(w, "btnDelete_Clicked:");
-            Assert.DoesNotContain("Test NaCl", Rows(w, "waterTypeGrid", "name"));
+            Assert.DoesNotContain("Test NaCl", App.Rows(w, "waterTypeGrid", "name"));
             Assert.DoesNotContain(Saved<waterType>("waterType.bin"), t => t.Name == "Test NaCl");
         }
     }

@@ -51,23 +51,16 @@ namespace QuasaNor.Tests
             App.Run(app);
             App.Send(Canvas(app, "_ucStage1_1"), "btn_openInformationClicked:");
             var window = (frm_elementInformation)NSApplication.SharedApplication.ModalWindow;
-            // The cells each table shows in the column of this outlet.
-            string[] Cells(string grid, string column)
-            {
-                var table = App.Outlet<NSTableView>(window, grid);
-                return Enumerable.Range(0, (int)table.DataSource.GetRowCount(table))
-                    .Select(r => ((NSTextField)table.Delegate.GetViewForItem(table, App.Outlet<NSTableColumn>(window, column), r)).StringValue).ToArray();
-            }
-            Assert.Equal(new[] { "SELSALIO SW 400 SR" }, Cells("elementGrid", "col_ElementName"));
-            Assert.Equal(Enumerable.Range(1, 7).Select(i => i.ToString()), Cells("reportGrid", "col2_position"));
-            Assert.All(Cells("reportGrid", "col2_element"), x => Assert.Equal("SELSALIO SW 400 SR", x));
+            Assert.Equal(new[] { "SELSALIO SW 400 SR" }, App.Rows(window, "elementGrid", "col_ElementName"));
+            Assert.Equal(Enumerable.Range(1, 7).Select(i => i.ToString()), App.Rows(window, "reportGrid", "col2_position"));
+            Assert.All(App.Rows(window, "reportGrid", "col2_element"), x => Assert.Equal("SELSALIO SW 400 SR", x));
             // Each vessel gets a tenth of the feed; its 7 elements make a tenth of the permeate.
             Project p = app._Project;
-            Assert.Equal(Q_Conversion.flowChangeForPrint(p.passList[0].FeedFlow / 10, p.nowUnit.Flow, true).ToString(), Cells("reportGrid", "col2_ROFeed")[0].Replace("▶ ", ""));
-            double permeate = Cells("reportGrid", "col2_PermeateFlow").Sum(double.Parse) * 10;
+            Assert.Equal(Q_Conversion.flowChangeForPrint(p.passList[0].FeedFlow / 10, p.nowUnit.Flow, true).ToString(), App.Rows(window, "reportGrid", "col2_ROFeed")[0].Replace("▶ ", ""));
+            double permeate = App.Rows(window, "reportGrid", "col2_PermeateFlow").Sum(double.Parse) * 10;
             Assert.InRange(permeate, 34.7 * 0.98, 34.7 * 1.02);
             // The salinity rises along the vessel as water leaves through the membrane.
-            double[] salinity = Cells("reportGrid", "col2_FeedSalinity").Select(double.Parse).ToArray();
+            double[] salinity = App.Rows(window, "reportGrid", "col2_FeedSalinity").Select(double.Parse).ToArray();
             Assert.Equal(Math.Round(p.passExportList[0].Feedsalinity_ppm, 2), salinity[0]);
             Assert.Equal(salinity.OrderBy(x => x), salinity);
         }
@@ -84,8 +77,7 @@ namespace QuasaNor.Tests
             int first = Enumerable.Range(0, 7).First(i => stage.ROFeedFlowList[i] - stage.PermeateFlowList[i] < 18716.28);
             App.Send(Canvas(app, "_ucStage1_1"), "btn_openInformationClicked:");
             var window = (frm_elementInformation)NSApplication.SharedApplication.ModalWindow;
-            var table = App.Outlet<NSTableView>(window, "reportGrid");
-            string[] feeds = Enumerable.Range(0, 7).Select(r => ((NSTextField)table.Delegate.GetViewForItem(table, App.Outlet<NSTableColumn>(window, "col2_ROFeed"), r)).StringValue).ToArray();
+            var feeds = App.Rows(window, "reportGrid", "col2_ROFeed");
             Assert.StartsWith("▶ ", feeds[first]);
             Assert.Single(feeds, f => f.StartsWith("▶ "));
         }
