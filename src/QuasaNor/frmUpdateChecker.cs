@@ -52,7 +52,7 @@ namespace QuasaNor
                     _clientVersion = new Version(json["version"]);
                     _clientVersionsFilePath = json["filePath"];
                     WebClient web = new WebClient();
-                    string jsonString = web.DownloadString("http://www.updates.example/upload/doc/tools/version_for_mac.json");
+                    string jsonString = web.DownloadString(Application.UpdateServer + "version_for_mac.json");
                     JsonValue serverjson = JsonValue.Parse(jsonString);
 
                     _serverVersion = new Version(serverjson["version"]);

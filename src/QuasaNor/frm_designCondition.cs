@@ -506,9 +506,9 @@ namespace QuasaNor
         {
 
             string ws = cb_feedWaterSource.StringValue;
-            // Unlike save, there is no try here. A name not found in editWaterSourceList makes
-            // First() throw InvalidOperationException.
-            waterSource w = _parent._Project.editWaterSourceList.Where(x => x.Name == ws).First();
+            // A name not found in editWaterSourceList changes nothing, as save keeps the old source.
+            waterSource w = _parent._Project.editWaterSourceList.Where(x => x.Name == ws).FirstOrDefault();
+            if (w == null) return;
             // Choosing a source replaces only the 1st pass flow loss and salt passage with that
             // source's defaults, and only pass 1's fouling factor is recalculated.
             txt_1stFlowLoss.Text = w.FlowLoss.ToString();

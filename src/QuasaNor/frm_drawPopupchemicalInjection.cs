@@ -68,8 +68,8 @@ namespace QuasaNor
 		public override void AwakeFromNib ()
 		{
 			base.AwakeFromNib ();
-			// Restricts the target pH box through NumberOnlyFormatter, which double.Parse on save
-			// relies on.
+			// Restricts the target pH box through NumberOnlyFormatter, so save parses a number or
+			// the start of one.
 			txt_targetPh.Formatter = new NumberOnlyFormatter ();	
 
 			this.WillClose += Handle_WillClose;
@@ -172,11 +172,13 @@ namespace QuasaNor
 		[Action ("btnSave_Clicked:")]
 		void btnSave_Clicked (NSObject sender)
 		{
+			// An empty or unfinished entry ("-", ".") saves nothing and leaves the window open.
+			double targetPh;
+			if (!double.TryParse (this.txt_targetPh.StringValue, out targetPh))
+				return;
 			_parent._Project.passList [passIndex].Chemical.useChemical = true;
 
-			// Throws FormatException on an empty or non-numeric entry, before any other field is
-			// changed.
-			_parent._Project.passList [passIndex].Chemical.TargetpH = double.Parse (this.txt_targetPh.StringValue);
+			_parent._Project.passList [passIndex].Chemical.TargetpH = targetPh;
 
 			// With no combo selection (index -1) the stored chemical keeps its old value while
 			// useChemical is already true.

@@ -297,8 +297,8 @@ namespace QuasaNor
             txt_permeateSiO2.DoubleValue = _obj.TPer.SiO2;
 
             txt_rawCO2.DoubleValue = _parent._Project.passList[_passIndex].CO2_RawWater;
-            txt_adjstCO2.DoubleValue = _parent._Project.passList[_passIndex].CO2_RawWater;
-            txt_perCO2.DoubleValue = _parent._Project.passList[_passIndex].CO2_RawWater;
+            txt_adjstCO2.DoubleValue = _parent._Project.passList[_passIndex].CO2;
+            txt_perCO2.DoubleValue = _parent._Project.passList[_passIndex].CO2_Permeate;
 
 
             // A checkbox is only ever switched on here, never off, so this method expects the

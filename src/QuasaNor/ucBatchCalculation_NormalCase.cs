@@ -166,10 +166,20 @@ namespace QuasaNor
 			this.txt_increMem1st.DoubleValue = _parent._Project.batchCalculation.Increment.MembraneAge_1stPass;
 			this.txt_startMem2nd.DoubleValue = _parent._Project.batchCalculation.StartPoint.MembraneAge_2ndPass;
 			this.txt_startMem3rd.DoubleValue = _parent._Project.batchCalculation.StartPoint.MembraneAge_3rdPass;
+			this.txt_endMem2nd.DoubleValue = _parent._Project.batchCalculation.EndPoint.MembraneAge_2ndPass;
+			this.txt_endMem3rd.DoubleValue = _parent._Project.batchCalculation.EndPoint.MembraneAge_3rdPass;
+			this.txt_increMem2nd.DoubleValue = _parent._Project.batchCalculation.Increment.MembraneAge_2ndPass;
+			this.txt_increMem3rd.DoubleValue = _parent._Project.batchCalculation.Increment.MembraneAge_3rdPass;
 			// Stored flow values are converted back to the display unit.
 			this.txt_startFlow1st.DoubleValue = Q_Conversion.flowChangeForPrint(_parent._Project.batchCalculation.StartPoint.FlowParameter_1stPass, _parent._Project.nowUnit.Flow, false);
 			this.txt_endFlow1st.DoubleValue = Q_Conversion.flowChangeForPrint(_parent._Project.batchCalculation.EndPoint.FlowParameter_1stPass, _parent._Project.nowUnit.Flow, false);
 			this.txt_increFlow1st.DoubleValue = Q_Conversion.flowChangeForPrint(_parent._Project.batchCalculation.Increment.FlowParameter_1stPass, _parent._Project.nowUnit.Flow, false);
+			this.txt_startFlow2nd.DoubleValue = Q_Conversion.flowChangeForPrint(_parent._Project.batchCalculation.StartPoint.FlowParameter_2ndPass, _parent._Project.nowUnit.Flow, false);
+			this.txt_endFlow2nd.DoubleValue = Q_Conversion.flowChangeForPrint(_parent._Project.batchCalculation.EndPoint.FlowParameter_2ndPass, _parent._Project.nowUnit.Flow, false);
+			this.txt_increFlow2nd.DoubleValue = Q_Conversion.flowChangeForPrint(_parent._Project.batchCalculation.Increment.FlowParameter_2ndPass, _parent._Project.nowUnit.Flow, false);
+			this.txt_startFlow3rd.DoubleValue = Q_Conversion.flowChangeForPrint(_parent._Project.batchCalculation.StartPoint.FlowParameter_3rdPass, _parent._Project.nowUnit.Flow, false);
+			this.txt_endFlow3rd.DoubleValue = Q_Conversion.flowChangeForPrint(_parent._Project.batchCalculation.EndPoint.FlowParameter_3rdPass, _parent._Project.nowUnit.Flow, false);
+			this.txt_increFlow3rd.DoubleValue = Q_Conversion.flowChangeForPrint(_parent._Project.batchCalculation.Increment.FlowParameter_3rdPass, _parent._Project.nowUnit.Flow, false);
 
 		}
 

@@ -88,14 +88,17 @@ namespace QuasaNor
             // Numbers are shown with the default ToString, which formats in the current culture.
             // saveProject parses them back with the same culture, so a load and save round trip on
             // one machine reads the same format.
-            this.txt_1temperature.StringValue = _project.batchCalculation.SpecificCase[0].FeedTemperature.ToString();
+            // Stored Celsius is shown in Fahrenheit when that is the project unit, as saveProject
+            // reads it back.
+            string temperature(double c) => (_project.nowUnit.temperature == SoltaVo.TempType.C ? c : Q_Conversion.CtoF(c)).ToString();
+            this.txt_1temperature.StringValue = temperature(_project.batchCalculation.SpecificCase[0].FeedTemperature);
             this.txt_1pH.StringValue = _project.batchCalculation.SpecificCase[0].FeedpH.ToString();
             // The combobox is cleared first so repeated calls do not append the water type names
             // twice. The placeholder text stays visible until SelectItem replaces it.
             this.cb_TDS1.RemoveAll();
             this.cb_TDS1.StringValue = "< Select >";
             // n tracks the index of the item just added, so SelectItem(n) points at the entry
-            // whose name matched.
+            // whose name matched. Every name is added, whichever one matched.
             int n = -1;
             foreach (waterType t in _project.editWaterTypeList)
             {
@@ -106,7 +109,6 @@ namespace QuasaNor
                 if (t.Name == _project.batchCalculation.SpecificCase[0].FeedTDS)
                 {
                     cb_TDS1.SelectItem(n);
-                    break;
                 }
             }
             this.txt_1mem1st.StringValue = _project.batchCalculation.SpecificCase[0].MembraneAge_1stPass.ToString();
@@ -116,7 +118,7 @@ namespace QuasaNor
             this.txt_1flow2nd.StringValue = _project.batchCalculation.SpecificCase[0].FlowParameter_2ndPass.ToString();
             this.txt_1flow3rd.StringValue = _project.batchCalculation.SpecificCase[0].FlowParameter_3rdPass.ToString();
 
-            this.txt_2temperature.StringValue = _project.batchCalculation.SpecificCase[1].FeedTemperature.ToString();
+            this.txt_2temperature.StringValue = temperature(_project.batchCalculation.SpecificCase[1].FeedTemperature);
             this.txt_2pH.StringValue = _project.batchCalculation.SpecificCase[1].FeedpH.ToString();
             this.cb_TDS2.RemoveAll();
             this.cb_TDS2.StringValue = "< Select >";
@@ -128,7 +130,6 @@ namespace QuasaNor
                 if (t.Name == _project.batchCalculation.SpecificCase[1].FeedTDS)
                 {
                     cb_TDS2.SelectItem(n2);
-                    break;
                 }
             }
             this.txt_2mem1st.StringValue = _project.batchCalculation.SpecificCase[1].MembraneAge_1stPass.ToString();
@@ -138,7 +139,7 @@ namespace QuasaNor
             this.txt_2flow2nd.StringValue = _project.batchCalculation.SpecificCase[1].FlowParameter_2ndPass.ToString();
             this.txt_2flow3rd.StringValue = _project.batchCalculation.SpecificCase[1].FlowParameter_3rdPass.ToString();
 
-            this.txt_3temperature.StringValue = _project.batchCalculation.SpecificCase[2].FeedTemperature.ToString();
+            this.txt_3temperature.StringValue = temperature(_project.batchCalculation.SpecificCase[2].FeedTemperature);
             this.txt_3pH.StringValue = _project.batchCalculation.SpecificCase[2].FeedpH.ToString();
             this.cb_TDS3.RemoveAll();
             this.cb_TDS3.StringValue = "< Select >";
@@ -150,7 +151,6 @@ namespace QuasaNor
                 if (t.Name == _project.batchCalculation.SpecificCase[2].FeedTDS)
                 {
                     cb_TDS3.SelectItem(n3);
-                    break;
                 }
             }
             this.txt_3mem1st.StringValue = _project.batchCalculation.SpecificCase[2].MembraneAge_1stPass.ToString();
@@ -160,7 +160,7 @@ namespace QuasaNor
             this.txt_3flow2nd.StringValue = _project.batchCalculation.SpecificCase[2].FlowParameter_2ndPass.ToString();
             this.txt_3flow3rd.StringValue = _project.batchCalculation.SpecificCase[2].FlowParameter_3rdPass.ToString();
 
-            this.txt_4temperature.StringValue = _project.batchCalculation.SpecificCase[3].FeedTemperature.ToString();
+            this.txt_4temperature.StringValue = temperature(_project.batchCalculation.SpecificCase[3].FeedTemperature);
             this.txt_4pH.StringValue = _project.batchCalculation.SpecificCase[3].FeedpH.ToString();
             this.cb_TDS4.RemoveAll();
             this.cb_TDS4.StringValue = "< Select >";
@@ -172,7 +172,6 @@ namespace QuasaNor
                 if (t.Name == _project.batchCalculation.SpecificCase[3].FeedTDS)
                 {
                     cb_TDS4.SelectItem(n4);
-                    break;
                 }
             }
             this.txt_4mem1st.StringValue = _project.batchCalculation.SpecificCase[3].MembraneAge_1stPass.ToString();
@@ -182,7 +181,7 @@ namespace QuasaNor
             this.txt_4flow2nd.StringValue = _project.batchCalculation.SpecificCase[3].FlowParameter_2ndPass.ToString();
             this.txt_4flow3rd.StringValue = _project.batchCalculation.SpecificCase[3].FlowParameter_3rdPass.ToString();
 
-            this.txt_5temperature.StringValue = _project.batchCalculation.SpecificCase[4].FeedTemperature.ToString();
+            this.txt_5temperature.StringValue = temperature(_project.batchCalculation.SpecificCase[4].FeedTemperature);
             this.txt_5pH.StringValue = _project.batchCalculation.SpecificCase[4].FeedpH.ToString();
             this.cb_TDS5.RemoveAll();
             this.cb_TDS5.StringValue = "< Select >";
@@ -194,7 +193,6 @@ namespace QuasaNor
                 if (t.Name == _project.batchCalculation.SpecificCase[4].FeedTDS)
                 {
                     cb_TDS5.SelectItem(n5);
-                    break;
                 }
             }
             this.txt_5mem1st.StringValue = _project.batchCalculation.SpecificCase[4].MembraneAge_1stPass.ToString();
@@ -204,7 +202,7 @@ namespace QuasaNor
             this.txt_5flow2nd.StringValue = _project.batchCalculation.SpecificCase[4].FlowParameter_2ndPass.ToString();
             this.txt_5flow3rd.StringValue = _project.batchCalculation.SpecificCase[4].FlowParameter_3rdPass.ToString();
 
-            this.txt_6temperature.StringValue = _project.batchCalculation.SpecificCase[5].FeedTemperature.ToString();
+            this.txt_6temperature.StringValue = temperature(_project.batchCalculation.SpecificCase[5].FeedTemperature);
             this.txt_6pH.StringValue = _project.batchCalculation.SpecificCase[5].FeedpH.ToString();
             this.cb_TDS6.RemoveAll();
             this.cb_TDS6.StringValue = "< Select >";
@@ -216,7 +214,6 @@ namespace QuasaNor
                 if (t.Name == _project.batchCalculation.SpecificCase[5].FeedTDS)
                 {
                     cb_TDS6.SelectItem(n6);
-                    break;
                 }
             }
             this.txt_6mem1st.StringValue = _project.batchCalculation.SpecificCase[5].MembraneAge_1stPass.ToString();
@@ -226,7 +223,7 @@ namespace QuasaNor
             this.txt_6flow2nd.StringValue = _project.batchCalculation.SpecificCase[5].FlowParameter_2ndPass.ToString();
             this.txt_6flow3rd.StringValue = _project.batchCalculation.SpecificCase[5].FlowParameter_3rdPass.ToString();
 
-            this.txt_7temperature.StringValue = _project.batchCalculation.SpecificCase[6].FeedTemperature.ToString();
+            this.txt_7temperature.StringValue = temperature(_project.batchCalculation.SpecificCase[6].FeedTemperature);
             this.txt_7pH.StringValue = _project.batchCalculation.SpecificCase[6].FeedpH.ToString();
             this.cb_TDS7.RemoveAll();
             this.cb_TDS7.StringValue = "< Select >";
@@ -238,7 +235,6 @@ namespace QuasaNor
                 if (t.Name == _project.batchCalculation.SpecificCase[6].FeedTDS)
                 {
                     cb_TDS7.SelectItem(n7);
-                    break;
                 }
             }
             this.txt_7mem1st.StringValue = _project.batchCalculation.SpecificCase[6].MembraneAge_1stPass.ToString();

@@ -107,8 +107,7 @@ namespace QuasaNor
         }
 
         /// <summary>
-        /// Resets to an empty project before opening. If the open is cancelled, the user is left
-        /// with that empty project.
+        /// As the open button: the opened file replaces the project, and a cancelled open keeps it.
         /// </summary>
         private void LblFile_Mousedown(bobsLabel textField)
         {
@@ -116,9 +115,10 @@ namespace QuasaNor
             {
                 _parent.saveFile();
             }
-            _parent.NewProject(false);
-            _parent.openFile();
-            _parent.updateProjectBoxAllControls();
+            if (_parent.openFile())
+            {
+                _parent.updateProjectBoxAllControls();
+            }
         }
 
         public void setParent(ucProjectController p)

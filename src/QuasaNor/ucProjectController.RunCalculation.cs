@@ -158,7 +158,7 @@ namespace QuasaNor
 			seawaterSurfaceWarningSmall.MaximumElementFlux = 19.0;
 			seawaterSurfaceWarningSmall.MaximumElementRecovery = 14.0;
 			seawaterSurfaceWarningSmall.MaximumElementFeedFlow = 23035.4208;
-			seawaterSurfaceWarningSmall.MinimumElementConcentrageFlow = 430.0;
+			seawaterSurfaceWarningSmall.MinimumElementConcentrageFlow = 4230.0;
 			seawaterSurfaceWarningSmall.Maximum_P_perVessel = 50.0;
 			seawaterSurfaceWarningSmall.Maximum_P_erElement = 15.0;
 			seawaterSurfaceWarningSmall.MaxPolarizationIndex = 1.205;

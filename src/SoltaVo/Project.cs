@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 using System.Xml.Schema;
@@ -91,7 +92,7 @@ namespace SoltaVo
             try
             {
                 step = "1";
-                BinaryFormatter formatter = new BinaryFormatter();
+                BinaryFormatter formatter = new BinaryFormatter { Binder = new ProjectFileBinder() };
 
                 step = "2";
                 Project loadedProject = (Project)formatter.Deserialize(fs);
@@ -858,4 +859,26 @@ namespace SoltaVo
             }
         }
     }
+
+    /// <summary>
+    /// Lets a binary project file name only the project's own types, List&lt;&gt;, Hashtable and
+    /// plain values, so reading a file makes no other kind of object.
+    /// </summary>
+    sealed class ProjectFileBinder : SerializationBinder
+    {
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            Type type = Type.GetType(typeName + ", " + assemblyName, true);
+            if (!isProjectType(type))
+                throw new SerializationException("A project file does not hold " + typeName);
+            return type;
+        }
+
+        static bool isProjectType(Type type) =>
+            type.HasElementType ? isProjectType(type.GetElementType())
+            : type.IsGenericType ? type.GetGenericTypeDefinition() == typeof(List<>) && type.GetGenericArguments().All(isProjectType)
+            : type.Assembly == typeof(Project).Assembly || type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal) || type == typeof(DateTime)
+              || type == typeof(System.Collections.Hashtable);
+    }
+
 }

@@ -1759,8 +1759,9 @@ namespace SoltaVo
                             MessageBox.Show("Ion_Balance1 인풋");
                         }
                         // The previous stage's concentrate is rebalanced as this stage's feed.
-                        // This gives its own ion balance, CO2, osmotic pressure and beta.
-                        Q_Functions.Ion_Balance1(ref Balanced_PPM2, ref err2, ref pH2ppm, ref phh, ref t_pHppm22, ref t_Carbon2, ref mf2, ref m2, ref K1_2, ref K2_2, QFCA[stageIdx - 1].Conc, Mixing_factor, Molecular_weight, Charge, T, pH);
+                        // This gives its own ion balance, CO2, osmotic pressure and beta. It
+                        // already carries the ERD's mixing, so the factor is 1.
+                        Q_Functions.Ion_Balance1(ref Balanced_PPM2, ref err2, ref pH2ppm, ref phh, ref t_pHppm22, ref t_Carbon2, ref mf2, ref m2, ref K1_2, ref K2_2, QFCA[stageIdx - 1].Conc, 1, Molecular_weight, Charge, T, pH);
                         _Ioncomposition CB2_2 = new _Ioncomposition();
                         double T_feed2 = 0;
                         _Uncharged Uncharged_2 = new _Uncharged();
@@ -2274,8 +2275,8 @@ namespace SoltaVo
                                 // Permeate pH from the carbonate equilibrium, pH = −log10(K1 × CO2
                                 // / HCO3). CO2 here is the post-dose value, and zero HCO3 gives an
                                 // infinite ratio.
-                                QFCA[stageIdx].Per.pH = -Math.Log10((K1 * CO2) / (QFCA[stageIdx].Per.HCO3));
-                                System.Console.WriteLine("PH찾기(2) K1:{0}/CO2:{1}/HCO3:{2}", K1, CO2, QFCA[stageIdx].Per.HCO3);
+                                QFCA[stageIdx].Per.pH = -Math.Log10((K1 * project.passList[passIndex].CO2_AdjFeed) / (QFCA[stageIdx].Per.HCO3));
+                                System.Console.WriteLine("PH찾기(2) K1:{0}/CO2:{1}/HCO3:{2}", K1, project.passList[passIndex].CO2_AdjFeed, QFCA[stageIdx].Per.HCO3);
                                 System.Console.Write("PHFIND(5):" + QFCA[stageIdx].Per.pH.ToString());
                                 QFCA[stageIdx].Conc.pH = pH;
                             }

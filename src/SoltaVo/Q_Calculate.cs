@@ -2172,10 +2172,10 @@ namespace SoltaVo
 
                             // The previous stage's concentrate is re-balanced as this stage's
                             // feed, so K values, CO2 and osmotic pressure reflect the concentrated
-                            // water.
+                            // water. It already carries the ERD's mixing, so the factor is 1.
                             Q_Functions.Ion_Balance1(ref CB2_1, ref T_OP01, ref pHppm1,
                                                      ref pHppm21, ref T_pHppm21, ref T_Carbon1, ref MF1,
-                                                     ref M1, ref K11, ref K21, QFCA[stageIndex - 1].Conc, mixing_factor, FW, Charge, Temperature, pH);
+                                                     ref M1, ref K11, ref K21, QFCA[stageIndex - 1].Conc, 1, FW, Charge, Temperature, pH);
                             _Ioncomposition CB2_2 = new _Ioncomposition();
                             double T_feed2 = 0;
                             _Uncharged Unc2 = new _Uncharged();
@@ -2759,8 +2759,8 @@ namespace SoltaVo
 
                                     QFCA[stageIndex].AdjFeed.pH = pH;
 
-                                    QFCA[stageIndex].Per.pH = -Math.Log10(K1 * CO2 / QFCA[stageIndex].Per.HCO3);
-                                    Console.WriteLine("PH찾기(2) K1:{0}/CO2:{1}/HCO3:{2}", K1, CO2, QFCA[stageIndex].Per.HCO3);
+                                    QFCA[stageIndex].Per.pH = -Math.Log10(K1 * project.passList[passIndex].CO2_AdjFeed / QFCA[stageIndex].Per.HCO3);
+                                    Console.WriteLine("PH찾기(2) K1:{0}/CO2:{1}/HCO3:{2}", K1, project.passList[passIndex].CO2_AdjFeed, QFCA[stageIndex].Per.HCO3);
                                     Console.Write("PHFIND(5):" + QFCA[stageIndex].Per.pH.ToString());
 
                                     QFCA[stageIndex].Conc.pH = pH;

@@ -690,8 +690,8 @@ namespace SoltaVo
 					if (i5 == 0)
 					{
 						// A second boron estimate. It starts from the inlet BOH3 and carries its
-						// outlet ll and wall value lj forward. It is averaged with the first
-						// estimate at Total_Boron3.
+						// outlet ll forward as the next element's inlet. It is averaged with the
+						// first estimate at Total_Boron3.
 						li[k1, i5] = Polar[k1, i5] * (1 - kp[k1, i5] / ((kq[k1, i5] + Uncharged.BOH3) / 2)) + kp[k1, i5] / ((kq[k1, i5] + Uncharged.BOH3) / 2);
 						lj[k1, i5] = (kq[k1, i5] + Uncharged.BOH3) / 2 * li[k1, i5];
 						lk[k1, i5] = t[k1, i5] / (Flux[k1, i5] + t[k1, i5]) * lj[k1, i5];
@@ -702,7 +702,7 @@ namespace SoltaVo
 						li[k1, i5] = Polar[k1, i5] * (1 - kp[k1, i5] / ((kq[k1, i5] + kq[k1, i5 - 1]) / 2)) + kp[k1, i5] / ((kq[k1, i5] + kq[k1, i5 - 1]) / 2);
 						lj[k1, i5] = (kq[k1, i5] + ll[k1, i5 - 1]) / 2 * li[k1, i5];
 						lk[k1, i5] = t[k1, i5] / (Flux[k1, i5] + t[k1, i5]) * lj[k1, i5];
-						ll[k1, i5] = (Jf[k1, i5] * lj[k1, i5 - 1] - Flux[k1, i5] * e[k1, i5] * lk[k1, i5]) / Jf[k1, i5 + 1];
+						ll[k1, i5] = (Jf[k1, i5] * ll[k1, i5 - 1] - Flux[k1, i5] * e[k1, i5] * lk[k1, i5]) / Jf[k1, i5 + 1];
 					}
 
 					if (i5 == 0)

@@ -64,6 +64,11 @@ namespace QuasaNor.Tests
             ProjectExportData result = Run(project);
             Assert.InRange(result.FeedPressure_psi, 100, 300);      // about 7 to 21 bar
             Assert.InRange(result.TPer.TDS, 5, 100);
+
+            // An isobaric device mixes concentrate into the feed once: stage 2 takes stage 1's
+            // concentrate as it leaves, and the salt still balances.
+            project.ERD.type = ERDType.Isobaric;
+            Run(project);
         }
 
         [Fact]

@@ -46,8 +46,13 @@ namespace QuasaNor.Tests
             double fresh = Run(app).FeedPressure_psi;
             App.Send(View(app, "_ucMenuDesign"), "btnFeedWaterCondiitonClicked:");
             var window = Modal<frm_designCondition>();
+            NSComboBox source = App.Outlet<NSComboBox>(window, "cb_feedWaterSource");
+            double loss = App.Outlet<NSTextField>(window, "txt_1stFlowLoss").DoubleValue;
+            source.StringValue = "Lake";                                // a name not in the list changes nothing
+            App.Send(window, "change_FeedWater:");
+            Assert.Equal(loss, App.Outlet<NSTextField>(window, "txt_1stFlowLoss").DoubleValue);
             // The seawater open intake source brings its 7 %/year flow loss; 3 years of age.
-            App.Pick(App.Outlet<NSComboBox>(window, "cb_feedWaterSource"), "Seawater-Open Intake (SDI<5)");
+            App.Pick(source, "Seawater-Open Intake (SDI<5)");
             App.Send(window, "change_FeedWater:");
             Type(window, "txt_1stMembraneAge", 3);
             Assert.Equal(Math.Pow(0.93, 3), App.Outlet<NSTextField>(window, "txt_1stFoulingFactor").DoubleValue, 6);
@@ -282,6 +287,9 @@ namespace QuasaNor.Tests
             // Clicking pass 1's reagent: sulfuric acid to pH 6.5.
             App.Send(reagent, "injection_Clicked:");
             var window = Modal<frm_drawPopupchemicalInjection>();
+            App.Outlet<NSTextField>(window, "txt_targetPh").StringValue = "";   // saves nothing yet
+            App.Send(window, "btnSave_Clicked:");
+            Assert.False(app._Project.passList[0].Chemical.useChemical);
             App.Outlet<NSTextField>(window, "txt_targetPh").StringValue = "6.5";
             App.Pick(App.Outlet<NSComboBox>(window, "cb_ChemicalType"), "H₂SO₄");
             App.Send(window, "btnSave_Clicked:");
@@ -295,8 +303,17 @@ namespace QuasaNor.Tests
             Assert.True(View(canvas, "_chemicalInjection2").Hidden);
             ProjectExportData dosed = Run(app);
             // The acid turns bicarbonate into CO2 (which the membrane passes), so the permeate turns acidic.
-            Assert.True(app._Project.passList[0].CO2 > co2 * 10);
+            CPass pass = app._Project.passList[0];
+            Assert.True(pass.CO2 > co2 * 10);
             Assert.True(dosed.TPer.pH < ph - 1);
+            // Stage 1's permeate carries the dosed feed's CO2 in every pressure round.
+            QFlowComposition stage1 = dosed.QFlowDataList[0];
+            Assert.Equal(-Math.Log10(pass.k1 * pass.CO2_AdjFeed / stage1.Per.HCO3), stage1.Per.pH, 6);
+            // The tank window shows the raw, dosed and permeate CO2.
+            App.Send(View(canvas, "_ucTank1"), "tank_clicked:");
+            var tank = Modal<frm_tankInfo>();
+            Assert.Equal(new[] { pass.CO2_RawWater, pass.CO2, pass.CO2_Permeate }.Select(v => Math.Round(v, 6)),
+                         new[] { "txt_rawCO2", "txt_adjstCO2", "txt_perCO2" }.Select(f => Math.Round(App.Outlet<NSTextField>(tank, f).DoubleValue, 6)));
         }
 
         [Fact]

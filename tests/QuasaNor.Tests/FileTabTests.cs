@@ -155,6 +155,21 @@ namespace QuasaNor.Tests
         }
 
         [Fact]
+        public void AProjectWrittenByTheBinaryFormatterOpens()
+        {
+            ucProjectController project = App.Start().Project();
+            Design(project._Project);
+            string path = Path.Combine(_folder, "binary.qplus");
+            using (FileStream file = File.Create(path))
+                new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(file, project._Project);
+            project = App.Start().Project();
+            Choose(path);
+            App.Send(FileTab(project), "btnOpen_Clicked:");
+            Assert.Equal("Well plant", project._Project.ProjectName);
+            Assert.Equal(new[] { 6, 3 }, project._Project.passList[0].StageList.Select(s => s.NumberOfVessels));
+        }
+
+        [Fact]
         public void AFileThatIsNotAProjectIsRefused()
         {
             ViewController main = App.Start();
@@ -168,6 +183,9 @@ namespace QuasaNor.Tests
             Assert.StartsWith("loadFile2(", NSAlert.Shown.Last().MessageText);
             Assert.Equal("Well plant", project._Project.ProjectName);
             Assert.DoesNotContain("notes", main.Title);
+            // The open label with its panel cancelled keeps the project too.
+            App.Outlet<bobsLabel>(FileTab(project), "lblFile").MouseDown(null);
+            Assert.Equal("Well plant", project._Project.ProjectName);
         }
     }
 }

@@ -171,5 +171,41 @@ namespace QuasaNor.Tests
             Assert.Equal(new[] { Expected(12, 7.6, 0), Expected(30, 7.6, 3) }, reports.Select(ReportFeedPressure));
             Directory.Delete(Path.GetDirectoryName(reports[0]), true);
         }
+
+        [Fact]
+        public void BatchWindowShowsTheStoredCasesAndOkKeepsThem()
+        {
+            ucProjectController app = Design();
+            CBatchCalculation batch = app._Project.batchCalculation;
+            batch.EndPoint.MembraneAge_2ndPass = 4;
+            batch.Increment.MembraneAge_3rdPass = 1;
+            batch.StartPoint.FlowParameter_2ndPass = 100000;
+            batch.EndPoint.FlowParameter_3rdPass = 50000;
+            app._Project.nowUnit.temperature = TempType.F;
+            batch.SpecificCase[0].FeedTemperature = 25;
+            string first = app._Project.editWaterTypeList[0].Name;
+            batch.SpecificCase[0].FeedTDS = first;
+            string saved = Path.Combine(Path.GetTempPath(), "batch-" + Guid.NewGuid() + ".qplus");
+            NSSavePanel.QueuedAnswers.Enqueue(1);
+            NSSavePanel.QueuedPaths.Enqueue(saved);
+            App.Send(ButtonBox(app), "btnBatch_clicked:");
+            File.Delete(saved);
+            frmBatchCalculation window = ((frmBatchCalculationController)App.Field(app, "_windowBatchCalculation")).Window;
+            object specific = ((NSViewController)App.Field(window, "_SpecificCase")).View;
+            // 25 °C shown as 77 °F, and every water type listed with the stored one chosen.
+            Assert.Equal(77, double.Parse(App.Outlet<NSTextField>(specific, "txt_1temperature").StringValue), 4);
+            NSComboBox water = App.Outlet<NSComboBox>(specific, "cb_TDS1");
+            Assert.Equal(app._Project.editWaterTypeList.Select(t => t.Name), ((System.Collections.Generic.List<Foundation.NSObject>)App.Field(water, "items")).Select(i => i.ToString()));
+            Assert.Equal(first, water.StringValue);
+
+            App.Send(window, "btnOK_Click:");                         // the normal case, as the radio starts
+            Assert.Equal((4.0, 1.0), (batch.EndPoint.MembraneAge_2ndPass, batch.Increment.MembraneAge_3rdPass));
+            Assert.Equal(100000, batch.StartPoint.FlowParameter_2ndPass, 0);
+            Assert.Equal(50000, batch.EndPoint.FlowParameter_3rdPass, 0);
+            App.Send(window, "radio_specific_clicked:");
+            App.Send(window, "btnOK_Click:");
+            Assert.Equal(25, batch.SpecificCase[0].FeedTemperature, 4);
+            Assert.Equal(first, batch.SpecificCase[0].FeedTDS);
+        }
     }
 }

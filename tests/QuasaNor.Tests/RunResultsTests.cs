@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using AppKit;
+using Q_Plus_Projection_Software_v3._1;
+using Newtonsoft.Json;
 using SoltaVo;
 using Xunit;
 
@@ -80,6 +84,26 @@ namespace QuasaNor.Tests
             var feeds = App.Rows(window, "reportGrid", "col2_ROFeed");
             Assert.StartsWith("▶ ", feeds[first]);
             Assert.Single(feeds, f => f.StartsWith("▶ "));
+
+            // 4-inch elements from the open seawater intake, added to the product file as the Edit
+            // tab does: one vessel of 4 000 gpd concentrate, under the small elements' 4 230 gpd.
+            string bin = Application.StartupPath + "product.bin", shipped = File.ReadAllText(bin);
+            var list = JsonConvert.DeserializeObject<List<products>>(shipped);
+            products small = JsonConvert.DeserializeObject<products>(JsonConvert.SerializeObject(list.First(x => x.productsName == "SELSALIO BW 400 R")));
+            (small.No, small.productsName, small.elementSize, small.ft2, small.m2, small.gpd, small.m3hr) = (list.Max(x => x.No) + 1, "SELSALIO BW 4040", 4, 80, 7.4f, 2100, 0.33f);
+            list.Add(small);
+            File.WriteAllText(bin, JsonConvert.SerializeObject(list));
+            try
+            {
+                app = App.Start().Project();
+                App.Design(app._Project, "Brackish Well Water", "Seawater-Open Intake (SDI<5)", 4000, 50, (1, "SELSALIO BW 4040"));
+                Assert.Equal(new[] { "Calculation finished" }, App.Run(app));
+                Assert.Contains(app._Project.passList[0].StageList[0].warningMsgs, m => m.StartsWith("Element concentrate flow is below"));
+            }
+            finally
+            {
+                File.WriteAllText(bin, shipped);
+            }
         }
 
         [Fact]
