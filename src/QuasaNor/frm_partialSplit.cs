@@ -111,16 +111,18 @@ namespace QuasaNor
         }
 
         /// <summary>
-        /// Parses txt_partial with double.Parse, so non-numeric or empty text throws
-        /// FormatException and the window stays open.
+        /// An empty or unfinished txt_partial ("-", ".") saves nothing and the window stays open.
         /// </summary>
         void save(){
+            double amount;
+            if (!double.TryParse(txt_partial.Text, out amount))
+                return;
 
             if (cbFlowTypes.SelectedIndex == 0)
             {
                 // Converted from the display unit back to the save unit, mirroring
                 // flowChangeForPrint in setParent.
-                _parent._Project.passList[_passIndex].PermeateSplitInfo.Partial = SoltaVo.Q_Conversion.flowChangeForSave(double.Parse(txt_partial.Text), _parent._Project.nowUnit.Flow);
+                _parent._Project.passList[_passIndex].PermeateSplitInfo.Partial = SoltaVo.Q_Conversion.flowChangeForSave(amount, _parent._Project.nowUnit.Flow);
 
                 switch (_parent._Project.nowUnit.Flow)
                 {
@@ -146,14 +148,14 @@ namespace QuasaNor
             }
             else
             {
-                _parent._Project.passList[_passIndex].PermeateSplitInfo.Partial = double.Parse(txt_partial.Text);
+                _parent._Project.passList[_passIndex].PermeateSplitInfo.Partial = amount;
                 _parent._Project.passList[_passIndex].PermeateSplitInfo.PartialValueType = SoltaVo.ValueType.percent;
 
             }
 
             // Any positive split keeps only the first stage of the pass; with 5, for example, a
             // three-stage pass drops to one stage. An empty StageList throws here.
-            if (double.Parse(txt_partial.Text) > 0)
+            if (amount > 0)
             {
                 SoltaVo.CStage tStage = _parent._Project.passList[_passIndex].StageList[0];
                 _parent._Project.passList[_passIndex].StageList.Clear();

@@ -104,13 +104,15 @@ namespace QuasaNor
 		/// </summary>
 		void save ()
 		{
+			// An empty or unfinished amount ("-", ".") saves nothing and leaves the window open.
+			double amount;
+			if (!Double.TryParse (txt_simple.Text, out amount))
+				return;
 			this._parent._Project.passList [_passIndex].PermeateSplitInfo.Partial = 0;
 
 			if (cbFlowTypes.SelectedIndex == 0) {
-				// Double.Parse throws on text that is not a number, and the text field's formatter
-				// is what limits it to numeric input.
 				this._parent._Project.passList [_passIndex].PermeateSplitInfo.Simple = Q_Conversion.flowChangeForSave(
-					Double.Parse (txt_simple.Text), this._parent._Project.nowUnit.Flow);
+					amount, this._parent._Project.nowUnit.Flow);
 
 				// The stored value type follows the project's flow unit at the moment of saving.
 				switch (this._parent._Project.nowUnit.Flow) {
@@ -133,7 +135,7 @@ namespace QuasaNor
 
 				this._parent._Project.passList [_passIndex].PermeateSplitInfo.Partial = 0;
 			} else {
-				this._parent._Project.passList [_passIndex].PermeateSplitInfo.Simple = Double.Parse (txt_simple.Text);
+				this._parent._Project.passList [_passIndex].PermeateSplitInfo.Simple = amount;
 				this._parent._Project.passList [_passIndex].PermeateSplitInfo.SimpleValueType = ValueType.percent;
 			}
 				

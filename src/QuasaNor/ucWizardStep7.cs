@@ -159,9 +159,11 @@ namespace QuasaNor
         /// </summary>
         internal void save()
         {
-            // Parses the text rather than DoubleValue, so empty or non-numeric text throws here
-            // instead of saving zero.
-            _refProject.energyEfficiency.PumpEfficiency = double.Parse(txt_pumpEfficiency.StringValue);
+            // Parses the text rather than DoubleValue, so empty or unfinished text keeps the stored
+            // efficiency instead of saving zero.
+            double pumpEfficiency;
+            if (double.TryParse(txt_pumpEfficiency.StringValue, out pumpEfficiency))
+                _refProject.energyEfficiency.PumpEfficiency = pumpEfficiency;
 
             _refProject.ERD.isobaric_HPDifferential = Q_Conversion.pressureChangeForSave(txt_HP.DoubleValue,_refProject.nowUnit.Pressure);
             _refProject.ERD.turboCharger_ExhaustPressure = Q_Conversion.pressureChangeForSave(txt_exhaust.DoubleValue,_refProject.nowUnit.Pressure);

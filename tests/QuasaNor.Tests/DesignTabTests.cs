@@ -345,6 +345,7 @@ namespace QuasaNor.Tests
                 Type(Step(5), "txt_1stPermeateFlow", 300000);
                 Type(Step(5), "txt_1stRecovery", 75);
                 Next();
+                App.Outlet<NSTextField>(Step(7), "txt_pumpEfficiency").StringValue = "";     // keeps the stored 80 %
                 Next();                                                                       // no ERD
                 Assert.True(App.Outlet<NSButton>(wizard, "btn_ok").Enabled);
                 foreach (var (stage, vessels) in new[] { ("1st", 6), ("2nd", 3) })
@@ -360,6 +361,7 @@ namespace QuasaNor.Tests
                 Assert.Equal(("Brackish Well Water (SDI<3)", "Brackish Well Water"), (p.FeedWaterSource.WaterSource.Name, p.FeedWaterSource.WaterType.Name));
                 Assert.Equal(0.95 * 0.95, p.passList[0].FoulingFactor, 6);
                 Assert.Equal((300000.0, 75.0), (p.passList[0].PermeateFlow, p.passList[0].Recovery));
+                Assert.Equal(80, p.energyEfficiency.PumpEfficiency);
                 ProjectExportData result = Run(app);
                 Assert.Equal(new[] { 6, 3 }, p.passList[0].StageList.Select(s => s.NumberOfVessels));
                 Assert.Equal(2, result.stageTableList.Count);

@@ -74,6 +74,16 @@ namespace QuasaNor.Tests
             App.Send(Menu(app, "_ucMenuDesign"), "split_Clicked:");
             App.Send(Canvas(app, "_simpleSplit1"), "simpleClicked:");
             var split = (frm_simpleSplit)Modal;
+            App.Outlet<BobsTextField>(split, "txt_simple").Text = "";           // saves nothing yet
+            App.Send(split, "btnSave_Clicked:");
+            Assert.Equal(0, p.passList[0].PermeateSplitInfo.Simple);
+            App.Send(Canvas(app, "_partialSplit1"), "partial_Clicked:");          // the partial split's window alike
+            var partial = (frm_partialSplit)Modal;
+            App.Outlet<NSTextField>(partial, "txt_partial").StringValue = "";
+            App.Send(partial, "btnSave_Clicked:");
+            Assert.Equal((0.0, 2), (p.passList[0].PermeateSplitInfo.Partial, p.passList[0].StageList.Count));
+            App.Send(Canvas(app, "_simpleSplit1"), "simpleClicked:");
+            split = (frm_simpleSplit)Modal;
             App.Outlet<BobsTextField>(split, "txt_simple").Text = "100";        // m³/d, item 0
             App.Send(split, "btnSave_Clicked:");
 
