@@ -877,7 +877,7 @@ namespace SoltaVo
         static bool isProjectType(Type type) =>
             type.HasElementType ? isProjectType(type.GetElementType())
             : type.IsGenericType ? type.GetGenericTypeDefinition() == typeof(List<>) && type.GetGenericArguments().All(isProjectType)
-            : type.Assembly == typeof(Project).Assembly || type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal) || type == typeof(DateTime)
+            : type.Assembly == typeof(Project).Assembly || type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(DateTime)
               || type == typeof(System.Collections.Hashtable);
     }
 
